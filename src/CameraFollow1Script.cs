@@ -1,0 +1,53 @@
+/// <summary>
+/// Needs a CharacterController on this object and an assigned target.
+/// </summary>
+public class CameraFollow1Script : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject target = default(UnityEngine.GameObject);
+	
+	public float maxDist = 20f;
+	
+	public float minDist = 10f;
+	
+	public float speed = 6f;
+	
+	private float acc;
+
+	// Update is called once per frame
+	public virtual void LateUpdate ()
+	{
+		int stopDist = 0;
+		// At rest it starts moving only when farther than maxDist, and once moving it keeps
+		// closing to minDist. The int cast truncates, so 10.7 becomes 10.
+		if (acc == 0)
+		{
+			stopDist = (int)maxDist;
+		}
+		else
+		{
+			stopDist = (int)minDist;
+		}
+		this.transform.LookAt(this.target.transform);
+		float dist = UnityEngine.Vector3.Distance(this.transform.position, this.target.transform.position);
+		if (!(dist <= stopDist))
+		{
+			// Speed ramps up by 2 per frame to the speed cap, and down by 2 per frame to zero.
+			acc = UnityEngine.Mathf.Min(acc + 2, this.speed);
+		}
+		else
+		{
+			acc = UnityEngine.Mathf.Max(acc - 2, (float)0);
+		}
+		if (!(acc <= 0))
+		{
+			// After LookAt, local forward faces the target, so this step moves toward it.
+			UnityEngine.Vector3 move = ((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.TransformDirection(new UnityEngine.Vector3((float)0, (float)0, (this.acc * UnityEngine.Time.deltaTime)));
+			UnityEngine.CharacterController controller = (UnityEngine.CharacterController)((UnityEngine.Component)(UnityEngine.Component)this).GetComponent(typeof(UnityEngine.CharacterController));
+			UnityEngine.CollisionFlags flags = ((UnityEngine.CharacterController)controller).Move(move);
+		}
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+public class CensoredScript : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject censored = default(UnityEngine.GameObject);
+	
+	public double timer = (double)0;
+	
+	public bool onoff = false;
+
+	public virtual void Update ()
+	{
+		this.sphere_blink();
+	}
+	
+	public virtual void sphere_blink ()
+	{
+		// Toggles the renderer every 0.4 s. With timer at 0, the first frame turns it on.
+		if (!(UnityEngine.Time.time <= timer))
+		{
+			timer = (UnityEngine.Time.time + (float)0.4f);
+			onoff = !onoff;
+			censored.renderer.enabled = onoff;
+		}
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// Start and Update are empty, so these fields are only inspector data here.
+/// </summary>
+public class CoinGenerator : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Transform[] coins = default(UnityEngine.Transform[]);
+	
+	public float pointsSpawnedUpto = (float)0;
+	
+	public float nextPointCheck = (float)0;
+
+	// Use this for initialization
+	public virtual void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+public class CollisionScript : UnityEngine.MonoBehaviour
+{
+	// Use this for initialization
+	public virtual void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	public virtual void Update ()
+	{
+	}
+	
+	/// <summary>
+	/// Logs whatever this object hits. Unity sends this only when one side has a non-kinematic
+	/// Rigidbody.
+	/// </summary>
+	public virtual void OnCollisionEnter (UnityEngine.Collision other)
+	{
+		UnityEngine.MonoBehaviour.print("hit collision occurs...");
+		string prefix = "player collides with ";
+		string otherName = ((UnityEngine.Collision)other).gameObject.name;
+		string message = (prefix + otherName);
+		UnityEngine.MonoBehaviour.print(message);
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

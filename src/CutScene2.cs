@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Story screen before "Level03". No ad is requested here. The completed level is written as a
+/// fixed 1.
+/// </summary>
+[Serializable]
+public class CutScene2 : MonoBehaviour
+{
+    public Texture2D pageOne;
+
+    public Texture2D pageTwo;
+
+    public Texture2D pageThree;
+
+    public Texture2D pageFour;
+
+    public Texture2D pageFive;
+
+    public float changeImageSpeed;
+
+    private Texture2D swImage;
+
+    public float changeImageTime;
+
+    public Texture continueTexture;
+
+    [NonSerialized]
+    public static bool showCutscene2;
+
+    [NonSerialized]
+    public static bool showLoading;
+
+    private bool showAd;
+
+    public CutScene2()
+    {
+        this.changeImageSpeed = 0.2f;
+    }
+
+    static CutScene2()
+    {
+    }
+
+    /// <summary>
+    /// Unlike Start, this does not clear showCutscene2. Because the flag is static, a value raised
+    /// earlier, even in a previous scene, still shows the screen.
+    /// </summary>
+    public virtual void Start()
+    {
+        this.swImage = this.pageOne;
+        showLoading = false;
+        this.showAd = false;
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnGUI()
+    {
+        if (showCutscene2)
+        {
+            PlayerNewScript.showTarget = false;
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            // Written on every OnGUI pass while shown, not once.
+            ConstantScript.setLevelCompleted(1);
+            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            {
+                showCutscene2 = false;
+                showLoading = true;
+                // Coins from the level are added to the stored points exactly once per Continue
+                // press. Example: 120 points + 15 coins = 135.
+                int temp = ConstantScript.getPoints() + Health.coinCount;
+                ConstantScript.setPoints(temp);
+                Resources.UnloadUnusedAssets();
+                Application.LoadLevel("Level03");
+            }
+        }
+        if (showLoading)
+        {
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

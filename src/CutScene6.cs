@@ -1,0 +1,104 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Story screen before "Level07". Requests one interstitial on Android, saves progress and banks
+/// coins on Continue.
+/// </summary>
+[Serializable]
+public class CutScene6 : MonoBehaviour
+{
+    public Texture2D pageOne;
+
+    public Texture2D pageTwo;
+
+    public Texture2D pageThree;
+
+    public Texture2D pageFour;
+
+    public Texture2D pageFive;
+
+    public float changeImageSpeed;
+
+    private Texture2D swImage;
+
+    public float changeImageTime;
+
+    public Texture continueTexture;
+
+    [NonSerialized]
+    public static bool showCutscene6;
+
+    [NonSerialized]
+    public static bool showLoading;
+
+    private bool showAd;
+
+    public CutScene6()
+    {
+        this.changeImageSpeed = 0.2f;
+    }
+
+    static CutScene6()
+    {
+    }
+
+    /// <summary>
+    /// Clears the static flag, so the screen appears only after something raises it following this
+    /// Start.
+    /// </summary>
+    public virtual void Start()
+    {
+        showLoading = false;
+        this.swImage = this.pageOne;
+        showCutscene6 = false;
+        this.showAd = false;
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnGUI()
+    {
+        if (showCutscene6)
+        {
+            // OnGUI can run several times per frame. This latch keeps the ad to one request per
+            // instance.
+            if (!this.showAd)
+            {
+                if (Application.platform == RuntimePlatform.Android)
+                {
+                    CBUIManager.ShowInterstitial();
+                }
+                this.showAd = true;
+            }
+            PlayerNewScript.showTarget = false;
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            // Only raises the saved level, so replays keep later progress.
+            if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
+            {
+                ConstantScript.setLevelCompleted(PlayerNewScript.level);
+            }
+            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            {
+                showCutscene6 = false;
+                showLoading = true;
+                // Adds this level's coins to stored points once per press. Example: 55 + 5 = 60.
+                int temp = ConstantScript.getPoints() + Health.coinCount;
+                ConstantScript.setPoints(temp);
+                Resources.UnloadUnusedAssets();
+                Application.LoadLevel("Level07");
+            }
+        }
+        // Still true after LoadLevel, so pageTwo covers the screen until Level07 replaces it.
+        if (showLoading)
+        {
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
