@@ -95,6 +95,7 @@ public class BossAI : MonoBehaviour
 	
 	public virtual void Update()
 	{
+		gamePaused = PauseScript.paused;
 		// Pins z every frame to keep the boss on a fixed depth plane.
 		float f = 4.576107f;
 		Vector3 position = transform.position;
@@ -112,7 +113,6 @@ public class BossAI : MonoBehaviour
 	
 	public virtual void  FixedUpdate ()
 	{
-		gamePaused = PauseScript.paused;
 		if (!particleInstantiate){
 			particleCounter++;
 			// The hit particle cooldown is 30 physics steps, about 0.6 s at a 0.02 s fixed

@@ -101,11 +101,10 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 				// coins again.
 				CutScene1.showCutscene1 = false;
 				CutScene1.showLoading = true;
-				int storedPoints = ConstantScript.getPoints();
 				int coins = Health.coinCount;
-				// Coins are added to the stored total. A sum above 9000 stays stored until the
-				// next getPoints clamps it.
-				ConstantScript.setPoints(storedPoints + coins);
+				// Health.Awake seeded coinCount with the stored points, so it holds the new total. A
+				// total above 9000 stays stored until the next getPoints clamps it.
+				ConstantScript.setPoints(coins);
 				UnityEngine.Resources.UnloadUnusedAssets();
 				UnityEngine.Application.LoadLevel("Level02");
 			}

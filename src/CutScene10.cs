@@ -1,9 +1,10 @@
 using System;
 
 /// <summary>
-/// End-of-level screen that shows an ad once, saves level and points, then loads level10 behind a
+/// End-of-level screen that shows an ad once, saves level and points, then loads Map15C behind a
 /// loading image.
 /// </summary>
+[Serializable]
 public class CutScene10 : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.Texture2D pageOne = default(UnityEngine.Texture2D);
@@ -31,6 +32,15 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 	public static bool showLoading = false;
 	
 	private bool showAd = false;
+
+	public CutScene10()
+	{
+		this.changeImageSpeed = 0.2f;
+	}
+
+	static CutScene10()
+	{
+	}
 
 	public virtual void Start ()
 	{
@@ -102,13 +112,12 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 				// coins again.
 				CutScene10.showCutscene10 = false;
 				CutScene10.showLoading = true;
-				int storedPoints = ConstantScript.getPoints();
 				int coins = Health.coinCount;
-				// Coins are added to the stored total. A sum above 9000 stays stored until the
-				// next getPoints clamps it.
-				ConstantScript.setPoints(storedPoints + coins);
+				// Health.Awake seeded coinCount with the stored points, so it holds the new total. A
+				// total above 9000 stays stored until the next getPoints clamps it.
+				ConstantScript.setPoints(coins);
 				UnityEngine.Resources.UnloadUnusedAssets();
-				UnityEngine.Application.LoadLevel("level10");
+				UnityEngine.Application.LoadLevel("Map15C");
 			}
 		}
 		// pageTwo covers the whole screen while the level loads.

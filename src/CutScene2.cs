@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Story screen before "Level03". No ad is requested here. The completed level is written as a
-/// fixed 1.
+/// Story screen before "Level03". No ad is requested here. The completed level is only ever
+/// raised.
 /// </summary>
 [Serializable]
 public class CutScene2 : MonoBehaviour
@@ -64,15 +64,15 @@ public class CutScene2 : MonoBehaviour
         {
             PlayerNewScript.showTarget = false;
             GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
-            // Written on every OnGUI pass while shown, not once.
-            ConstantScript.setLevelCompleted(1);
+            // Only raises the saved level, never lowers it.
+            if (ConstantScript.getLevelCompleted() < PlayerNewScript.level) ConstantScript.setLevelCompleted(PlayerNewScript.level);
             if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene2 = false;
                 showLoading = true;
                 // Coins from the level are added to the stored points exactly once per Continue
                 // press. Example: 120 points + 15 coins = 135.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level03");

@@ -83,7 +83,7 @@ public class CutScene4 : MonoBehaviour
                 showCutscene4 = false;
                 showLoading = true;
                 // Coins are added to stored points once per press. Example: 200 + 25 = 225.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level05");

@@ -85,7 +85,7 @@ public class CutScene6 : MonoBehaviour
                 showCutscene6 = false;
                 showLoading = true;
                 // Adds this level's coins to stored points once per press. Example: 55 + 5 = 60.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level07");

@@ -84,7 +84,7 @@ public class CutScene7 : MonoBehaviour
                 showCutscene7 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 300 + 12 = 312.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08");

@@ -75,18 +75,17 @@ public class CutScene8 : MonoBehaviour
             }
             PlayerNewScript.showTarget = false;
             GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
-            // Progress here comes from HeroRidingCamelScript.level rather than
-            // PlayerNewScript.level. It is only ever raised.
-            if (ConstantScript.getLevelCompleted() < HeroRidingCamelScript.level)
+            // Only raises the saved level, never lowers it.
+            if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
-                ConstantScript.setLevelCompleted(HeroRidingCamelScript.level);
+                ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
             if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene8 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 150 + 20 = 170.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08a");

@@ -85,7 +85,7 @@ public class CutScene9 : MonoBehaviour
                 showCutscene9 = false;
                 showLoading = true;
                 // Adds the coins once per press. Example: 75 + 8 = 83.
-                int temp = ConstantScript.getPoints() + Health.coinCount;
+                int temp = Health.coinCount;
                 ConstantScript.setPoints(temp);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level09");

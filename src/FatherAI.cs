@@ -99,6 +99,7 @@ public class FatherAI : MonoBehaviour {
 	
 	public void Update()
 	{
+		gamePaused = PauseScript.paused;
 		var getPosition = transform.position;
 	    // Pins the boss to one fixed depth plane every frame, whatever the movement did.
 	    getPosition.z = 4.576107f;
@@ -116,7 +117,6 @@ public class FatherAI : MonoBehaviour {
 	
 	public void FixedUpdate()
 	{
-		gamePaused = PauseScript.paused;
 		// Cooldown for the hit effect. After one spawn, no other spawns until 30 fixed steps pass,
 		// which is 0.6 s at the default 0.02 s step.
 		if (!particleInstantiate)

@@ -171,11 +171,13 @@ public class PlayerNewScript : MonoBehaviour {
 	private bool attackNow = false;
 	
 	/// <summary>
-	/// Clears throw latches and the dead flag that a previous level may have left set in the
-	/// statics.
+	/// Sets level from the loaded scene, and clears throw latches and the dead flags that a
+	/// previous level may have left set in the statics.
 	/// </summary>
 	public void Awake ()
     {
+		if (Application.loadedLevelName.StartsWith("Level")) level = int.Parse(Application.loadedLevelName.Substring(5, 2));
+		else if (Application.loadedLevelName == "Map15C") level = 11;
 		// Throws are gated by Time.time > nextFire (strictly greater), so the first throw can
 		// happen as soon as time moves past this.
 		nextFire = Time.time;
@@ -190,6 +192,7 @@ public class PlayerNewScript : MonoBehaviour {
 		
 		attackNow = false;
 		isDead = false;
+		BossAI.enemyDead = false;
 		startCounter = 0;
     }
 

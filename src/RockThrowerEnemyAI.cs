@@ -45,9 +45,9 @@ public class RockThrowerEnemyAI : MonoBehaviour
 	public bool initOne;
 	public bool initTwo;
 	public bool initThree;
-	public static bool initEndOne;
-	public static bool initEndTwo;
-	public static bool initEndThree;
+	public static bool initEndOne { get { return BackgroundEnemyAI.initEndOne; } set { BackgroundEnemyAI.initEndOne = value; } }
+	public static bool initEndTwo { get { return BackgroundEnemyAI.initEndTwo; } set { BackgroundEnemyAI.initEndTwo = value; } }
+	public static bool initEndThree { get { return BackgroundEnemyAI.initEndThree; } set { BackgroundEnemyAI.initEndThree = value; } }
 	public bool initEndOneSee;
 	public float transformPositionY;
 	public bool doAction;

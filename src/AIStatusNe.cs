@@ -1,0 +1,9 @@
+/// <summary>
+/// NeutralAI's state: idle, or scared and running from the player.
+/// </summary>
+[System.Serializable]
+public enum AIStatusNe
+{
+	Idle,
+	Scared
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// EnemyAI1's state: idle, or throwing at the player within attackDistance.
+/// </summary>
+[System.Serializable]
+public enum EnemyAIStatus
+{
+	Idle,
+	Attack
+}

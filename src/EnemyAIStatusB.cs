@@ -1,0 +1,9 @@
+/// <summary>
+/// BackgroundEnemyAI's state: idle, or attacking the player within attackDistance.
+/// </summary>
+[System.Serializable]
+public enum EnemyAIStatusB
+{
+	Idle,
+	Attack
+}

@@ -1,0 +1,115 @@
+// Stand-in for Unity 4's CharacterController (engine not available here): a box 2*radius wide and
+// deep and height tall around center, moved axis by axis and stopped against solid boxes.
+namespace UnityEngine
+{
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+
+	public class CharacterController : Collider
+	{
+		public float radius = 0.5f;
+		public float height = 2f;
+		public Vector3 center = Vector3.zero;
+		public float slopeLimit = 45f;
+		public float stepOffset = 0.3f;
+		public bool detectCollisions = true;
+		CollisionFlags flags;
+		Vector3 moved;
+		float fallSpeed;
+
+		public bool isGrounded { get { return (flags & CollisionFlags.Below) != 0; } }
+		public CollisionFlags collisionFlags { get { return flags; } }
+		public Vector3 velocity { get { return moved; } }
+
+		internal override Vector3 LocalCenter { get { return center; } }
+		internal override Vector3 LocalSize { get { return new Vector3(radius * 2, height, radius * 2); } }
+
+		public CollisionFlags Move(Vector3 motion)
+		{
+			flags = CollisionFlags.None;
+			Vector3 start = transform.position;
+			var hits = new System.Collections.Generic.List<ControllerColliderHit>();
+			var others = new System.Collections.Generic.List<(Collider, Vector3, Vector3)>();
+			foreach (Collider c in Host.All<Collider>())
+			{
+				if (c == this || c.isTrigger || !c.Active || c.gameObject == gameObject || Physics.Ignored(this, c)) continue;
+				CharacterController cc = c as CharacterController;
+				if (cc != null && !cc.detectCollisions) continue;
+				Vector3 cmin, cmax;
+				c.GetBox(out cmin, out cmax);
+				others.Add((c, cmin, cmax));
+			}
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float d = Get(motion, axis);
+				if (d == 0) continue;
+				Vector3 min, max;
+				GetBox(out min, out max);
+				Collider stop = null;
+				foreach (var (c, omin, omax) in others)
+				{
+					bool across = true;
+					for (int k = 0; k < 3; k++)
+						if (k != axis && !(Get(min, k) < Get(omax, k) - Physics.Epsilon && Get(max, k) > Get(omin, k) + Physics.Epsilon)) across = false;
+					if (!across) continue;
+					if (d > 0 && Get(max, axis) <= Get(omin, axis) + Physics.Epsilon && Get(omin, axis) - Get(max, axis) <= d)
+					{
+						d = System.Math.Max(0, Get(omin, axis) - Get(max, axis));
+						stop = c;
+					}
+					else if (d < 0 && Get(min, axis) >= Get(omax, axis) - Physics.Epsilon && Get(omax, axis) - Get(min, axis) >= d)
+					{
+						d = System.Math.Min(0, Get(omax, axis) - Get(min, axis));
+						stop = c;
+					}
+				}
+				Vector3 step = Vector3.zero;
+				Set(ref step, axis, d);
+				if (d != 0) transform.position = transform.position + step;
+				if (stop != null)
+				{
+					Vector3 normal = Vector3.zero;
+					Set(ref normal, axis, Get(motion, axis) > 0 ? -1 : 1);
+					flags |= axis == 1 ? (Get(motion, axis) < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+					GetBox(out min, out max);
+					Vector3 point = (min + max) * 0.5f;
+					Set(ref point, axis, Get(motion, axis) > 0 ? Get(max, axis) : Get(min, axis));
+					hits.Add(new ControllerColliderHit(this, stop, point, normal, motion.normalized, motion.magnitude));
+				}
+			}
+			float dt = Time.deltaTime;
+			moved = dt > 0 ? (transform.position - start) * (1f / dt) : Vector3.zero;
+			foreach (ControllerColliderHit h in hits)
+				if ((bool)gameObject) gameObject.SendMessageInternal("OnControllerColliderHit", h);
+			return flags;
+		}
+
+		public bool SimpleMove(Vector3 speed)
+		{
+			float dt = Time.deltaTime;
+			fallSpeed += Physics.gravity.y * dt;
+			Move(new Vector3(speed.x * dt, fallSpeed * dt, speed.z * dt));
+			if (isGrounded) fallSpeed = 0;
+			return isGrounded;
+		}
+
+		static float Get(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
+		static void Set(ref Vector3 v, int i, float f) { if (i == 0) v.x = f; else if (i == 1) v.y = f; else v.z = f; }
+	}
+
+	public class ControllerColliderHit
+	{
+		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point, Vector3 normal, Vector3 moveDirection, float moveLength)
+		{
+			this.controller = controller; this.collider = collider; this.point = point; this.normal = normal;
+			this.moveDirection = moveDirection; this.moveLength = moveLength;
+		}
+		public CharacterController controller { get; private set; }
+		public Collider collider { get; private set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Vector3 point { get; private set; }
+		public Vector3 normal { get; private set; }
+		public Vector3 moveDirection { get; private set; }
+		public float moveLength { get; private set; }
+	}
+}

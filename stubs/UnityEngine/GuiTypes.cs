@@ -1,0 +1,96 @@
+// Stand-in for Unity 4's GUI data types (GUIStyle, GUIStyleState, GUISkin, GUILayoutOption, GUIUtility, Font, Texture, Texture2D and the GUI enums; engine not available here): plain data that the recorded GUI reads.
+using System;
+
+namespace UnityEngine
+{
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextClipping { Overflow, Clip }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+
+	public class Font : Object
+	{
+		public Font() { }
+		public Font(string name) { this.name = name; }
+	}
+
+	public class Texture : Object
+	{
+		protected Texture() { }
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(string name, int width = 0, int height = 0) : this(width, height) { this.name = name; }
+	}
+
+	public class GUIStyleState
+	{
+		public Color textColor { get; set; }
+		public Texture2D background { get; set; }
+	}
+
+	public class GUIStyle
+	{
+		static GUIStyle s_None;
+		public string name { get; set; } = "";
+		public Font font { get; set; }
+		public FontStyle fontStyle { get; set; }
+		public int fontSize { get; set; }
+		public GUIStyleState normal { get; set; } = new GUIStyleState();
+		public TextClipping clipping { get; set; }
+		public TextAnchor alignment { get; set; }
+		public static GUIStyle none { get { return s_None ?? (s_None = new GUIStyle()); } }
+		public static implicit operator GUIStyle(string str) { return GUI.skin.GetStyle(str); }
+		internal static GUIStyle Named(string name) { return new GUIStyle { name = name }; }
+	}
+
+	public class GUISkin : Object
+	{
+		public Font font { get; set; }
+		public GUIStyle box { get; set; } = GUIStyle.Named("box");
+		public GUIStyle button { get; set; } = GUIStyle.Named("button");
+		public GUIStyle label { get; set; } = GUIStyle.Named("label");
+		public GUIStyle textField { get; set; } = GUIStyle.Named("textfield");
+		public GUIStyle textArea { get; set; } = GUIStyle.Named("textarea");
+		public GUIStyle horizontalSlider { get; set; } = GUIStyle.Named("horizontalslider");
+		public GUIStyle window { get; set; } = GUIStyle.Named("window");
+		public GUIStyle[] customStyles { get; set; } = new GUIStyle[0];
+
+		public void AddStyle(GUIStyle style)
+		{
+			GUIStyle[] styles = customStyles;
+			Array.Resize(ref styles, styles.Length + 1);
+			styles[styles.Length - 1] = style;
+			customStyles = styles;
+		}
+
+		// The named built-in or custom style (names compared ignoring case, as Unity does); a new
+		// style of that name when the skin has none.
+		public GUIStyle GetStyle(string styleName)
+		{
+			foreach (GUIStyle s in new[] { box, button, label, textField, textArea, horizontalSlider, window })
+				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase))
+					return s;
+			foreach (GUIStyle s in customStyles)
+				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase))
+					return s;
+			return GUIStyle.Named(styleName);
+		}
+	}
+
+	public class GUILayoutOption
+	{
+		internal readonly string kind;
+		internal readonly float value;
+		internal GUILayoutOption(string kind, float value) { this.kind = kind; this.value = value; }
+	}
+
+	public static class GUIUtility
+	{
+		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { }
+	}
+}
