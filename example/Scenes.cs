@@ -1,0 +1,378 @@
+// The scenes: what the editor's scene files held, built in code on the stand-in engine. Art is blank
+// placeholder textures named after their role, and animation clips of one second.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	const float Z = 4.576107f; // the play plane (PlayerNewScript pins the hero's z to it)
+
+	// The level scenes: the hero's start on x (his walk-in ends where the scripts move the left
+	// bound: 6 units on level 1, 2.24 on level 2, 2 on level 3) and the cut scene that ends the level.
+	static readonly (string scene, float heroX, Type cutScene)[] Levels =
+	{
+		("Level01", 6f, typeof(CutScene1)),
+		("Level02", -7f, typeof(CutScene2)),
+		("Level03", -6f, typeof(CutScene3)),
+		("Level04", 0f, typeof(CutScene4)),
+		("Level05", 0f, typeof(CutScene5)),
+		("Level06", 0f, typeof(CutScene6)),
+		("Level07", 0f, typeof(CutScene7)),
+		("Level08", 0f, typeof(CutScene8)),
+		("Level08a", 0f, typeof(CutScene9)),
+		("Level09", 0f, null),
+		("Level10", 0f, typeof(CutScene10)),
+		("Map15C", 0f, typeof(CutScene11)),
+	};
+
+	public static void Register()
+	{
+		Host.RegisterScene("MainMenu", MainMenu);
+		Host.RegisterScene("MidScreen", MidScreen);
+		foreach (var level in Levels)
+		{
+			string scene = level.scene;
+			Host.RegisterScene(scene, () => Level(scene));
+		}
+	}
+
+	public static void MainMenu()
+	{
+		GameObject menu = new GameObject("MainMenu");
+		menu.AddComponent<AudioSource>();
+		global::MainMenu m = menu.AddComponent<global::MainMenu>();
+		m.skin = new GUISkin { name = "menu" };
+		m.playTexture = Tex("play");
+		m.loadGameTexture = Tex("loadgame");
+		m.optionsTexture = Tex("options");
+		m.helpTexture = Tex("help");
+		m.creditsTexture = Tex("credits");
+		m.quitTexture = Tex("quit");
+		m.moreGames = Tex("moregames");
+		m.rateNow = Tex("ratenow");
+		m.vicGames = Tex("vicgames");
+		m.loadingScreen = Tex("loading", 800, 480);
+		m.level1LoadingScreen = Tex("level1loading", 800, 480);
+		m.creditIcons = new Texture[] { Tex("crediticon1", 256, 128), Tex("crediticon2", 256, 128) };
+		m.menuA = new AudioClip("menuA", 1f);
+		m.menuB = new AudioClip("menuB", 1f);
+		m.adUnitId = "placeholder-interstitial-unit";
+	}
+
+	public static void MidScreen()
+	{
+		new GameObject("MidScreen").AddComponent<MidScreenScript>();
+	}
+
+	public static void Level(string scene)
+	{
+		var info = Array.Find(Levels, l => l.scene == scene);
+		float x = info.heroX;
+
+		Box("Ground", new Vector3(50f, -0.5f, Z), new Vector3(300f, 1f, 20f), false);
+		GameObject leftBound = Box("LeftBound", new Vector3(x - 3f, 2f, Z), new Vector3(1f, 6f, 4f), false);
+		Box("RightBound", new Vector3(x + 40f, 2f, Z), new Vector3(1f, 6f, 4f), false);
+
+		// The pause window and the cut scene come first, so their Start resets the shared flags
+		// (PauseScript.isLoading, the cut scene's flags) before the others read them.
+		PauseScript pause = new GameObject("PauseWindow").AddComponent<PauseScript>();
+		pause.skin = new GUISkin { name = "pause" };
+		pause.continueTexture = Tex("continue", 160, 48);
+		pause.saveGameTexture = Tex("savegame", 160, 48);
+		pause.backToMainTexture = Tex("backtomain", 160, 48);
+		pause.restartTexture = Tex("restart", 160, 48);
+		pause.loadingTexture = Tex("loading", 800, 480);
+		if (info.cutScene != null)
+			CutScene(new GameObject("CutScene").AddComponent(info.cutScene));
+
+		GameObject hero = Hero(x, leftBound);
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(x + 0.75f, 2.5f, Z - 10f);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<FollowOnX>().target = hero;
+		hero.GetComponent<PlayerNewScript>().cam = camera.GetComponent<Camera>();
+
+		Controls(hero, scene == "Level08a");
+
+		// The patrolling enemy between two waypoints, the background enemy that rises at the
+		// first trigger, and a heart above the way (a jump takes it).
+		AutoWayPoint a = Waypoint("WayPoint1", x + 10f), b = Waypoint("WayPoint2", x + 30f);
+		a.connected.Add(b);
+		b.connected.Add(a);
+		Patroller(hero, x + 16f);
+		Background(hero, x + 9f);
+		Box("FirstTrigger", new Vector3(x + 3f, 1f, Z), new Vector3(1f, 4f, 4f), true);
+		Box("Heart", new Vector3(x + 5f, 3.6f, Z), new Vector3(0.5f, 0.5f, 0.5f), true).AddComponent<HeartScript>();
+
+		if (scene == "Level04")
+			Boss(hero, x + 12f);
+		if (scene == "Map15C")
+			Father(hero, x + 12f);
+	}
+
+	static GameObject Hero(float x, GameObject leftBound)
+	{
+		GameObject hero = new GameObject("Hero");
+		hero.tag = "Player";
+		hero.transform.position = new Vector3(x, 1.2f, Z);
+		hero.AddComponent<CharacterController>();
+		hero.AddComponent<Rigidbody>().isKinematic = true;
+		hero.AddComponent<AudioSource>();
+		Clips(hero, "idle", "run", "jump", "sidesandal", "sidegun", "handthrow", "frontgun", "kick", "punch", "ghotra", "death", "hit", "safety");
+		Transform hand = Child(hero, "hand", new Vector3(0.4f, 0.5f, 0f)).transform;
+
+		PlayerNewScript p = hero.AddComponent<PlayerNewScript>();
+		p.hand = hand;
+		p.leftBound = leftBound;
+		p.handSandal = Prefab("handSandal", typeof(HandSandalScript));
+		p.handSandal2 = Prefab("handStone", typeof(HandSandalScript));
+		p.fireBall = Projectile("sandal");
+		p.fireBall2 = Projectile("stone");
+		p.lineRendererObject = Prefab("throwLine", typeof(LineRenderer));
+		p.hitExplosion = Prefab("hitExplosion");
+		p.coinPrefab = Prefab("coin");
+		p.coinParticle = Prefab("coinParticle");
+		p.khabsaParticle = Prefab("khabsaParticle");
+		p.labelImg = Tex("target", 64, 64);
+		GUITexture run = Label("run"), paper = Label("paper");
+		p.attack = Label("attack");
+		p.paper = paper;
+		p.pointPrefab = Label("point");
+		p.level1GUI = Label("levelTitle");
+		FadingScript title = p.level1GUI.gameObject.AddComponent<FadingScript>();
+		title.myGUItexture = p.level1GUI;
+		title.isLevel = true;
+		p.ouchTexture = Label("ouch");
+		FadingScript ouch = p.ouchTexture.gameObject.AddComponent<FadingScript>();
+		ouch.myGUItexture = p.ouchTexture;
+		ouch.isPoint = true;
+		ouch.run = run;
+		ouch.paper = paper;
+		p.attack.gameObject.AddComponent<DestroyGUI>();
+		paper.gameObject.AddComponent<DestroyGUI>();
+		run.gameObject.AddComponent<DestroyGUI>();
+		p.jumpSound = new AudioClip("jump", 1f);
+		p.oldManClip = new AudioClip("oldMan", 1f);
+		p.punchClip = new AudioClip("punch", 1f);
+		p.ghotraClip = new AudioClip("ghotra", 1f);
+		p.khabsaClip = new AudioClip("khabsa", 1f);
+		p.pointClip = new AudioClip("point", 1f);
+		p.gunClip = new AudioClip("gun", 1f);
+
+		hero.AddComponent<HeroAnimation>().deathParticlePrefab = Prefab("deathParticle");
+
+		Health h = hero.AddComponent<Health>();
+		h.s = new GUIStyle();
+		h.f = new Font("hudFont");
+		h.strip = Tex("strip", 128, 32);
+		h.st = new GUISkin { name = "hud" };
+		h.st.AddStyle(new GUIStyle { name = "pause" });
+		h.st.AddStyle(new GUIStyle { name = "quit" });
+
+		PlayerHealth ph = hero.AddComponent<PlayerHealth>();
+		ph.playerName = "Hero";
+		ph.healthTex = Tex("healthbar", 300, 20);
+		ph.boxTex = Tex("healthbox", 300, 20);
+		return hero;
+	}
+
+	// The on-screen controls, bottom left the stick, bottom right the buttons (pixels from the
+	// bottom-left corner).
+	static void Controls(GameObject hero, bool camel)
+	{
+		hero.GetComponent<PlayerNewScript>().movementJoystick = Control("joystick", 20, 20, 120, typeof(Joystick)).GetComponent<Joystick>();
+		Control("jump", 690, 20, 90, typeof(JumpButton));
+		Control("punch", 590, 20, 90, typeof(PunchButton));
+		Control("kick", 490, 20, 90, typeof(KickButton));
+		Control("ghotra", 390, 20, 90, typeof(GhotraButton));
+		Control("gun", 690, 120, 90, typeof(GunButton));
+		Control("khabsa", 590, 120, 90, typeof(KhabsaTimerScript));
+		if (!camel)
+			return;
+		Control("bat", 490, 120, 90, typeof(BatButton));
+		GameObject rider = Child(hero, "CamelRider", Vector3.zero);
+		Clips(rider, "idle", "attack");
+		rider.AddComponent<HeroRidingCamelAnimation>();
+		GameObject bat = Child(rider, "bat", new Vector3(0.5f, 1f, 0f));
+		bat.AddComponent<Renderer>();
+		bat.AddComponent<HeroBatVisibiltyuScript>();
+	}
+
+	static void Patroller(GameObject hero, float x)
+	{
+		GameObject e = Enemy("enemyP1", "Untagged", x, "idle", "run", "punch", "sandal", "hit", "kick", "ghotra");
+		EnemyPatrolScript s = e.AddComponent<EnemyPatrolScript>();
+		s.player = s.target = hero.transform;
+		s.hand = e.transform.Find("hand");
+		s.fireBall = Projectile("enemySandal");
+		s.hitExplosion = Prefab("hitExplosion");
+		s.ouch = new AudioClip("ouch", 1f);
+	}
+
+	static void Background(GameObject hero, float x)
+	{
+		GameObject e = Enemy("backgroundEnemy", "BEnemy", x, "idle", "walk", "sandalThrow", "shoot");
+		e.transform.position = new Vector3(x, 1f, Z + 8f);
+		BackgroundEnemyAI s = e.AddComponent<BackgroundEnemyAI>();
+		s.player = hero.transform;
+		s.hand = e.transform.Find("hand");
+		s.fireBall = Projectile("enemySandal");
+		s.ouch = new AudioClip("ouch", 1f);
+		s.initOne = true;
+		s.transformPositionY = 10f;
+		s.actionTime = 25;
+		s.attackDistance = 10f;
+		s.coolDown = 2f;
+		s.moveSpeed = 0.02f;
+		s.upDownSpeed = 0.01f;
+		s.upDownTime = 30;
+		s.stopTime = 20;
+	}
+
+	static void Boss(GameObject hero, float x)
+	{
+		GameObject e = Enemy("Boss", "Untagged", x, "idle", "walk", "frontpunch", "uppunch", "death");
+		BossAI s = e.AddComponent<BossAI>();
+		s.player = s.target = hero.transform;
+		s.hand = e.transform.Find("hand");
+		s.fireBall = Projectile("enemySandal");
+		s.hitExplosion = Prefab("hitExplosion");
+		s.punchClip = new AudioClip("bossPunch", 1f);
+		BossHealth h = e.AddComponent<BossHealth>();
+		h.playerName = "Boss";
+		h.healthTex = Tex("bosshealthbar", 300, 20);
+		h.boxTex = Tex("healthbox", 300, 20);
+	}
+
+	static void Father(GameObject hero, float x)
+	{
+		GameObject e = Enemy("Father", "Untagged", x, "idle", "walk", "punch", "kick", "death");
+		FatherAI s = e.AddComponent<FatherAI>();
+		s.player = s.target = hero.transform;
+		s.hand = e.transform.Find("hand");
+		s.fireBall = Projectile("enemySandal");
+		s.hitExplosion = Prefab("hitExplosion");
+		s.punchClip = new AudioClip("fatherPunch", 1f);
+		FatherHealth h = e.AddComponent<FatherHealth>();
+		h.playerName = "Father";
+		h.healthTex = Tex("fatherhealthbar", 300, 20);
+		h.boxTex = Tex("healthbox", 300, 20);
+	}
+
+	// Helpers for the wiring the objects repeat.
+
+	static Texture2D Tex(string name, int width = 128, int height = 64) { return new Texture2D(name, width, height); }
+
+	static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.parent = parent.transform;
+		g.transform.localPosition = localPosition;
+		return g;
+	}
+
+	static GameObject Box(string name, Vector3 position, Vector3 size, bool trigger)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.position = position;
+		BoxCollider box = g.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		return g;
+	}
+
+	// Every clip lasts a second; idle, run and walk loop, the others follow the Animation's mode.
+	static void Clips(GameObject g, params string[] names)
+	{
+		Animation anim = g.AddComponent<Animation>();
+		foreach (string n in names)
+		{
+			AnimationClip clip = new AnimationClip(n, 1f);
+			anim.AddClip(clip, n);
+			if (n == "idle" || n == "run" || n == "walk")
+				anim[n].wrapMode = WrapMode.Loop;
+		}
+		anim.clip = anim.GetClip(names[0]);
+	}
+
+	static GameObject Enemy(string name, string tag, float x, params string[] clips)
+	{
+		GameObject e = new GameObject(name);
+		e.tag = tag;
+		e.transform.position = new Vector3(x, 1.05f, Z);
+		e.transform.eulerAngles = new Vector3(0f, 270f, 0f);
+		e.AddComponent<CharacterController>();
+		e.AddComponent<Rigidbody>().isKinematic = true;
+		e.AddComponent<AudioSource>();
+		Clips(e, clips);
+		Child(e, "hand", new Vector3(0f, 0.5f, 0.4f));
+		return e;
+	}
+
+	static AutoWayPoint Waypoint(string name, float x)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.position = new Vector3(x, 1f, Z);
+		return g.AddComponent<AutoWayPoint>();
+	}
+
+	static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject g = new GameObject(name);
+		foreach (Type t in components)
+			g.AddComponent(t);
+		return Host.Prefab(g);
+	}
+
+	// A thrown sandal or stone: a small box that flies by its velocity.
+	static GameObject Projectile(string name)
+	{
+		GameObject g = new GameObject(name);
+		g.tag = "sandal";
+		g.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+		g.AddComponent<Rigidbody>().useGravity = false;
+		return Host.Prefab(g);
+	}
+
+	// A GUITexture prefab shown at the middle of the screen (a label, the level's title, a point).
+	static GUITexture Label(string name)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.position = new Vector3(0.5f, 0.6f, 0f);
+		GUITexture t = g.AddComponent<GUITexture>();
+		t.texture = Tex(name, 200, 50);
+		t.pixelInset = new Rect(-100f, -25f, 200f, 50f);
+		Host.Prefab(g);
+		return t;
+	}
+
+	// An on-screen control: a square GUITexture at a pixel position with its script.
+	static GameObject Control(string name, float x, float y, float size, Type script)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.position = Vector3.zero;
+		GUITexture t = g.AddComponent<GUITexture>();
+		t.texture = Tex(name, (int)size, (int)size);
+		t.pixelInset = new Rect(x, y, size, size);
+		g.AddComponent(script);
+		return g;
+	}
+
+	// The cut scene classes share their fields' names, not a base: pageOne to pageFive (pageTwo is
+	// also the loading screen), continueTexture and, on CutScene5, a skin.
+	static void CutScene(Component cut)
+	{
+		foreach (FieldInfo f in cut.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.Name.StartsWith("page"))
+				f.SetValue(cut, Tex(f.Name, 800, 480));
+			else if (f.Name == "continueTexture")
+				f.SetValue(cut, Tex("continue", 160, 48));
+			else if (f.FieldType == typeof(GUISkin))
+				f.SetValue(cut, new GUISkin { name = "cutscene" });
+		}
+	}
+}
