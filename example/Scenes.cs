@@ -10,21 +10,21 @@ public static class Scenes
 	const float Z = 4.576107f; // the play plane (PlayerNewScript pins the hero's z to it)
 
 	// The level scenes: the hero's start on x (his walk-in ends where the scripts move the left
-	// bound: 6 units on level 1, 2.24 on level 2, 2 on level 3) and the cut scene that ends the level.
-	static readonly (string scene, float heroX, Type cutScene)[] Levels =
+	// bound: 6 units on level 1, 2.24 on level 2, 2 on level 3).
+	static readonly (string scene, float heroX)[] Levels =
 	{
-		("Level01", 6f, typeof(CutScene1)),
-		("Level02", -7f, typeof(CutScene2)),
-		("Level03", -6f, typeof(CutScene3)),
-		("Level04", 0f, typeof(CutScene4)),
-		("Level05", 0f, typeof(CutScene5)),
-		("Level06", 0f, typeof(CutScene6)),
-		("Level07", 0f, typeof(CutScene7)),
-		("Level08", 0f, typeof(CutScene8)),
-		("Level08a", 0f, typeof(CutScene9)),
-		("Level09", 0f, null),
-		("Level10", 0f, typeof(CutScene10)),
-		("Map15C", 0f, typeof(CutScene11)),
+		("Level01", 6f),
+		("Level02", -7f),
+		("Level03", -6f),
+		("Level04", 0f),
+		("Level05", 0f),
+		("Level06", 0f),
+		("Level07", 0f),
+		("Level08", 0f),
+		("Level08a", 0f),
+		("Level09", 0f),
+		("Level10", 0f),
+		("Map15C", 0f),
 	};
 
 	public static void Register()
@@ -75,8 +75,9 @@ public static class Scenes
 		GameObject leftBound = Box("LeftBound", new Vector3(x - 3f, 2f, Z), new Vector3(1f, 6f, 4f), false);
 		Box("RightBound", new Vector3(x + 40f, 2f, Z), new Vector3(1f, 6f, 4f), false);
 
-		// The pause window and the cut scene come first, so their Start resets the shared flags
-		// (PauseScript.isLoading, the cut scene's flags) before the others read them.
+		// The pause window and the cut scenes come first, so their Start resets the shared flags
+		// (PauseScript.isLoading, the cut scenes' flags) before the others read them. Every level
+		// holds all eleven cut scenes: each one's Start clears the flags its Continue left set.
 		PauseScript pause = new GameObject("PauseWindow").AddComponent<PauseScript>();
 		pause.skin = new GUISkin { name = "pause" };
 		pause.continueTexture = Tex("continue", 160, 48);
@@ -84,8 +85,8 @@ public static class Scenes
 		pause.backToMainTexture = Tex("backtomain", 160, 48);
 		pause.restartTexture = Tex("restart", 160, 48);
 		pause.loadingTexture = Tex("loading", 800, 480);
-		if (info.cutScene != null)
-			CutScene(new GameObject("CutScene").AddComponent(info.cutScene));
+		for (int n = 1; n <= 11; n++)
+			CutScene(new GameObject("CutScene" + n).AddComponent(typeof(CutScene1).Assembly.GetType("CutScene" + n)));
 
 		GameObject hero = Hero(x, leftBound);
 		GameObject camera = new GameObject("Main Camera");

@@ -13,6 +13,7 @@ namespace UnityEngine
 		static GUISkin s_Skin, s_DefaultSkin;
 		static readonly Stack<Vector2> s_Origins = new Stack<Vector2>();
 		static float s_X, s_Y;
+		static readonly Stack<Rect> s_Clips = new Stack<Rect>(); // groups clip what is drawn inside them
 
 		public static GUISkin skin
 		{
@@ -28,10 +29,19 @@ namespace UnityEngine
 			matrix = Matrix4x4.identity;
 			color = Color.white;
 			s_Origins.Clear();
+			s_Clips.Clear();
 			s_X = s_Y = 0;
 		}
 
-		internal static Rect Place(Rect r) { return new Rect(r.x + s_X, r.y + s_Y, r.width, r.height); }
+		internal static Rect Place(Rect r)
+		{
+			Rect p = new Rect(r.x + s_X, r.y + s_Y, r.width, r.height);
+			if (s_Clips.Count == 0 || r.width < 0)
+				return p;
+			Rect c = s_Clips.Peek();
+			float x = Math.Max(p.x, c.x), y = Math.Max(p.y, c.y);
+			return new Rect(x, y, Math.Max(0f, Math.Min(p.xMax, c.xMax) - x), Math.Max(0f, Math.Min(p.yMax, c.yMax) - y));
+		}
 
 		static void Push(Rect r)
 		{
@@ -58,8 +68,8 @@ namespace UnityEngine
 			return clientRect;
 		}
 
-		public static void BeginGroup(Rect position) { Push(position); }
-		public static void EndGroup() { Pop(); }
+		public static void BeginGroup(Rect position) { s_Clips.Push(Place(position)); Push(position); }
+		public static void EndGroup() { if (s_Clips.Count > 0) s_Clips.Pop(); Pop(); }
 
 		public static void Label(Rect position, string text) { Label(position, text, skin.label); }
 		public static void Label(Rect position, Texture image) { Label(position, image, skin.label); }
