@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public class AnimationClip : Object
 	{
@@ -20,8 +19,6 @@ namespace UnityEngine
 	{
 		public float time { get; set; }
 		public string functionName { get; set; }
-		public string stringParameter { get; set; }
-		public float floatParameter { get; set; }
 	}
 
 	public class AnimationState
@@ -36,7 +33,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool enabled { get; set; }
 		public float weight { get; set; }
-		public AnimationBlendMode blendMode { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public float normalizedTime
 		{
@@ -114,7 +110,6 @@ namespace UnityEngine
 		}
 
 		public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
 
 		public void CrossFade(string animation, float fadeLength, PlayMode mode)
 		{
@@ -124,8 +119,6 @@ namespace UnityEngine
 		}
 
 		public AnimationState CrossFadeQueued(string animation) { return CrossFadeQueued(animation, 0.3f, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return CrossFadeQueued(animation, fadeLength, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return CrossFadeQueued(animation, fadeLength, queue, PlayMode.StopSameLayer); }
 
 		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
 		{
@@ -156,7 +149,6 @@ namespace UnityEngine
 		static void StopState(AnimationState s) { s.enabled = false; s.time = 0; s.queued = false; }
 
 		public void Stop() { AutoPlay(); foreach (AnimationState s in states) StopState(s); }
-		public void Stop(string name) { AutoPlay(); AnimationState s = this[name]; if (s != null) StopState(s); }
 		public void Sample() { }
 		public void SyncLayer(int layer) { }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 
@@ -52,11 +51,6 @@ namespace UnityEngine
 			Transform t = transform;
 			float h = HalfHeight(v.z);
 			return t.position + t.right * ((v.x - 0.5f) * 2f * h * Aspect) + t.up * ((v.y - 0.5f) * 2f * h) + t.forward * v.z;
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorld(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
 		}
 
 		// From the near plane, away from the camera through the point.

@@ -2,22 +2,19 @@
 // deep and height tall around center, moved axis by axis and stopped against solid boxes.
 namespace UnityEngine
 {
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedBelow = 4 }
 
 	public class CharacterController : Collider
 	{
 		public float radius = 0.5f;
 		public float height = 2f;
 		public Vector3 center = Vector3.zero;
-		public float slopeLimit = 45f;
-		public float stepOffset = 0.3f;
 		public bool detectCollisions = true;
 		CollisionFlags flags;
 		Vector3 moved;
 		float fallSpeed;
 
 		public bool isGrounded { get { return (flags & CollisionFlags.Below) != 0; } }
-		public CollisionFlags collisionFlags { get { return flags; } }
 		public Vector3 velocity { get { return moved; } }
 
 		internal override Vector3 LocalCenter { get { return center; } }
@@ -106,7 +103,6 @@ namespace UnityEngine
 		public CharacterController controller { get; private set; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 		public Vector3 point { get; private set; }
 		public Vector3 normal { get; private set; }
 		public Vector3 moveDirection { get; private set; }

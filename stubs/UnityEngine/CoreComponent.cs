@@ -18,17 +18,12 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
 
 		internal virtual void CopyFrom(Component source, Func<Object, Object> remap) { Host.CopyFields(this, source, remap); }
 	}
@@ -55,12 +50,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartRoutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return Host.StartRoutine(this, methodName, null, false); }
 		public Coroutine StartCoroutine(string methodName, object value) { return Host.StartRoutine(this, methodName, value, true); }
-		public void StopCoroutine(string methodName) { Host.StopRoutines(this, methodName); }
-		public void StopAllCoroutines() { Host.StopRoutines(this, null); }
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { Host.CancelInvokes(this, methodName); }
 		public static void print(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
 	}
 
@@ -86,8 +76,6 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
@@ -96,10 +84,4 @@ namespace UnityEngine
 		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 }

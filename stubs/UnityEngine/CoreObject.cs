@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
 		public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
 		static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
@@ -87,8 +86,6 @@ namespace UnityEngine
 		string tagName = "Untagged";
 		internal bool asset;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -97,7 +94,6 @@ namespace UnityEngine
 		}
 
 		public string tag { get { return tagName; } set { tagName = value; } }
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 
 		internal void Attach(Component c)
@@ -133,32 +129,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>() where T : Component
-		{
-			var list = new List<T>();
-			foreach (Component c in components) if (c is T) list.Add((T)c);
-			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T own = GetComponent<T>();
-			if ((object)own != null) return own;
-			foreach (Transform child in transform.children)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if ((object)found != null) return found;
-			}
-			return null;
-		}
-
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		internal void SendMessageInternal(string method, object arg)
 		{

@@ -7,9 +7,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { WindowsEditor = 3, Android = 5 }
 
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 
 	public static class Time
 	{
@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return Host.Platform; } }
 		public static string loadedLevelName { get { return levelName; } }
 		public static int loadedLevel { get { return level; } }
-		public static bool isLoadingLevel { get { return false; } }
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
 		public static void OpenURL(string url) { Host.Print("OpenURL " + url); }
@@ -46,15 +45,10 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return store.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return store.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return store.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { store[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { store[key] = value; Save(); }
 		public static void SetString(string key, string value) { store[key] = value ?? ""; Save(); }
 		public static bool HasKey(string key) { return store.ContainsKey(key); }
-		public static void DeleteKey(string key) { store.Remove(key); Save(); }
 		public static void DeleteAll() { store.Clear(); Save(); }
 
 		public static void Save()
@@ -108,12 +102,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	public static class Resources

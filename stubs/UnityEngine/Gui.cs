@@ -78,8 +78,6 @@ namespace UnityEngine
 
 		public static void Box(Rect position, string text) { Host.GuiDraw("box " + Host.Shown(text, null, skin.box), Place(position)); }
 
-		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
-		public static bool Button(Rect position, Texture image) { return Button(position, image, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Host.GuiButton(text, null, style, Place(position), true); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Host.GuiButton(null, image, style, Place(position), true); }
 
@@ -99,16 +97,12 @@ namespace UnityEngine
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
 
 		public static void Label(string text, params GUILayoutOption[] options) { Label(text, GUI.skin.label, options); }
-		public static void Label(Texture image, params GUILayoutOption[] options) { Label(image, GUI.skin.label, options); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Host.GuiDraw("label " + Host.Shown(text, null, style), NoRect); }
 		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { Host.GuiDraw("label " + Host.Shown(null, image, style), NoRect); }
 
 		public static bool Button(string text, params GUILayoutOption[] options) { return Host.GuiButton(text, null, GUI.skin.button, NoRect, false); }
-		public static bool Button(Texture image, params GUILayoutOption[] options) { return Host.GuiButton(null, image, GUI.skin.button, NoRect, false); }
 
-		public static string TextArea(string text, params GUILayoutOption[] options) { return TextArea(text, -1, options); }
 		public static string TextArea(string text, int maxLength, params GUILayoutOption[] options) { return Host.GuiText("textarea", text, maxLength); }
-		public static string TextField(string text, params GUILayoutOption[] options) { return Host.GuiText("textfield", text, -1); }
 
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
 		{
@@ -124,8 +118,6 @@ namespace UnityEngine
 		public static void EndHorizontal() { }
 		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
-		public static void BeginArea(Rect screenRect) { }
-		public static void EndArea() { }
 	}
 
 	public static partial class Host

@@ -3,14 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextClipping { Overflow, Clip }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum FontStyle { Normal, Bold }
+	public enum TextClipping { Overflow }
+	public enum ScaleMode { StretchToFill }
 
 	public class Font : Object
 	{
-		public Font() { }
 		public Font(string name) { this.name = name; }
 	}
 
@@ -42,7 +40,6 @@ namespace UnityEngine
 		public int fontSize { get; set; }
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
 		public TextClipping clipping { get; set; }
-		public TextAnchor alignment { get; set; }
 		public static GUIStyle none { get { return s_None ?? (s_None = new GUIStyle()); } }
 		public static implicit operator GUIStyle(string str) { return GUI.skin.GetStyle(str); }
 		internal static GUIStyle Named(string name) { return new GUIStyle { name = name }; }
@@ -50,7 +47,6 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public Font font { get; set; }
 		public GUIStyle box { get; set; } = GUIStyle.Named("box");
 		public GUIStyle button { get; set; } = GUIStyle.Named("button");
 		public GUIStyle label { get; set; } = GUIStyle.Named("label");

@@ -9,7 +9,5 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public void SetPosition(int index, Vector3 position) { }
-		public void SetVertexCount(int count) { }
-		public void SetWidth(float start, float end) { }
 	}
 }

@@ -2,12 +2,11 @@
 // by its velocity and pulls down by gravity unless kinematic.
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration, Impulse }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity = Vector3.zero;
-		public Vector3 angularVelocity = Vector3.zero;
 		public float mass = 1f;
 		public float drag;
 		public bool useGravity = true;
