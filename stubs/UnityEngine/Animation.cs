@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -61,7 +59,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public WrapMode wrapMode = WrapMode.Default;
-		public bool playAutomatically = true;
 		List<AnimationState> states = new List<AnimationState>();
 		bool autoPlayed;
 
@@ -83,49 +80,37 @@ namespace UnityEngine
 		{
 			if (autoPlayed) return;
 			autoPlayed = true;
-			if (playAutomatically && clip != null) Play();
+			if (clip != null) Play();
 		}
 
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
-
-		public bool Play(PlayMode mode)
+		public bool Play()
 		{
 			autoPlayed = true;
 			if (clip == null) return false;
 			AnimationState s = null;
 			foreach (AnimationState x in states) if (x.clip == clip) { s = x; break; }
 			if (s == null) { AddClip(clip, clip.name); s = this[clip.name]; }
-			return Play(s.name, mode);
+			return Play(s.name);
 		}
 
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-
-		public bool Play(string animation, PlayMode mode)
+		public bool Play(string animation)
 		{
 			AutoPlay();
 			AnimationState s = this[animation];
 			if (s == null) return false;
-			Start(s, mode);
+			Start(s);
 			return true;
 		}
 
-		public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
+		// The fade is instant.
+		public void CrossFade(string animation) { Play(animation); }
 
-		public void CrossFade(string animation, float fadeLength, PlayMode mode)
-		{
-			AutoPlay();
-			AnimationState s = this[animation];
-			if (s != null) Start(s, mode);
-		}
-
-		public AnimationState CrossFadeQueued(string animation) { return CrossFadeQueued(animation, 0.3f, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-
-		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
+		public AnimationState CrossFadeQueued(string animation)
 		{
 			AutoPlay();
 			AnimationState s = this[animation];
 			if (s == null) return null;
-			if (queue == QueueMode.PlayNow || !LayerBusy(s)) Start(s, mode);
+			if (!LayerBusy(s)) Start(s);
 			else s.queued = true;
 			return s;
 		}
@@ -136,10 +121,10 @@ namespace UnityEngine
 			return false;
 		}
 
-		void Start(AnimationState s, PlayMode mode)
+		void Start(AnimationState s)
 		{
 			foreach (AnimationState x in states)
-				if (x != s && x.enabled && (mode == PlayMode.StopAll || x.layer == s.layer)) StopState(x);
+				if (x != s && x.enabled && x.layer == s.layer) StopState(x);
 			if (!s.enabled) s.time = 0;
 			s.enabled = true;
 			s.weight = 1;
@@ -170,7 +155,7 @@ namespace UnityEngine
 				if ((m == WrapMode.Once) && (s.speed >= 0 ? s.time >= s.length : s.time <= 0)) StopState(s);
 			}
 			foreach (AnimationState s in states.ToArray())
-				if (s.queued && !LayerBusy(s)) Start(s, PlayMode.StopSameLayer);
+				if (s.queued && !LayerBusy(s)) Start(s);
 		}
 
 		internal override void CopyFrom(Component source, System.Func<Object, Object> remap)

@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's Camera (engine not available here): perspective (vertical field of view, Screen aspect) or orthographic projection looking down the transform's forward; Camera.main is the first enabled camera tagged MainCamera. Nothing is rendered.
+// Stand-in for Unity 4's Camera (engine not available here): perspective projection (vertical field of view, Screen aspect) looking down the transform's forward; Camera.main is the first enabled camera tagged MainCamera. Nothing is rendered.
 using System;
 
 namespace UnityEngine
@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5f;
 
 		public static Camera main
 		{
@@ -28,7 +26,7 @@ namespace UnityEngine
 		// Half the view's height at a distance along forward.
 		float HalfHeight(float depth)
 		{
-			return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+			return depth * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
@@ -57,7 +55,7 @@ namespace UnityEngine
 		public Ray ViewportPointToRay(Vector3 position)
 		{
 			Vector3 origin = ViewportToWorld(new Vector3(position.x, position.y, nearClipPlane));
-			Vector3 direction = orthographic ? transform.forward : (origin - transform.position).normalized;
+			Vector3 direction = (origin - transform.position).normalized;
 			return new Ray(origin, direction);
 		}
 

@@ -64,13 +64,8 @@ namespace UnityEngine
 				if (d != 0) transform.position = transform.position + step;
 				if (stop != null)
 				{
-					Vector3 normal = Vector3.zero;
-					Set(ref normal, axis, Get(motion, axis) > 0 ? -1 : 1);
 					flags |= axis == 1 ? (Get(motion, axis) < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
-					GetBox(out min, out max);
-					Vector3 point = (min + max) * 0.5f;
-					Set(ref point, axis, Get(motion, axis) > 0 ? Get(max, axis) : Get(min, axis));
-					hits.Add(new ControllerColliderHit(this, stop, point, normal, motion.normalized, motion.magnitude));
+					hits.Add(new ControllerColliderHit(this, stop));
 				}
 			}
 			float dt = Time.deltaTime;
@@ -95,17 +90,9 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point, Vector3 normal, Vector3 moveDirection, float moveLength)
-		{
-			this.controller = controller; this.collider = collider; this.point = point; this.normal = normal;
-			this.moveDirection = moveDirection; this.moveLength = moveLength;
-		}
+		internal ControllerColliderHit(CharacterController controller, Collider collider) { this.controller = controller; this.collider = collider; }
 		public CharacterController controller { get; private set; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Vector3 point { get; private set; }
-		public Vector3 normal { get; private set; }
-		public Vector3 moveDirection { get; private set; }
-		public float moveLength { get; private set; }
 	}
 }

@@ -93,8 +93,8 @@ namespace UnityEngine
 	{
 		static readonly Rect NoRect = new Rect(0, 0, -1, -1);
 
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("width", width); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 
 		public static void Label(string text, params GUILayoutOption[] options) { Label(text, GUI.skin.label, options); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Host.GuiDraw("label " + Host.Shown(text, null, style), NoRect); }

@@ -1,5 +1,6 @@
 // Stand-in for Unity 4's GUI data types (GUIStyle, GUIStyleState, GUISkin, GUILayoutOption, GUIUtility, Font, Texture, Texture2D and the GUI enums; engine not available here): plain data that the recorded GUI reads.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -50,25 +51,15 @@ namespace UnityEngine
 		public GUIStyle box { get; set; } = GUIStyle.Named("box");
 		public GUIStyle button { get; set; } = GUIStyle.Named("button");
 		public GUIStyle label { get; set; } = GUIStyle.Named("label");
-		public GUIStyle textField { get; set; } = GUIStyle.Named("textfield");
-		public GUIStyle textArea { get; set; } = GUIStyle.Named("textarea");
-		public GUIStyle horizontalSlider { get; set; } = GUIStyle.Named("horizontalslider");
-		public GUIStyle window { get; set; } = GUIStyle.Named("window");
-		public GUIStyle[] customStyles { get; set; } = new GUIStyle[0];
+		readonly List<GUIStyle> customStyles = new List<GUIStyle>();
 
-		public void AddStyle(GUIStyle style)
-		{
-			GUIStyle[] styles = customStyles;
-			Array.Resize(ref styles, styles.Length + 1);
-			styles[styles.Length - 1] = style;
-			customStyles = styles;
-		}
+		public void AddStyle(GUIStyle style) { customStyles.Add(style); }
 
 		// The named built-in or custom style (names compared ignoring case, as Unity does); a new
 		// style of that name when the skin has none.
 		public GUIStyle GetStyle(string styleName)
 		{
-			foreach (GUIStyle s in new[] { box, button, label, textField, textArea, horizontalSlider, window })
+			foreach (GUIStyle s in new[] { box, button, label })
 				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase))
 					return s;
 			foreach (GUIStyle s in customStyles)
@@ -80,9 +71,7 @@ namespace UnityEngine
 
 	public class GUILayoutOption
 	{
-		internal readonly string kind;
-		internal readonly float value;
-		internal GUILayoutOption(string kind, float value) { this.kind = kind; this.value = value; }
+		internal GUILayoutOption() { }
 	}
 
 	public static class GUIUtility

@@ -16,7 +16,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		internal int m_FingerId, m_TapCount;
-		internal Vector2 m_Position, m_Delta;
+		internal Vector2 m_Position;
 		internal TouchPhase m_Phase;
 
 		public int fingerId { get { return m_FingerId; } }
@@ -121,7 +121,6 @@ namespace UnityEngine
 			if (i < 0)
 				return;
 			Touch t = Input.touchList[i];
-			t.m_Delta = new Vector2(t.m_Delta.x + position.x - t.m_Position.x, t.m_Delta.y + position.y - t.m_Position.y);
 			t.m_Position = position;
 			if (t.m_Phase != TouchPhase.Began)
 				t.m_Phase = TouchPhase.Moved;
@@ -161,7 +160,6 @@ namespace UnityEngine
 					continue;
 				}
 				t.m_Phase = TouchPhase.Stationary;
-				t.m_Delta = new Vector2(0f, 0f);
 				Input.touchList[i] = t;
 			}
 			s_InputFrame++;

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -16,26 +15,19 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Collision(Collider collider, Vector3 relativeVelocity) { this.collider = collider; this.relativeVelocity = relativeVelocity; }
+		internal Collision(Collider collider) { this.collider = collider; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Vector3 relativeVelocity { get; private set; }
 	}
 
 	public static class Physics
 	{
 		internal const float Epsilon = 0.001f;
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
-		{
-			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-			else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
-		}
+		public static void IgnoreCollision(Collider a, Collider b) { ignored.Add((a, b)); ignored.Add((b, a)); }
 
 		internal static bool Ignored(Collider a, Collider b) { return ignored.Contains((a, b)); }
 
@@ -70,11 +62,8 @@ namespace UnityEngine
 					if (tmin > tmax) miss = true;
 				}
 				if (miss || face < 0 || (found && tmin >= hitInfo.distance)) continue;
-				float[] n = { 0, 0, 0 };
-				n[face] = d[face] > 0 ? -1 : 1;
 				hitInfo.distance = tmin;
 				hitInfo.point = origin + new Vector3(d[0], d[1], d[2]) * tmin;
-				hitInfo.normal = new Vector3(n[0], n[1], n[2]);
 				hitInfo.collider = c;
 				found = true;
 			}
@@ -93,14 +82,6 @@ namespace UnityEngine
 		{
 			return amin.x < bmax.x - Epsilon && amax.x > bmin.x + Epsilon && amin.y < bmax.y - Epsilon && amax.y > bmin.y + Epsilon
 				&& amin.z < bmax.z - Epsilon && amax.z > bmin.z + Epsilon;
-		}
-
-		static Vector3 VelocityOf(Collider c)
-		{
-			Rigidbody r = c.GetComponent<Rigidbody>();
-			if (r != null) return r.velocity;
-			CharacterController cc = c as CharacterController;
-			return cc != null ? cc.velocity : Vector3.zero;
 		}
 
 		internal static void Step()
@@ -142,9 +123,8 @@ namespace UnityEngine
 				}
 				else
 				{
-					Vector3 va = VelocityOf(a), vb = VelocityOf(b);
-					if ((bool)a.gameObject) a.gameObject.SendMessageInternal("OnCollisionEnter", new Collision(b, vb - va));
-					if ((bool)b.gameObject) b.gameObject.SendMessageInternal("OnCollisionEnter", new Collision(a, va - vb));
+					if ((bool)a.gameObject) a.gameObject.SendMessageInternal("OnCollisionEnter", new Collision(b));
+					if ((bool)b.gameObject) b.gameObject.SendMessageInternal("OnCollisionEnter", new Collision(a));
 				}
 			}
 			foreach (var p in exits)
@@ -160,7 +140,6 @@ namespace UnityEngine
 		{
 			Physics.ignored.Clear();
 			Physics.touching = new HashSet<(Collider, Collider)>();
-			Physics.gravity = new Vector3(0, -9.81f, 0);
 		}
 	}
 }

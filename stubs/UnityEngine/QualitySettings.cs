@@ -8,9 +8,8 @@ namespace UnityEngine
 
 		public static string[] names { get { return (string[])s_Names.Clone(); } }
 		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { s_Level = Mathf.Clamp(index, 0, s_Names.Length - 1); }
-		public static void IncreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(s_Level + 1); }
-		public static void DecreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(s_Level - 1); }
+		public static void IncreaseLevel() { s_Level = System.Math.Min(s_Level + 1, s_Names.Length - 1); }
+		public static void DecreaseLevel() { s_Level = System.Math.Max(s_Level - 1, 0); }
 		internal static void Reset() { s_Level = 3; }
 	}
 }
