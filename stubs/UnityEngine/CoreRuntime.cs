@@ -57,9 +57,8 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (var pair in store)
 			{
-				string kind = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
-				string text = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : pair.Value.ToString();
-				sb.Append(kind).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(text)).Append('\n');
+				sb.Append(pair.Value is int ? "int" : "string").Append('\t').Append(System.Uri.EscapeDataString(pair.Key))
+					.Append('\t').Append(System.Uri.EscapeDataString(System.Convert.ToString(pair.Value, CultureInfo.InvariantCulture))).Append('\n');
 			}
 			File.WriteAllText(path, sb.ToString());
 		}
@@ -74,29 +73,10 @@ namespace UnityEngine
 			{
 				string[] f = line.Split('\t');
 				if (f.Length != 3) continue;
-				string key = Unescape(f[1]), text = Unescape(f[2]);
+				string key = System.Uri.UnescapeDataString(f[1]), text = System.Uri.UnescapeDataString(f[2]);
 				if (f[0] == "int") store[key] = int.Parse(text, CultureInfo.InvariantCulture);
-				else if (f[0] == "float") store[key] = float.Parse(text, CultureInfo.InvariantCulture);
 				else store[key] = text;
 			}
-		}
-
-		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-
-		static string Unescape(string s)
-		{
-			var sb = new StringBuilder();
-			for (int i = 0; i < s.Length; i++)
-			{
-				char c = s[i];
-				if (c == '\\' && i + 1 < s.Length)
-				{
-					char n = s[++i];
-					sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n);
-				}
-				else sb.Append(c);
-			}
-			return sb.ToString();
 		}
 	}
 

@@ -151,15 +151,13 @@ namespace UnityEngine
 
 		internal static string Quote(string text) { return "\"" + text + "\""; }
 
-		// A control's text, else its image's name, else (no text) its style's background or name.
+		// A control's text, else its image's name, else (no text) its style's name.
 		internal static string Shown(string text, Texture image, GUIStyle style)
 		{
 			if (image != null)
 				return image.name;
 			if (!string.IsNullOrEmpty(text))
 				return Quote(text);
-			if (style != null && style.normal != null && style.normal.background != null)
-				return style.normal.background.name;
 			if (style != null && !string.IsNullOrEmpty(style.name))
 				return Quote("") + " " + style.name;
 			return Quote("");
@@ -184,7 +182,6 @@ namespace UnityEngine
 				string c = s_Clicks[i];
 				bool hit = (!string.IsNullOrEmpty(text) && c == text)
 					|| (image != null && c == image.name)
-					|| (string.IsNullOrEmpty(text) && style != null && style.normal != null && style.normal.background != null && c == style.normal.background.name)
 					|| (string.IsNullOrEmpty(text) && image == null && style != null && !string.IsNullOrEmpty(style.name) && c == style.name);
 				if (hit)
 				{

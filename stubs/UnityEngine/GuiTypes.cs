@@ -29,7 +29,6 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Color textColor { get; set; }
-		public Texture2D background { get; set; }
 	}
 
 	public class GUIStyle
