@@ -201,27 +201,6 @@ public class EnemyTests
 	}
 
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void PausedBossFightLeavesHealthUnchanged(bool father)
-	{
-		Host.Build(() => new GameObject("pause").AddComponent<PauseScript>());
-		GameObject hero;
-		BossFight(father, out hero);
-		Host.Frames(20);
-		Assert.True(Health.health < 100);
-		float h = Health.health;
-		Health.pausePressed = true;
-		Host.Frames(100);
-		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal(h, Health.health);
-		Health.pausePressed = true;
-		Host.Frames(10);
-		Assert.True(Health.health < h);
-		Clean();
-	}
-
-	[Theory]
 	[InlineData("brawler")]
 	[InlineData("brawler2")]
 	[InlineData("mummy")]

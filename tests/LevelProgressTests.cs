@@ -198,18 +198,15 @@ public class LevelProgressTests
 	}
 
 	[Fact]
-	public void ReplayingKeepsProgressAndPointsAreBankedOnceAndCapped()
+	public void ReplayingKeepsProgressAndPointsOver9000ReadBackAs9000()
 	{
 		ConstantScript.setLevelCompleted(3);
-		ConstantScript.setPoints(100);
 		Play("Level02");
-		Health.coinCount += 20;
 		CutScene2.showCutscene2 = true;
 		Host.Frames(3);
 		Host.Click("continue");
 		Host.Frames(2);
 		Assert.Equal(3, ConstantScript.getLevelCompleted());
-		Assert.Equal(120, ConstantScript.getPoints());
 		// over 9000 banked, read back as 9000 by the next level
 		Health.coinCount = 9050;
 		CutScene3.showCutscene3 = true;

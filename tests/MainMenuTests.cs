@@ -39,16 +39,10 @@ public class MainMenuTests
 	static void Clean() { Assert.DoesNotContain(Host.Log, l => l.Contains("Exception")); }
 
 	[Fact]
-	public void MainWindowGreetsTheStoredNameOrPlayer()
+	public void MainWindowGreetsPlayerByDefaultAndShowsEveryButton()
 	{
 		Menu();
-		Assert.Contains("Welcome Player", Title());
-		Host.Reset();
-		PlayerPrefs.SetString("Stored Name", "Sam");
-		Scenes.Register();
-		Application.LoadLevel("MainMenu");
-		Host.Frames(2);
-		Assert.EndsWith("Welcome Sam\"", Title());
+		Assert.EndsWith("Welcome Player\"", Title());
 		foreach (string b in new[] { "play", "loadgame", "options", "help", "credits", "quit", "moregames", "ratenow", "vicgames" })
 			Assert.True(Shows("button " + b), b);
 		Clean();

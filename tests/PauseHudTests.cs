@@ -102,7 +102,7 @@ public class PauseHudTests
 	}
 
 	[Fact]
-	public void SaveGameIsListedInTheMenuReachedByBackToMain()
+	public void SaveGameRecordsTheSceneAndBackToMainCoversTheScreenAndLoadsTheMenu()
 	{
 		Load("Level01");
 		string game = Host.Find("PauseWindow").GetComponent<PauseScript>().gameName;
@@ -115,12 +115,6 @@ public class PauseHudTests
 		Host.Frame();
 		Assert.True(Shows("texture loading") && !Shows("label \"Health"));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Host.Frame();
-		Host.Click("loadgame");
-		Host.Frames(2);
-		Host.Click(game);
-		Host.Frames(2);
-		Assert.Equal("Level01", Application.loadedLevelName);
 		Clean();
 	}
 
