@@ -75,9 +75,14 @@ public static class Scenes
 		GameObject leftBound = Box("LeftBound", new Vector3(x - 3f, 2f, Z), new Vector3(1f, 6f, 4f), false);
 		Box("RightBound", new Vector3(x + 40f, 2f, Z), new Vector3(1f, 6f, 4f), false);
 
-		// The pause window and the cut scenes come first, so their Start resets the shared flags
-		// (PauseScript.isLoading, the cut scenes' flags) before the others read them. Every level
-		// holds all eleven cut scenes: each one's Start clears the flags its Continue left set.
+		// The cut scenes come first, so their Start resets their shared flags before the others
+		// read them. Every level holds all eleven cut scenes: each one's Start clears the flags its
+		// Continue left set.
+		for (int n = 1; n <= 11; n++)
+			CutScene(new GameObject("CutScene" + n).AddComponent(typeof(CutScene1).Assembly.GetType("CutScene" + n)));
+
+		GameObject hero = Hero(x, leftBound);
+		// The pause window draws after the hero's HUD, so its loading cover lies over the HUD.
 		PauseScript pause = new GameObject("PauseWindow").AddComponent<PauseScript>();
 		pause.skin = new GUISkin { name = "pause" };
 		pause.continueTexture = Tex("continue", 160, 48);
@@ -85,10 +90,6 @@ public static class Scenes
 		pause.backToMainTexture = Tex("backtomain", 160, 48);
 		pause.restartTexture = Tex("restart", 160, 48);
 		pause.loadingTexture = Tex("loading", 800, 480);
-		for (int n = 1; n <= 11; n++)
-			CutScene(new GameObject("CutScene" + n).AddComponent(typeof(CutScene1).Assembly.GetType("CutScene" + n)));
-
-		GameObject hero = Hero(x, leftBound);
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(x + 0.75f, 2.5f, Z - 10f);

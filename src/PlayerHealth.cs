@@ -43,8 +43,6 @@ public class PlayerHealth : MonoBehaviour
 
   public void Start()
   {
-    // Read only once here, while showingLevel is refreshed every Update.
-    showingLoading = RuntimeServices.UnboxBoolean(PauseScript.isLoading);
     UpdateSettings();
   }
   
@@ -54,6 +52,7 @@ public class PlayerHealth : MonoBehaviour
     // 50 / 100 = 100 pixels wide.
     healthBarLength = (Health.health / maxHealth) * 100f;
     showingLevel = FadingScript.showingLevel;
+    showingLoading = RuntimeServices.UnboxBoolean(PauseScript.isLoading);
   }
   
   /// <summary>

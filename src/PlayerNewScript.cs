@@ -171,13 +171,18 @@ public class PlayerNewScript : MonoBehaviour {
 	private bool attackNow = false;
 	
 	/// <summary>
-	/// Sets level from the loaded scene, and clears throw latches and the dead flags that a
-	/// previous level may have left set in the statics.
+	/// Sets level from the loaded scene (Level08a and Level09 one step on, as the cut scenes chain
+	/// them), and clears throw latches and the dead flags that a previous level may have left set
+	/// in the statics.
 	/// </summary>
 	public void Awake ()
     {
 		if (Application.loadedLevelName.StartsWith("Level")) level = int.Parse(Application.loadedLevelName.Substring(5, 2));
 		else if (Application.loadedLevelName == "Map15C") level = 11;
+		if(Application.loadedLevelName == "Level08a" || Application.loadedLevelName == "Level09")
+		{
+			level++;
+		}
 		// Throws are gated by Time.time > nextFire (strictly greater), so the first throw can
 		// happen as soon as time moves past this.
 		nextFire = Time.time;

@@ -46,7 +46,7 @@ public class LevelProgressTests
 	[Fact]
 	public void LevelNumberComesFromTheSceneName()
 	{
-		foreach (var (scene, level) in new[] { ("Level01", 1), ("Level08a", 8), ("Level10", 10), ("Map15C", 11) })
+		foreach (var (scene, level) in new[] { ("Level01", 1), ("Level08a", 9), ("Level09", 10), ("Map15C", 11) })
 		{
 			Application.LoadLevel(scene);
 			Host.Frame();
@@ -60,7 +60,7 @@ public class LevelProgressTests
 	{
 		// scene, the cut scene it ends with (0: none at the bound), the old man's lines
 		foreach (var (scene, cut, oldMan) in new[] { ("Level01", 1, 1), ("Level02", 2, 1), ("Level03", 3, 1), ("Level04", 0, 0),
-			("Level05", 5, 0), ("Level06", 6, 1), ("Level07", 7, 1), ("Level08", 8, 1), ("Level10", 10, 0), ("Map15C", 0, 0) })
+			("Level05", 5, 0), ("Level06", 6, 1), ("Level07", 7, 1), ("Level08", 8, 1), ("Level09", 10, 0), ("Map15C", 0, 0) })
 		{
 			Host.Log.Clear();
 			ClearFlags();
@@ -143,7 +143,7 @@ public class LevelProgressTests
 		// cut scene, the scene it shows in, that scene's level, the scene Continue loads
 		foreach (var (cut, scene, level, next) in new[] { (1, "Level01", 1, "Level02"), (2, "Level02", 2, "Level03"),
 			(3, "Level03", 3, "Level04"), (4, "Level04", 4, "Level05"), (5, "Level05", 5, "MainMenu"), (6, "Level06", 6, "Level07"),
-			(7, "Level07", 7, "Level08"), (8, "Level08", 8, "Level08a"), (9, "Level08a", 8, "Level09"), (10, "Level10", 10, "Map15C") })
+			(7, "Level07", 7, "Level08"), (8, "Level08", 8, "Level08a"), (9, "Level08a", 9, "Level09"), (10, "Level09", 10, "Map15C") })
 		{
 			// CutScene9 is raised by no script here (its camel stage is missing): raised by hand like the others
 			Application.LoadLevel(scene);

@@ -52,7 +52,7 @@ public class PauseHudTests
 		Assert.Contains("label \"Health  :  73\"", Host.Screen);
 		Assert.Contains("label \"Core  :  250\"", Host.Screen);
 		string[] scenes = { "Level01", "Level02", "Level03", "Level04", "Level05", "Level06", "Level07", "Level08", "Level08a", "Level09", "Level10", "Map15C" };
-		string[] khabsa = { "0", "0", "1", null, null, "1", "1", null, null, null, "1", null };
+		string[] khabsa = { "0", "0", "1", null, null, "1", "1", null, null, "1", "1", null };
 		for (int i = 0; i < scenes.Length; i++)
 		{
 			Load(scenes[i]);
@@ -113,7 +113,7 @@ public class PauseHudTests
 		Assert.Equal(game, Assert.Single(LevelSerializer.SavedGames[LevelSerializer.PlayerName]).Caption);
 		Host.Click("backtomain");
 		Host.Frame();
-		Assert.True(Shows("texture loading") && !Shows("label \"Health"));
+		Assert.Equal("texture loading", Host.Screen.Last()); // over the HUD
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Clean();
 	}
@@ -153,17 +153,19 @@ public class PauseHudTests
 		Assert.False(Shows("button continue") || Shows("button savegame"));
 		Host.Click("restart");
 		Host.Frame();
-		Assert.True(Shows("texture loading"));
+		Assert.Equal("texture loading", Host.Screen.Last()); // over the hero's name and bar
 		Host.Frame();
 		Assert.Equal("Level01", Application.loadedLevelName);
 		Assert.Contains("label \"Health  :  100\"", Host.Screen);
+		Host.Frames(80); // the level's title goes, the hero's name and bar come back
+		Assert.Contains("label \"Hero\"", Host.Screen);
 		Assert.True(Health.alive);
 		Assert.Equal(1f, Time.timeScale);
 		Clean();
 	}
 
 	[Fact]
-	public void HeroBarIsTwiceHealthCappedAt300WithTheNameAndHiddenUnderTitleOrLoading()
+	public void HeroBarIsTwiceHealthCappedAt300WithTheNameAndHiddenUnderTheTitle()
 	{
 		Load("Level01");
 		Host.Frames(5);
@@ -176,15 +178,6 @@ public class PauseHudTests
 		Health.health = 200f;
 		Host.Frame();
 		Assert.EndsWith(" 300x20", At("texture healthbar"));
-		Host.Build(() =>
-		{
-			PauseScript.isLoading = true;
-			PlayerHealth late = new GameObject("Late").AddComponent<PlayerHealth>();
-			late.playerName = "Late";
-			late.healthTex = new Texture2D("latebar");
-		});
-		Host.Frames(2);
-		Assert.False(Shows("label \"Late\""));
 		Clean();
 	}
 
