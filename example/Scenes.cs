@@ -56,8 +56,8 @@ public static class Scenes
 		m.loadingScreen = Tex("loading", 800, 480);
 		m.level1LoadingScreen = Tex("level1loading", 800, 480);
 		m.creditIcons = new Texture[] { Tex("crediticon1", 256, 128), Tex("crediticon2", 256, 128) };
-		m.menuA = new AudioClip("menuA", 1f);
-		m.menuB = new AudioClip("menuB", 1f);
+		m.menuA = new AudioClip("menuA");
+		m.menuB = new AudioClip("menuB");
 		m.adUnitId = "placeholder-interstitial-unit";
 	}
 
@@ -156,13 +156,13 @@ public static class Scenes
 		p.attack.gameObject.AddComponent<DestroyGUI>();
 		paper.gameObject.AddComponent<DestroyGUI>();
 		run.gameObject.AddComponent<DestroyGUI>();
-		p.jumpSound = new AudioClip("jump", 1f);
-		p.oldManClip = new AudioClip("oldMan", 1f);
-		p.punchClip = new AudioClip("punch", 1f);
-		p.ghotraClip = new AudioClip("ghotra", 1f);
-		p.khabsaClip = new AudioClip("khabsa", 1f);
-		p.pointClip = new AudioClip("point", 1f);
-		p.gunClip = new AudioClip("gun", 1f);
+		p.jumpSound = new AudioClip("jump");
+		p.oldManClip = new AudioClip("oldMan");
+		p.punchClip = new AudioClip("punch");
+		p.ghotraClip = new AudioClip("ghotra");
+		p.khabsaClip = new AudioClip("khabsa");
+		p.pointClip = new AudioClip("point");
+		p.gunClip = new AudioClip("gun");
 
 		hero.AddComponent<HeroAnimation>().deathParticlePrefab = Prefab("deathParticle");
 
@@ -211,7 +211,7 @@ public static class Scenes
 		s.hand = e.transform.Find("hand");
 		s.fireBall = Projectile("enemySandal");
 		s.hitExplosion = Prefab("hitExplosion");
-		s.ouch = new AudioClip("ouch", 1f);
+		s.ouch = new AudioClip("ouch");
 	}
 
 	static void Background(GameObject hero, float x)
@@ -222,7 +222,7 @@ public static class Scenes
 		s.player = hero.transform;
 		s.hand = e.transform.Find("hand");
 		s.fireBall = Projectile("enemySandal");
-		s.ouch = new AudioClip("ouch", 1f);
+		s.ouch = new AudioClip("ouch");
 		s.initOne = true;
 		s.transformPositionY = 10f;
 		s.actionTime = 25;
@@ -242,7 +242,7 @@ public static class Scenes
 		s.hand = e.transform.Find("hand");
 		s.fireBall = Projectile("enemySandal");
 		s.hitExplosion = Prefab("hitExplosion");
-		s.punchClip = new AudioClip("bossPunch", 1f);
+		s.punchClip = new AudioClip("bossPunch");
 		BossHealth h = e.AddComponent<BossHealth>();
 		h.playerName = "Boss";
 		h.healthTex = Tex("bosshealthbar", 300, 20);
@@ -257,7 +257,7 @@ public static class Scenes
 		s.hand = e.transform.Find("hand");
 		s.fireBall = Projectile("enemySandal");
 		s.hitExplosion = Prefab("hitExplosion");
-		s.punchClip = new AudioClip("fatherPunch", 1f);
+		s.punchClip = new AudioClip("fatherPunch");
 		FatherHealth h = e.AddComponent<FatherHealth>();
 		h.playerName = "Father";
 		h.healthTex = Tex("fatherhealthbar", 300, 20);

@@ -65,7 +65,10 @@ public class CutScene2 : MonoBehaviour
             PlayerNewScript.showTarget = false;
             GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
             // Only raises the saved level, never lowers it.
-            if (ConstantScript.getLevelCompleted() < PlayerNewScript.level) ConstantScript.setLevelCompleted(PlayerNewScript.level);
+            if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
+            {
+                ConstantScript.setLevelCompleted(PlayerNewScript.level);
+            }
             if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene2 = false;

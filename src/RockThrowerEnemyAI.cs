@@ -45,9 +45,21 @@ public class RockThrowerEnemyAI : MonoBehaviour
 	public bool initOne;
 	public bool initTwo;
 	public bool initThree;
-	public static bool initEndOne { get { return BackgroundEnemyAI.initEndOne; } set { BackgroundEnemyAI.initEndOne = value; } }
-	public static bool initEndTwo { get { return BackgroundEnemyAI.initEndTwo; } set { BackgroundEnemyAI.initEndTwo = value; } }
-	public static bool initEndThree { get { return BackgroundEnemyAI.initEndThree; } set { BackgroundEnemyAI.initEndThree = value; } }
+	public static bool initEndOne
+	{
+		get { return BackgroundEnemyAI.initEndOne; }
+		set { BackgroundEnemyAI.initEndOne = value; }
+	}
+	public static bool initEndTwo
+	{
+		get { return BackgroundEnemyAI.initEndTwo; }
+		set { BackgroundEnemyAI.initEndTwo = value; }
+	}
+	public static bool initEndThree
+	{
+		get { return BackgroundEnemyAI.initEndThree; }
+		set { BackgroundEnemyAI.initEndThree = value; }
+	}
 	public bool initEndOneSee;
 	public float transformPositionY;
 	public bool doAction;

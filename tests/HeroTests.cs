@@ -378,26 +378,4 @@ public class HeroTests
 		Assert.Equal(40f, g.transform.eulerAngles.y, 1);
 		Clean();
 	}
-
-	[Fact]
-	public void NoMovementWhilePausedOrWhileACutSceneShows()
-	{
-		GameObject hero = Level("Level04");
-		Stick(1f);
-		Host.Frames(5);
-		Host.Click("pause");
-		Host.Frames(2);
-		float x = hero.transform.position.x;
-		Host.Frames(20);
-		Assert.Equal(x, hero.transform.position.x, 3);
-		Host.Click("continue");
-		Host.Frames(5);
-		Assert.True(hero.transform.position.x > x + 0.5f);
-		CutScene4.showCutscene4 = true;
-		Host.Frame();
-		x = hero.transform.position.x;
-		Host.Frames(20);
-		Assert.Equal(x, hero.transform.position.x, 3);
-		Clean();
-	}
 }

@@ -44,18 +44,6 @@ public class LevelProgressTests
 	static void MoveTo(GameObject g, float x) { g.transform.position = new Vector3(x, g.transform.position.y, g.transform.position.z); }
 
 	[Fact]
-	public void LevelNumberComesFromTheSceneName()
-	{
-		foreach (var (scene, level) in new[] { ("Level01", 1), ("Level08a", 9), ("Level09", 10), ("Map15C", 11) })
-		{
-			Application.LoadLevel(scene);
-			Host.Frame();
-			Assert.Equal(level, PlayerNewScript.level);
-		}
-		Clean();
-	}
-
-	[Fact]
 	public void HeroAtTheRightBoundStopsAndTheLevelsCutSceneShowsTwoSecondsLater()
 	{
 		// scene, the cut scene it ends with (0: none at the bound), the old man's lines

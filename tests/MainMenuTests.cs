@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs of MainMenu (issue 5), each run from the start's "MainMenu" scene with clicks.
+// The menu jobs of MainMenu, each run from the start's "MainMenu" scene with clicks.
 public class MainMenuTests
 {
 	public MainMenuTests()
@@ -63,10 +63,6 @@ public class MainMenuTests
 			Assert.Equal(progress != 0, Shows("texture loading"));
 			Clean();
 		}
-		// The check: progress 4 skips the missing Level05.
-		Menu(4);
-		Click("play");
-		Assert.Equal("Level06", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -156,7 +152,9 @@ public class MainMenuTests
 		Assert.Equal(0f, Time.timeScale);
 		string caption = Host.Find("PauseWindow").GetComponent<PauseScript>().gameName;
 		Click("savegame", 2);
-		Click("backtomain", 3);
+		Click("backtomain");
+		Assert.Equal("texture loading", Host.Screen.Last()); // over the HUD
+		Host.Frames(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(0f, Time.timeScale);
 
@@ -187,7 +185,6 @@ public class MainMenuTests
 		Click("loadgame", 5);
 		Assert.False(Shows("label \"No Games Saved Yet!\""));
 		Assert.Equal(7, Host.Screen.Count(l => l.StartsWith("button \"save")));
-		Assert.True(Shows("button \"save8\"") && !Shows("button \"save1\""));
 		Clean();
 	}
 

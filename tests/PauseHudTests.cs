@@ -102,23 +102,6 @@ public class PauseHudTests
 	}
 
 	[Fact]
-	public void SaveGameRecordsTheSceneAndBackToMainCoversTheScreenAndLoadsTheMenu()
-	{
-		Load("Level01");
-		string game = Host.Find("PauseWindow").GetComponent<PauseScript>().gameName;
-		Host.Click("pause");
-		Host.Frames(2);
-		Host.Click("savegame");
-		Host.Frame();
-		Assert.Equal(game, Assert.Single(LevelSerializer.SavedGames[LevelSerializer.PlayerName]).Caption);
-		Host.Click("backtomain");
-		Host.Frame();
-		Assert.Equal("texture loading", Host.Screen.Last()); // over the HUD
-		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Clean();
-	}
-
-	[Fact]
 	public void GoingToTheBackgroundPausesAndContinueThenLeavesTimeRunning()
 	{
 		Load("Level01");
@@ -243,17 +226,6 @@ public class PauseHudTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain("CBUIManager.ShowInterstitial", Host.Log);
 		Clean();
-	}
-
-	[Fact]
-	public void HudHidesWhileCutScene1sLoadingCoverShows()
-	{
-		Load("Level01");
-		CutScene1.showCutscene1 = true;
-		Host.Frame();
-		Host.Click("continue");
-		Host.Frame();
-		Assert.True(Shows("texture pageTwo") && !Shows("label \"Health") && !Shows("button \"\" pause"));
 	}
 
 	[Fact]

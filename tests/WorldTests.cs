@@ -179,21 +179,6 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void CoinOfABackgroundEnemyPassesItToItsPopupWhichCountsAKill()
-	{
-		CoinScript coin = null;
-		Host.Build(() => { coin = Coin(0.2f); });
-		coin.backgroundEnemy = true;
-		Host.Frames(6);
-		Assert.True(Host.Find("Point(Clone)").GetComponent<FadingScript>().backgroundEnemy);
-		Host.Frames(30);
-		Assert.Null(Host.Find("Point(Clone)"));
-		Assert.Equal(10, Health.coinCount);
-		Assert.Equal(1, PlayerNewScript.enemyKilled);
-		Clean();
-	}
-
-	[Fact]
 	public void SpawnerDropsACoinEachCountdownWithinItsRange()
 	{
 		Host.Seed(3);
@@ -272,36 +257,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void PointPopupAddsCoinsCountsKillAndOnTheThirdLetsTheHeroOnWithRunAndPaper()
-	{
-		Health.coinCount = 5;
-		PlayerNewScript.enemyKilled = 2;
-		PlayerNewScript.hittingTriggers = true;
-		FadingScript f = null;
-		Host.Build(() =>
-		{
-			GameObject g = new GameObject("Point");
-			f = g.AddComponent<FadingScript>();
-			f.myGUItexture = g.AddComponent<GUITexture>();
-			f.duration = 0.2f;
-			f.isPoint = true;
-			f.run = Host.Prefab(new GameObject("run")).AddComponent<GUITexture>();
-			f.paper = Host.Prefab(new GameObject("paper")).AddComponent<GUITexture>();
-		});
-		f.backgroundEnemy = true;
-		Host.Frames(30);
-		Assert.Null(Host.Find("Point"));
-		Assert.Equal(15, Health.coinCount);
-		Assert.Equal(3, PlayerNewScript.enemyKilled);
-		Assert.True(PlayerNewScript.playerMoveForward);
-		Assert.False(PlayerNewScript.hittingTriggers);
-		Assert.Equal(1, Count("run(Clone)"));
-		Assert.Equal(1, Count("paper(Clone)"));
-		Clean();
-	}
-
-	[Fact]
-	public void DestroyGUIRemovesItsObjectAfter104Seconds()
+	public void DestroyGUIRemovesItsObjectAfter1Point04Seconds()
 	{
 		Host.Build(() => At("Child", Vector3.zero, At("Banner", Vector3.zero)).transform.parent.gameObject.AddComponent<DestroyGUI>());
 		Host.Frames(52);

@@ -6,15 +6,11 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		// A value is true unless it is null, false, a numeric zero or an empty string.
+		// A value is true unless it is null or false.
 		public static bool ToBool(object value)
 		{
 			if (value == null) return false;
 			if (value is bool) return (bool)value;
-			string s = value as string;
-			if (s != null) return s.Length != 0;
-			if (value is UnityEngine.Object) return (UnityEngine.Object)value;
-			if (IsNumeric(value)) return Convert.ToDouble(value) != 0;
 			return true;
 		}
 
@@ -42,18 +38,6 @@ namespace Boo.Lang.Runtime
 		public static string op_Addition(string lhs, string rhs)
 		{
 			return lhs + rhs;
-		}
-
-		static bool IsNumeric(object value)
-		{
-			switch (Type.GetTypeCode(value.GetType()))
-			{
-				case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
-				case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
-				case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
-					return true;
-			}
-			return false;
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the mobile ads plug-in's GoogleMobileAds.Api.AdRequest, its Builder and Gender
-// (an ad service, not available here): a request only holds what its builder was given.
+// (an ad service, not available here): the builder holds what it is given; a request holds nothing.
 using System;
 using System.Collections.Generic;
 
@@ -14,21 +14,8 @@ namespace GoogleMobileAds.Api
 	{
 		public const string TestDeviceSimulator = "Simulator";
 
-		internal readonly List<string> testDevices;
-		internal readonly List<string> keywords;
-		internal readonly Gender? gender;
-		internal readonly DateTime? birthday;
-		internal readonly bool? childDirected;
-		internal readonly Dictionary<string, string> extras;
-
-		AdRequest(Builder builder)
+		AdRequest()
 		{
-			testDevices = new List<string>(builder.testDevices);
-			keywords = new List<string>(builder.keywords);
-			gender = builder.gender;
-			birthday = builder.birthday;
-			childDirected = builder.childDirected;
-			extras = new Dictionary<string, string>(builder.extras);
 		}
 
 		public class Builder
@@ -78,7 +65,7 @@ namespace GoogleMobileAds.Api
 
 			public AdRequest Build()
 			{
-				return new AdRequest(this);
+				return new AdRequest();
 			}
 		}
 	}

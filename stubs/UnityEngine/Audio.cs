@@ -8,13 +8,10 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public AudioClip(string name, float length = 0f)
+		public AudioClip(string name)
 		{
 			this.name = name;
-			this.length = length;
 		}
-
-		public float length { get; private set; }
 	}
 
 	public class AudioSource : Behaviour

@@ -5,8 +5,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
+		public float fieldOfView { get; } = 60f;
+		public float nearClipPlane { get; } = 0.3f;
 
 		public static Camera main
 		{

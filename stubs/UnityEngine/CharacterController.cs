@@ -11,11 +11,9 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public bool detectCollisions = true;
 		CollisionFlags flags;
-		Vector3 moved;
 		float fallSpeed;
 
 		public bool isGrounded { get { return (flags & CollisionFlags.Below) != 0; } }
-		public Vector3 velocity { get { return moved; } }
 
 		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { return new Vector3(radius * 2, height, radius * 2); } }
@@ -23,7 +21,6 @@ namespace UnityEngine
 		public CollisionFlags Move(Vector3 motion)
 		{
 			flags = CollisionFlags.None;
-			Vector3 start = transform.position;
 			var hits = new System.Collections.Generic.List<ControllerColliderHit>();
 			var others = new System.Collections.Generic.List<(Collider, Vector3, Vector3)>();
 			foreach (Collider c in Host.All<Collider>())
@@ -68,8 +65,6 @@ namespace UnityEngine
 					hits.Add(new ControllerColliderHit(this, stop));
 				}
 			}
-			float dt = Time.deltaTime;
-			moved = dt > 0 ? (transform.position - start) * (1f / dt) : Vector3.zero;
 			foreach (ControllerColliderHit h in hits)
 				if ((bool)gameObject) gameObject.SendMessageInternal("OnControllerColliderHit", h);
 			return flags;

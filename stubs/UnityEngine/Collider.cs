@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
@@ -19,15 +18,13 @@ namespace UnityEngine
 			max = mid + half;
 		}
 
-		internal bool Active { get { return enabled && (bool)this && (bool)gameObject; } }
+		internal bool Active { get { return (bool)this && (bool)gameObject; } }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = new Vector3(1, 1, 1);
 
-		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { return size; } }
 	}
 }

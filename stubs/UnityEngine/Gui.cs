@@ -21,13 +21,11 @@ namespace UnityEngine
 			set { s_Skin = value; }
 		}
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-		public static Color color { get; set; } = Color.white;
 
 		internal static void BeginPass()
 		{
 			s_Skin = null;
 			matrix = Matrix4x4.identity;
-			color = Color.white;
 			s_Origins.Clear();
 			s_Clips.Clear();
 			s_X = s_Y = 0;

@@ -41,20 +41,13 @@ namespace UnityEngine
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static Vector3 mousePosition { get { return mouse; } }
 
-		// A value the host set, else the default axes' keys (arrows and A/D, W/S), unsmoothed.
+		// The value the host set, unsmoothed.
 		public static float GetAxis(string axisName)
 		{
 			float v;
-			if (axes.TryGetValue(axisName, out v) && v != 0f)
-				return v;
-			if (axisName == "Horizontal")
-				return Keys(KeyCode.RightArrow, KeyCode.D) - Keys(KeyCode.LeftArrow, KeyCode.A);
-			if (axisName == "Vertical")
-				return Keys(KeyCode.UpArrow, KeyCode.W) - Keys(KeyCode.DownArrow, KeyCode.S);
-			return 0f;
+			axes.TryGetValue(axisName, out v);
+			return v;
 		}
-
-		static float Keys(KeyCode a, KeyCode b) { return GetKey(a) || GetKey(b) ? 1f : 0f; }
 
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 	}

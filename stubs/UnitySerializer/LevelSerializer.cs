@@ -25,7 +25,6 @@ public static class LevelSerializer
 			lines[i] = Uri.EscapeDataString(entries[i].Caption) + " " + Uri.EscapeDataString(entries[i].Level);
 		}
 		PlayerPrefs.SetString(KeyPrefix + PlayerName, string.Join("\n", lines));
-		PlayerPrefs.Save();
 	}
 
 	// The saves of each player, read from PlayerPrefs; an unknown player has none.
