@@ -1,6 +1,6 @@
 // Stand-in for Unity 4's Physics, RaycastHit and Collision (engine not available here): ray and
-// line casts against the collider boxes, ignored pairs, and the physics step that moves rigid
-// bodies and sends the contact messages of boxes that start (or stop) to overlap.
+// line casts against the collider boxes, ignored pairs, and the physics step that sends the contact
+// messages of boxes that start (or stop) to overlap and then moves rigid bodies.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -84,10 +84,9 @@ namespace UnityEngine
 				&& amin.z < bmax.z - Epsilon && amax.z > bmin.z + Epsilon;
 		}
 
+		// As Unity, the contacts of the boxes as they stand at the start of the step, then the move.
 		internal static void Step()
 		{
-			foreach (Rigidbody r in new List<Rigidbody>(Host.All<Rigidbody>()))
-				if ((bool)r && (bool)r.gameObject) r.Step(Time.fixedDeltaTime);
 			var all = new List<Collider>();
 			var mins = new List<Vector3>();
 			var maxs = new List<Vector3>();
@@ -129,6 +128,8 @@ namespace UnityEngine
 			}
 			foreach (var p in exits)
 				if ((bool)p.Item1.gameObject) p.Item1.gameObject.SendMessageInternal("OnTriggerExit", p.Item2);
+			foreach (Rigidbody r in new List<Rigidbody>(Host.All<Rigidbody>()))
+				if ((bool)r && (bool)r.gameObject) r.Step(Time.fixedDeltaTime);
 		}
 	}
 
