@@ -41,6 +41,7 @@ public static class Program
 					Host.TouchBegin(0, new Vector2(Number(w[1]), Number(w[2])));
 					Host.Frames(w.Length > 3 ? int.Parse(w[3]) : 1);
 					Host.TouchEnd(0);
+					Host.Frame(); // the lift, seen before the next touch begins
 					break;
 				case "frames": Host.Frames(int.Parse(w[1])); break;
 				case "pause": Host.AppPause(true); break;
