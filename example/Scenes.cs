@@ -10,22 +10,28 @@ public static class Scenes
 	const float Z = 4.576107f; // the play plane (PlayerNewScript pins the hero's z to it)
 
 	// The level scenes: the hero's start on x (his walk-in ends where the scripts move the left
-	// bound: 6 units on level 1, 2.24 on level 2, 2 on level 3).
-	static readonly (string scene, float heroX)[] Levels =
+	// bound: 6 units on level 1, 2.24 on level 2, 2 on level 3), and whether he then waits for
+	// three background kills (levels 1, 2, 3, 6, 7 and 10).
+	static readonly (string scene, float heroX, bool kills)[] Levels =
 	{
-		("Level01", 6f),
-		("Level02", -7f),
-		("Level03", -6f),
-		("Level04", 0f),
-		("Level05", 0f),
-		("Level06", 0f),
-		("Level07", 0f),
-		("Level08", 0f),
-		("Level08a", 0f),
-		("Level09", 0f),
-		("Level10", 0f),
-		("Map15C", 0f),
+		("Level01", 6f, true),
+		("Level02", -7f, true),
+		("Level03", -6f, true),
+		("Level04", 0f, false),
+		("Level05", 0f, false),
+		("Level06", 0f, true),
+		("Level07", 0f, true),
+		("Level08", 0f, false),
+		("Level08a", 0f, false),
+		("Level09", 0f, true),
+		("Level10", 0f, true),
+		("Map15C", 0f, false),
 	};
+
+	// What a thrown sandal, stone or bullet shows on a kill, and the coin it drops there (made with
+	// the hero, whose labels they share).
+	static GUITexture hitOuch;
+	static GameObject killCoin;
 
 	public static void Register()
 	{
@@ -99,18 +105,24 @@ public static class Scenes
 
 		Controls(hero, scene == "Level08a");
 
-		// The patrolling enemy between two waypoints, the background enemy that rises at the
-		// first trigger, and a heart above the way (a jump takes it).
-		AutoWayPoint a = Waypoint("WayPoint1", x + 10f), b = Waypoint("WayPoint2", x + 30f);
+		// The patrolling enemy between two waypoints, over 20 units on from where a walk-in stops,
+		// so it sees the hero only once he moves on (and out of his way behind the LeftBound on
+		// Level01, whose stick runs him on to the RightBound once the kills are made, and on
+		// Level08, whose hero walks there by himself), the background enemies that rise at the
+		// first trigger (three where the hero waits for their kills), the first trigger where
+		// every walk-in passes it, and a heart above the way (a jump takes it).
+		float p = scene == "Level01" || scene == "Level08" ? x - 40f : x + 14f;
+		AutoWayPoint a = Waypoint("WayPoint1", p + 10f), b = Waypoint("WayPoint2", p + 20f);
 		a.connected.Add(b);
 		b.connected.Add(a);
-		Patroller(hero, x + 16f);
-		Background(hero, x + 9f);
-		Box("FirstTrigger", new Vector3(x + 3f, 1f, Z), new Vector3(1f, 4f, 4f), true);
+		Patroller(hero, p + 14f);
+		foreach (float bx in info.kills ? new[] { 6f, 8.5f, 11f } : new[] { 9f })
+			Background(hero, x + bx);
+		Box("FirstTrigger", new Vector3(x + 1f, 1f, Z), new Vector3(1f, 4f, 4f), true);
 		Box("Heart", new Vector3(x + 5f, 3.6f, Z), new Vector3(0.5f, 0.5f, 0.5f), true).AddComponent<HeartScript>();
 
 		if (scene == "Level04")
-			Boss(hero, x + 12f);
+			Boss(hero, x + 36f); // behind the patroller
 		if (scene == "Map15C")
 			Father(hero, x + 12f);
 	}
@@ -120,7 +132,7 @@ public static class Scenes
 		GameObject hero = new GameObject("Hero");
 		hero.tag = "Player";
 		hero.transform.position = new Vector3(x, 1.2f, Z);
-		hero.AddComponent<CharacterController>();
+		hero.AddComponent<CharacterController>().radius = 0.3f;
 		hero.AddComponent<Rigidbody>().isKinematic = true;
 		hero.AddComponent<AudioSource>();
 		Clips(hero, "idle", "run", "jump", "sidesandal", "sidegun", "handthrow", "frontgun", "kick", "punch", "ghotra", "death", "hit", "safety");
@@ -131,8 +143,6 @@ public static class Scenes
 		p.leftBound = leftBound;
 		p.handSandal = Prefab("handSandal", typeof(HandSandalScript));
 		p.handSandal2 = Prefab("handStone", typeof(HandSandalScript));
-		p.fireBall = Projectile("sandal");
-		p.fireBall2 = Projectile("stone");
 		p.lineRendererObject = Prefab("throwLine", typeof(LineRenderer));
 		p.hitExplosion = Prefab("hitExplosion");
 		p.coinPrefab = Prefab("coin");
@@ -142,17 +152,17 @@ public static class Scenes
 		GUITexture run = Label("run"), paper = Label("paper");
 		p.attack = Label("attack");
 		p.paper = paper;
-		p.pointPrefab = Label("point");
+		p.pointPrefab = Fading("point", true, run, paper);
 		p.level1GUI = Label("levelTitle");
 		FadingScript title = p.level1GUI.gameObject.AddComponent<FadingScript>();
 		title.myGUItexture = p.level1GUI;
 		title.isLevel = true;
-		p.ouchTexture = Label("ouch");
-		FadingScript ouch = p.ouchTexture.gameObject.AddComponent<FadingScript>();
-		ouch.myGUItexture = p.ouchTexture;
-		ouch.isPoint = true;
-		ouch.run = run;
-		ouch.paper = paper;
+		p.ouchTexture = Fading("ouch", true, run, paper);
+		hitOuch = Fading("ouch", false, null, null);
+		killCoin = Prefab("coin", typeof(CoinScript));
+		killCoin.GetComponent<CoinScript>().pointPrefab = p.pointPrefab;
+		p.fireBall = Projectile("sandal");
+		p.fireBall2 = Projectile("stone");
 		p.attack.gameObject.AddComponent<DestroyGUI>();
 		paper.gameObject.AddComponent<DestroyGUI>();
 		run.gameObject.AddComponent<DestroyGUI>();
@@ -218,6 +228,7 @@ public static class Scenes
 	{
 		GameObject e = Enemy("backgroundEnemy", "BEnemy", x, "idle", "walk", "sandalThrow", "shoot");
 		e.transform.position = new Vector3(x, 1f, Z + 8f);
+		e.transform.eulerAngles = new Vector3(0f, 180f, 0f); // facing the play plane
 		BackgroundEnemyAI s = e.AddComponent<BackgroundEnemyAI>();
 		s.player = hero.transform;
 		s.hand = e.transform.Find("hand");
@@ -306,7 +317,7 @@ public static class Scenes
 		e.tag = tag;
 		e.transform.position = new Vector3(x, 1.05f, Z);
 		e.transform.eulerAngles = new Vector3(0f, 270f, 0f);
-		e.AddComponent<CharacterController>();
+		e.AddComponent<CharacterController>().radius = 0.3f;
 		e.AddComponent<Rigidbody>().isKinematic = true;
 		e.AddComponent<AudioSource>();
 		Clips(e, clips);
@@ -329,13 +340,19 @@ public static class Scenes
 		return Host.Prefab(g);
 	}
 
-	// A thrown sandal or stone: a small box that flies by its velocity.
+	// A thrown sandal or stone: a small box that flies by its velocity and hurts what it hits
+	// (BulletScript); it lasts past a kill's one-second wait for the coin.
 	static GameObject Projectile(string name)
 	{
 		GameObject g = new GameObject(name);
 		g.tag = "sandal";
 		g.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
 		g.AddComponent<Rigidbody>().useGravity = false;
+		g.AddComponent<Renderer>();
+		BulletScript b = g.AddComponent<BulletScript>();
+		b.seconds = 2f;
+		b.ouchTexture = hitOuch;
+		b.coinPrefab = killCoin;
 		return Host.Prefab(g);
 	}
 
@@ -348,6 +365,19 @@ public static class Scenes
 		t.texture = Tex(name, 200, 50);
 		t.pixelInset = new Rect(-100f, -25f, 200f, 50f);
 		Host.Prefab(g);
+		return t;
+	}
+
+	// A label that fades out and back in, then goes (FadingScript); a point adds 10 to the Core and
+	// counts a background enemy's kill, the third, sixth and ninth showing run and paper.
+	static GUITexture Fading(string name, bool point, GUITexture run, GUITexture paper)
+	{
+		GUITexture t = Label(name);
+		FadingScript f = t.gameObject.AddComponent<FadingScript>();
+		f.myGUItexture = t;
+		f.isPoint = point;
+		f.run = run;
+		f.paper = paper;
 		return t;
 	}
 

@@ -202,6 +202,38 @@ public class HeroTests
 		Clean();
 	}
 
+	// The start's scenes by touches alone: on Level04 he runs up to the patroller and his punch
+	// lands; on Level01 a risen background enemy's sandal takes 5, a sandal thrown at each of the
+	// three kills it for a coin whose point adds 10 to the Core, and the third lets the stick run
+	// him on to the RightBound and CutScene1.
+	[Fact]
+	public void HisPunchLandsOnThePatrollerAndBackgroundKillsByTouchesLetHimOnToTheCutScene()
+	{
+		Level("Level04");
+		Stick(1f);
+		Host.Frames(150);
+		Host.TouchEnd(0);
+		Tap("punch");
+		Host.Frames(16);
+		Assert.True(EnemyPatrolScript.enemyHitCount > 10);
+
+		GameObject hero = Level("Level01");
+		for (int i = 0; i < 300 && Health.health == 100f; i++) Host.Frame();
+		Assert.Equal(95f, Health.health);
+		foreach (GameObject bg in Host.Objects.Where(g => g.name == "backgroundEnemy").ToList())
+		{
+			Tap(OnScreen(bg) + new Vector2(0f, 14f)); // its head, above the hero
+			Host.Frames(70);
+		}
+		Host.Frames(150);
+		Assert.Equal(30, Health.coinCount);
+		Assert.Equal(3, PlayerNewScript.enemyKilled);
+		Stick(1f);
+		Host.Frames(250);
+		Assert.True(CutScene1.showCutscene1, "x " + hero.transform.position.x);
+		Clean();
+	}
+
 	[Fact]
 	public void FirstTriggerStartsTheBackgroundEnemiesAndThreeKillsLetHimOnUntilTheSecondTriggerAndBarriersGo()
 	{
