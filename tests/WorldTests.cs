@@ -322,7 +322,7 @@ public class WorldTests
 		Assert.InRange(all[0].transform.position.y, 6.5f, 7f);
 		Vector3 next = all[1].transform.position;
 		Assert.True(next.y > 9.9f && next.z == 1f && next.x >= -2.61f && next.x <= 2.41f);
-		Assert.Equal(0f, System.Math.Abs(next.x * 5 - Mathf.Round(next.x * 5)), 3);
+		Assert.Equal(0f, System.Math.Abs(next.x * 5 - System.Math.Round(next.x * 5)), 3);
 		Clean();
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity 4's CharacterController (engine not available here): a box 2*radius wide and
-// deep and height tall around center, moved axis by axis and stopped against solid boxes.
+// deep and height tall around its position, moved axis by axis and stopped against solid boxes.
 namespace UnityEngine
 {
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedBelow = 4 }
@@ -8,14 +8,12 @@ namespace UnityEngine
 	{
 		public float radius = 0.5f;
 		public float height = 2f;
-		public Vector3 center = Vector3.zero;
 		public bool detectCollisions = true;
 		CollisionFlags flags;
 		float fallSpeed;
 
 		public bool isGrounded { get { return (flags & CollisionFlags.Below) != 0; } }
 
-		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { return new Vector3(radius * 2, height, radius * 2); } }
 
 		public CollisionFlags Move(Vector3 motion)

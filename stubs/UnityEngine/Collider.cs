@@ -1,18 +1,16 @@
 // Stand-in for Unity 4's Collider and BoxCollider (engine not available here): every collider is
-// an axis-aligned box at its transform's world position, center and size scaled by lossyScale.
+// an axis-aligned box at its transform's world position, its size scaled by lossyScale.
 namespace UnityEngine
 {
 	public class Collider : Component
 	{
 		public bool isTrigger;
 
-		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return new Vector3(1, 1, 1); } }
 
 		internal void GetBox(out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = transform.lossyScale, c = LocalCenter, z = LocalSize, p = transform.position;
-			Vector3 mid = new Vector3(p.x + c.x * s.x, p.y + c.y * s.y, p.z + c.z * s.z);
+			Vector3 s = transform.lossyScale, z = LocalSize, mid = transform.position;
 			Vector3 half = new Vector3(System.Math.Abs(z.x * s.x) / 2, System.Math.Abs(z.y * s.y) / 2, System.Math.Abs(z.z * s.z) / 2);
 			min = mid - half;
 			max = mid + half;
