@@ -88,7 +88,12 @@ public static class Scenes
 			CutScene(new GameObject("CutScene" + n).AddComponent(typeof(CutScene1).Assembly.GetType("CutScene" + n)));
 
 		GameObject hero = Hero(x, leftBound);
-		// The pause window draws after the hero's HUD, so its loading cover lies over the HUD.
+		if (scene == "Level04")
+			Boss(hero, x + 36f); // behind the patroller
+		if (scene == "Map15C")
+			Father(hero, x + 12f);
+		// The pause window draws after the HUD and the bars of the hero, the boss and the father, so
+		// its loading cover lies over them.
 		PauseScript pause = new GameObject("PauseWindow").AddComponent<PauseScript>();
 		pause.skin = new GUISkin { name = "pause" };
 		pause.continueTexture = Tex("continue", 160, 48);
@@ -105,14 +110,15 @@ public static class Scenes
 
 		Controls(hero, scene == "Level08a");
 
-		// The patrolling enemy between two waypoints, over 20 units on from where a walk-in stops,
-		// so it sees the hero only once he moves on (and out of his way behind the LeftBound on
-		// Level01, whose stick runs him on to the RightBound once the kills are made, and on
-		// Level08, whose hero walks there by himself), the background enemies that rise at the
-		// first trigger (three where the hero waits for their kills), the first trigger where
-		// every walk-in passes it, and a heart above the way (a jump takes it).
+		// The patrolling enemy walking between two waypoints 30 apart (it turns within 10 of one), so
+		// it keeps over 20 units on from where a walk-in stops and sees the hero only once he moves
+		// on (and keeps out of his way behind the LeftBound on Level01, whose stick runs him on to
+		// the RightBound once the kills are made, and on Level08, whose hero walks there by
+		// himself), the background enemies that rise at the first trigger (three where the hero
+		// waits for their kills), the first trigger where every walk-in passes it, and a heart above
+		// the way (a jump takes it).
 		float p = scene == "Level01" || scene == "Level08" ? x - 40f : x + 14f;
-		AutoWayPoint a = Waypoint("WayPoint1", p + 10f), b = Waypoint("WayPoint2", p + 20f);
+		AutoWayPoint a = Waypoint("WayPoint1", p), b = Waypoint("WayPoint2", p + 30f);
 		a.connected.Add(b);
 		b.connected.Add(a);
 		Patroller(hero, p + 14f);
@@ -120,11 +126,6 @@ public static class Scenes
 			Background(hero, x + bx);
 		Box("FirstTrigger", new Vector3(x + 1f, 1f, Z), new Vector3(1f, 4f, 4f), true);
 		Box("Heart", new Vector3(x + 5f, 3.6f, Z), new Vector3(0.5f, 0.5f, 0.5f), true).AddComponent<HeartScript>();
-
-		if (scene == "Level04")
-			Boss(hero, x + 36f); // behind the patroller
-		if (scene == "Map15C")
-			Father(hero, x + 12f);
 	}
 
 	static GameObject Hero(float x, GameObject leftBound)

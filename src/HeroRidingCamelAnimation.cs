@@ -43,6 +43,7 @@ public class HeroRidingCamelAnimation : MonoBehaviour
 			{
 				animation.CrossFade("idle");
 				heroCamelAnimationName = "idle";
+				BatButton.touchIndex = -1;
 			}
 			
 			

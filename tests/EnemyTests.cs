@@ -119,6 +119,15 @@ public class EnemyTests
 		EnemyPatrolScript.enemyDead = true;
 		Host.Frames(2);
 		Assert.Single(Host.Log, l => l == "PlayOneShot ouch");
+		// the start's patroller, left alone, walks between its waypoints
+		EnemyPatrolScript.enemyDead = EnemyPatrolScript.enemyHit = false;
+		Scenes.Register();
+		Application.LoadLevel("Level02");
+		Host.Frame();
+		e = Host.Find("enemyP1");
+		float lo = e.transform.position.x, hi = lo;
+		for (int i = 0; i < 1500; i++) { Host.Frame(); lo = Math.Min(lo, e.transform.position.x); hi = Math.Max(hi, e.transform.position.x); }
+		Assert.True(hi - lo > 5, lo + ".." + hi);
 		Clean();
 	}
 
@@ -478,6 +487,9 @@ public class EnemyTests
 		float h = Health.health;
 		Host.Frames(100);
 		Assert.Equal(h, Health.health);
+		Host.Click("backtomain");
+		Host.Frame();
+		Assert.Equal("texture loading", Host.Screen.Last()); // over the boss's name and bar
 		Clean();
 	}
 }

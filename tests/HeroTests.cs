@@ -373,6 +373,8 @@ public class HeroTests
 		Host.Frames(5);
 		Assert.Equal("idle", HeroRidingCamelAnimation.heroCamelAnimationName);
 		Assert.True(rider.animation.IsPlaying("idle"));
+		Tap("bat"); // the button is free again once the swing ends
+		Assert.True(rider.animation.IsPlaying("attack"));
 		Host.Frames(60);
 		Host.KeyDown(KeyCode.G);
 		Host.Frame();
