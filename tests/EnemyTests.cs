@@ -120,7 +120,6 @@ public class EnemyTests
 		Host.Frames(2);
 		Assert.Single(Host.Log, l => l == "PlayOneShot ouch");
 		// the start's patroller, left alone, walks between its waypoints
-		EnemyPatrolScript.enemyDead = EnemyPatrolScript.enemyHit = false;
 		Scenes.Register();
 		Application.LoadLevel("Level02");
 		Host.Frame();
