@@ -166,7 +166,7 @@ public class EnemyPatrol2Script : MonoBehaviour
 					else if (EnemyPatrol2Script.enemyDead) {
 						this.animation.CrossFade("death");
 					}
-					else if (!(distance >= 15) && !(distance <= 7)) {
+					else if (!(distance >= 7) && !(distance < 2)) {
 						this.animation.CrossFade("sandal");
 						this.InstantiateBullet();
 					}

@@ -140,6 +140,10 @@ public class EnemyTests
 		Host.Frames(20);
 		Assert.Equal(h - 1f, Health.health, 3);
 		Host.Reset();
+		Host.Build(() => { hero = Hero(4); Fighter("brawler2", 0, hero); });
+		Host.Frames(10);
+		Assert.Equal(1, Count("sandal(Clone)")); // throws from mid-range
+		Host.Reset();
 		Host.Build(() => { hero = Hero(4); bot = Fighter("bot", 0, hero); });
 		Host.Frames(100);
 		Assert.True(bot.animation.IsPlaying("attack"));
