@@ -76,7 +76,6 @@ public class EnemyTests
 		Type t = kind == "brawler" ? typeof(EnemyPatrolScript) : kind == "brawler2" ? typeof(EnemyPatrol2Script) : kind == "bot" ? typeof(PatrolBotScript)
 			: kind == "mummy" ? typeof(MummyScript) : kind == "boss" ? typeof(BossAI) : typeof(FatherAI);
 		if (kind == "brawler") g.AddComponent<Rigidbody>().isKinematic = true;
-		if (kind == "mummy") g.transform.rotation = Quaternion.LookRotation(Vector3.right);
 		Component ai = g.AddComponent(t);
 		Set(ai, "target", hero.transform); Set(ai, "player", hero.transform); Set(ai, "hand", g.transform);
 		Set(ai, "fireBall", Prefab("sandal")); Set(ai, "hitExplosion", Host.Prefab(new GameObject("spark")));
@@ -155,7 +154,7 @@ public class EnemyTests
 	public void MummyChasesStrikesOnlyWithinFiveAndIsRemovedHalfASecondAfterDeath()
 	{
 		GameObject hero = null, m = null;
-		Host.Build(() => { Ground(); hero = Hero(8); m = Fighter("mummy", 0, hero); });
+		Host.Build(() => { Ground(); hero = Hero(8); m = Fighter("mummy", 0, hero); }); // facing along z, it turns to him
 		Host.Frames(10);
 		Assert.Equal(100f, Health.health);
 		Assert.True(m.transform.position.x > 0.2f);
