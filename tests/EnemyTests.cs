@@ -370,6 +370,7 @@ public class EnemyTests
 		});
 		Host.Frames(2);
 		Assert.Equal(1, Count("sandal(Clone)"));
+		Assert.Equal(25f, Host.Find("sandal(Clone)").GetComponent<Rigidbody>().velocity.magnitude, 2);
 		Assert.True(e.animation.IsPlaying("punch"));
 		Assert.Equal(1f, e.transform.forward.x, 3);
 		Host.Frames(495);

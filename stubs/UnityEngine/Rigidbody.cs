@@ -2,16 +2,18 @@
 // by its velocity and pulls down by gravity unless kinematic.
 namespace UnityEngine
 {
+	public enum ForceMode { Impulse = 1 }
+
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity = Vector3.zero;
 		public bool useGravity = true;
 		public bool isKinematic;
 
-		// A force on a body of mass 1 for one physics step.
-		public void AddForce(Vector3 force)
+		// An impulse on a body of mass 1: its velocity changes by the whole of it at once.
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (!isKinematic) velocity = velocity + force * Time.fixedDeltaTime;
+			if (!isKinematic) velocity = velocity + force;
 		}
 
 		internal void Step(float dt)
