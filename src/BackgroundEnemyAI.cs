@@ -363,9 +363,9 @@ public class BackgroundEnemyAI : MonoBehaviour {
 		if (moveLeft == true && PauseScript.paused == false && doAction == true && stopMove == false)
 		{
 			transform.position = transform.position + new Vector3(moveSpeed, 0, 0);
-			// enemyPosition was taken in Start before the drop, so this 3D distance includes the
-			// vertical offset from rising and bobbing, not only the sideways travel.
-			if (Mathf.Abs((transform.position - enemyPosition).magnitude) > moveSpeed * 10)
+			// Only the sideways offset from the starting position counts, not the rise, the bob or
+			// the step forward.
+			if (Mathf.Abs(transform.position.x - enemyPosition.x) > moveSpeed * 10)
 			{
 				moveLeft = false;
 				moveRight = true;
@@ -376,7 +376,7 @@ public class BackgroundEnemyAI : MonoBehaviour {
 		if (moveRight == true && PauseScript.paused == false && doAction == true && stopMove == false)
 		{
 			transform.position = transform.position - new Vector3(moveSpeed, 0, 0);
-			if (Mathf.Abs((transform.position - enemyPosition).magnitude) > moveSpeed * 10)
+			if (Mathf.Abs(transform.position.x - enemyPosition.x) > moveSpeed * 10)
 			{
 				moveRight = false;
 				moveLeft = true;

@@ -287,9 +287,9 @@ public class RockThrowerEnemyAI : MonoBehaviour
 			if(moveLeft && !PauseScript.paused && doAction == true && stopMove == false)
 			{
 				transform.position = transform.position + new Vector3(moveSpeed,0,0);
-				// The sway reverses once the offset from the starting position exceeds ten steps
-				// of moveSpeed. It then pauses for stopTime fixed steps.
-				if(Mathf.Abs((transform.position - enemyPosition).magnitude) > moveSpeed * 10)
+				// The sway reverses once the sideways offset from the starting position exceeds ten
+				// steps of moveSpeed. It then pauses for stopTime fixed steps.
+				if(Mathf.Abs(transform.position.x - enemyPosition.x) > moveSpeed * 10)
 				{
 					moveLeft = false;
 					moveRight = true;
@@ -299,7 +299,7 @@ public class RockThrowerEnemyAI : MonoBehaviour
 			if(moveRight && !PauseScript.paused && doAction == true && stopMove == false)
 			{
 				transform.position = transform.position - new Vector3(moveSpeed,0,0);
-				if(Mathf.Abs((transform.position - enemyPosition).magnitude) > moveSpeed * 10)
+				if(Mathf.Abs(transform.position.x - enemyPosition.x) > moveSpeed * 10)
 				{
 					moveRight = false;
 					moveLeft = true;

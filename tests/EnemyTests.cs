@@ -262,7 +262,7 @@ public class EnemyTests
 		Assert.InRange(e.transform.position.y, 0.3f, 0.7f);
 		Assert.Equal(Z - 8.1f, e.transform.position.z, 3);
 		Assert.Equal(7.75f, e.transform.localScale.x, 3);
-		Assert.True(maxX - minX >= 0.04f, "sways");
+		Assert.True(maxX - minX > 0.5f, "sways ten steps each way");
 		Assert.Equal(0, Count("shot(Clone)"));
 		Host.Frames(60);
 		var shot = Host.Find("shot(Clone)");

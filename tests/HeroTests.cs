@@ -170,7 +170,7 @@ public class HeroTests
 	{
 		GameObject hero = Level("Level01");
 		GameObject bg = Host.Find("backgroundEnemy");
-		Tap(OnScreen(bg));
+		Tap(OnScreen(bg) + new Vector2(0f, 14f)); // its head, above the hero as it sways
 		Assert.True(PlayerNewScript.showTarget);
 		Assert.Contains("label target", Host.Screen);
 		Assert.Equal("sidesandal", HeroAnimation.heroAnimationName);
@@ -180,7 +180,7 @@ public class HeroTests
 		Assert.Equal(1, Count("throwLine(Clone)"));
 		Host.Frames(40);
 		Assert.Equal(0, Count("handSandal(Clone)"));
-		Tap(OnScreen(bg));
+		Tap(OnScreen(bg) + new Vector2(0f, 14f));
 		Assert.NotEqual("sidesandal", HeroAnimation.heroAnimationName);
 
 		GameObject smith = null;
