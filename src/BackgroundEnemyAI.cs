@@ -524,9 +524,9 @@ public class BackgroundEnemyAI : MonoBehaviour {
 		{
 			Vector3 direction = player.transform.position - transform.position;
 			
-			// The slerp turns the enemy toward the player. Pitch and roll are then zeroed so it
-			// stays upright.
-			transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 10 * Time.deltaTime);
+			// The enemy turns to face the player. Pitch and roll are then zeroed so it stays
+			// upright.
+			transform.rotation = Quaternion.LookRotation (direction);
 			transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 			
 			if (enemyHit == true && enemyDead == false)

@@ -425,7 +425,7 @@ public class RockThrowerEnemyAI : MonoBehaviour
 			if(transform.position.y >= heightOfAction){
 				Vector3 direction = player.transform.position - transform.position;
 			
-				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 5*Time.deltaTime);
+				transform.rotation = Quaternion.LookRotation(direction);
 				transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0);
 			
 				if(enemyHit == true && enemyDead == false)

@@ -267,7 +267,9 @@ public class EnemyTests
 		Host.Frames(60);
 		var shot = Host.Find("shot(Clone)");
 		Assert.NotNull(shot);
-		Assert.Equal(speed, shot.GetComponent<Rigidbody>().velocity.magnitude, 2);
+		Vector3 v = shot.GetComponent<Rigidbody>().velocity;
+		Assert.Equal(speed, v.magnitude, 2);
+		Assert.True(v.x > 0 && v.z < 0, "thrown toward the hero, who was behind it and to the side");
 		Host.Frames(25);
 		Assert.True(e.animation.IsPlaying(clip));
 		Host.Frames(75);
