@@ -34,7 +34,7 @@ public class BackgroundEnemyAI : MonoBehaviour {
 	private int randInt = 1;
 
 	[System.NonSerialized]
-	public static bool stunned = false;
+	public bool stunned = false;
 
 	private Vector3 moveVector = Vector3.zero;
 
@@ -142,14 +142,12 @@ public class BackgroundEnemyAI : MonoBehaviour {
 	public AudioClip ouch;
 
 	[System.NonSerialized]
-	public static bool ouchPlay;
+	public bool ouchPlay;
 
 	private bool ouchPlaying;
 
 	public void Update ()
 	{
-		// ouchPlay is static. The first enemy whose Update sees it plays the sound and clears it,
-		// so only one plays.
 		if (ouchPlay == true)
 		{
 			audio.clip = ouch;

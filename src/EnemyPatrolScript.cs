@@ -29,8 +29,8 @@ public class EnemyPatrolScript : MonoBehaviour
 	int nextFire;
 
 	/// <summary>
-	/// These flags are static, so every enemy instance reads and clears the same values; Start
-	/// resets stunned and ouchPlay for all of them.
+	/// enemyDead, enemyHit and enemyHitCount are static, so every enemy instance reads and clears
+	/// the same values.
 	/// </summary>
 	[System.NonSerialized]
 	public static bool enemyDead = false;
@@ -38,7 +38,7 @@ public class EnemyPatrolScript : MonoBehaviour
 	public static bool enemyHit = false;
 	int randomInt;
 	[System.NonSerialized]
-	public static bool stunned = false;
+	public bool stunned = false;
 	[System.NonSerialized]
 	public static int enemyHitCount = 10;
     public float hitLife = 5.0f;
@@ -48,7 +48,7 @@ public class EnemyPatrolScript : MonoBehaviour
 	public float enemyRotationSpeed = 2;
 	public AudioClip ouch;
 	[System.NonSerialized]
-	public static bool ouchPlay = false;
+	public bool ouchPlay = false;
 	bool ouchPlaying = false;
 
 	public virtual void Awake()

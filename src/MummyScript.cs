@@ -25,15 +25,15 @@ public class MummyScript : MonoBehaviour
 	private int nextFire;
 	
 	/// <summary>
-	/// These statics are shared by every MummyScript instance, so one enemy being hit, dead or
-	/// stunned sets the flag for all of them.
+	/// These statics are shared by every MummyScript instance, so one enemy being hit or dead sets
+	/// the flag for all of them.
 	/// </summary>
 	public static int enemyHitCount = 10;
 	public static bool enemyDead = false;
 	public static bool enemyHit = false;
 	
 	private int randomInt;
-	public static bool stunned;
+	public bool stunned;
 	
 	public float hitLife = 5;
 	public GameObject hitExplosion;
@@ -45,7 +45,7 @@ public class MummyScript : MonoBehaviour
 	
 	public AudioClip ouch;
 	
-	public static bool ouchPlay = false;
+	public bool ouchPlay = false;
 	private bool ouchPlaying = false;
 	
 	void Awake()

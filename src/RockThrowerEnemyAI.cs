@@ -24,7 +24,7 @@ public class RockThrowerEnemyAI : MonoBehaviour
 	public static bool enemyHit = false;
 	public int enemyHitCount;
 	int randInt = 1;
-	public static bool stunned = false;
+	public bool stunned = false;
 	Vector3 moveVector = Vector3.zero;
 	Vector3 enemyPosition = Vector3.zero;
 	bool moveLeft;
@@ -77,7 +77,7 @@ public class RockThrowerEnemyAI : MonoBehaviour
 	public bool alreadyHit;
 	int attackCounter;
 	public AudioClip ouch;
-	public static bool ouchPlay;
+	public bool ouchPlay;
 	bool ouchPlaying;
 	
 	
@@ -450,8 +450,7 @@ public class RockThrowerEnemyAI : MonoBehaviour
 				}
 				else if (enemyDead == true && ouchPlaying == false) 
 				{
-					// Update plays the clip on its next run. ouchPlaying limits the cry to once
-					// per instance, even though ouchPlay is shared.
+					// Update plays the clip on its next run. ouchPlaying limits the cry to once.
 					ouchPlay = true;
 					ouchPlaying = true;
 				}

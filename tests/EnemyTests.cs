@@ -116,7 +116,9 @@ public class EnemyTests
 		Assert.True(e.animation.IsPlaying("hit"));
 		Assert.Equal(1, Count("spark(Clone)"));
 		EnemyPatrolScript.enemyDead = true;
-		Host.Frames(2);
+		Host.Frame();
+		Host.Build(() => Fighter("brawler", 30, hero)); // a spawn keeps the dying one's cry
+		Host.Frame();
 		Assert.Single(Host.Log, l => l == "PlayOneShot ouch");
 		// the start's patroller, left alone, walks between its waypoints
 		Scenes.Register();
