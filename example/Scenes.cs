@@ -342,7 +342,7 @@ public static class Scenes
 	}
 
 	// A thrown sandal or stone: a small box that flies by its velocity and hurts what it hits
-	// (BulletScript); it lasts past a kill's one-second wait for the coin.
+	// (BulletScript) for two seconds, and on to the end of a kill's wait for the coin.
 	static GameObject Projectile(string name)
 	{
 		GameObject g = new GameObject(name);

@@ -220,7 +220,9 @@ public class BulletScript : MonoBehaviour
 							
 							if (PlayerNewScript.level != 9)
 							{
+								pointTake = true;
 								yield return new WaitForSeconds(0.5f);
+								pointTake = false;
 							}
 							
 							RockThrowerEnemyAI.enemyHit = false;
@@ -233,8 +235,9 @@ public class BulletScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Start also runs as a coroutine. The bullet lives for seconds (default 1), then clears
-	/// BackgroundEnemyAI.enemyHit and destroys itself.
+	/// Start also runs as a coroutine. The bullet lives for seconds (default 1), and on while a hit
+	/// waits (pointTake) so that the hit can end, then clears BackgroundEnemyAI.enemyHit and
+	/// destroys itself.
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
@@ -242,6 +245,8 @@ public class BulletScript : MonoBehaviour
 		renderer.enabled = true;
 		pointTake = false;
 		yield return new WaitForSeconds(seconds);
+		while (pointTake)
+			yield return null;
 		BackgroundEnemyAI.enemyHit = false;
 		UnityEngine.Object.Destroy(gameObject);
 	}

@@ -328,7 +328,10 @@ public class EnemyTests
 			rock = Body("rock", 10, "fear"); rock.tag = "REnemy"; rock.AddComponent<RockThrowerEnemyAI>().enabled = false;
 			stat = new GameObject("static") { tag = "Enemy" }; stat.transform.position = P(20); stat.AddComponent<BoxCollider>();
 		});
-		Host.Build(() => Bullet(P(0), 3, ouch, coin));
+		GameObject late = null; // bullets of the default lifetime (1 s) that hit 0.6 s after they are thrown
+		Host.Build(() => late = Bullet(P(0, 5), 1, ouch, coin));
+		Host.Frames(30);
+		late.transform.position = P(0);
 		Host.Frame();
 		Assert.True(bg.animation.IsPlaying("death"));
 		Assert.Equal(1, Count("ouch(Clone)"));
@@ -339,7 +342,9 @@ public class EnemyTests
 		var rt = rock.GetComponent<RockThrowerEnemyAI>();
 		for (int i = 1; i <= 4; i++)
 		{
-			Host.Build(() => Bullet(P(10), 3, ouch, coin));
+			Host.Build(() => late = Bullet(P(10, 5), 1, ouch, coin));
+			Host.Frames(30);
+			late.transform.position = P(10);
 			Host.Frame();
 			Assert.Equal(i * 50, rt.enemyHitCount);
 			Assert.True(rock.animation.IsPlaying("fear"));
