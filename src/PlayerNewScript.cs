@@ -341,7 +341,7 @@ public class PlayerNewScript : MonoBehaviour {
 					GameObject instance3 = (GameObject)Instantiate(fireBall2, hand.position + new Vector3(0.1f, 0.1f, 0), Quaternion.identity);
 					Physics.IgnoreCollision(instance3.collider, collider);
 					
-					Vector3 direction = (transform.position + (hand.position + new Vector3(0.1f, 0.1f, 0)));
+					Vector3 direction = (transform.position - (hand.position + new Vector3(0.1f, 0.1f, 0)));
 					
 					// The multiplier is capped at 2. A target 5 units away gives 2, and the
 					// velocity scale becomes 0.65 * 2 = 1.3.
@@ -704,7 +704,7 @@ public class PlayerNewScript : MonoBehaviour {
 				transform.eulerAngles = new Vector3(0, tr, 0);
 		
 			// Running
-			if((movement.x > 0.1f) || !(movement.x >= -0.1f) && !pausePressed && !CutScene1.showCutscene1 && !CutScene2.showCutscene2 && !CutScene3.showCutscene3 && !CutScene4.showCutscene4 && !CutScene5.showCutscene5 && !CutScene6.showCutscene6 && !CutScene7.showCutscene7 && !CutScene8.showCutscene8 && !CutScene9.showCutscene9 && !CutScene10.showCutscene10 && !CutScene11.showCutscene11)
+			if(((movement.x > 0.1f) || !(movement.x >= -0.1f)) && !pausePressed && !CutScene1.showCutscene1 && !CutScene2.showCutscene2 && !CutScene3.showCutscene3 && !CutScene4.showCutscene4 && !CutScene5.showCutscene5 && !CutScene6.showCutscene6 && !CutScene7.showCutscene7 && !CutScene8.showCutscene8 && !CutScene9.showCutscene9 && !CutScene10.showCutscene10 && !CutScene11.showCutscene11)
 			{
 				animation.CrossFade ("run");
 				
@@ -1363,7 +1363,7 @@ public class PlayerNewScript : MonoBehaviour {
 					if((hit.transform.position - transform.position).magnitude > 1f && (hit.transform.position - transform.position).magnitude < 4f)
 					{
 						jumping = true;
-					} else if((hit.transform.position - transform.position).magnitude < 0.5f)
+					} else if((hit.transform.position - transform.position).magnitude < 1f)
 					{
 						if(HeroAnimation.heroAction)
 						{

@@ -199,6 +199,15 @@ public class HeroTests
 		Assert.Equal(4, GunBulletScript.bulletCount);
 		Assert.Equal(1, Plays("gun"));
 		Assert.Equal(1, Count("stone(Clone)"));
+		// A wall-break target: the stone leaves the hand forward and up, wherever he stands.
+		GameObject wall = null;
+		Host.Build(() => { wall = new GameObject("wall") { tag = "wallBreak" }; wall.AddComponent<BoxCollider>(); });
+		wall.transform.position = hero.transform.position + new Vector3(4f, 1f, 6f);
+		Host.Frames(50);
+		Tap(OnScreen(wall));
+		Host.Frames(45);
+		Vector3 v = Host.Find("stone(Clone)").rigidbody.velocity;
+		Assert.True(Vector3.Distance(new Vector3(0.65f, 0.78f, 0f), v) < 0.01f, "v " + v);
 		Clean();
 	}
 
