@@ -208,7 +208,7 @@ public class MainMenu: MonoBehaviour{
 				// layout groups do not position it.
 				if(GUI.Button(new Rect (Screen.width/4, Screen.height/3.5f, Screen.width/3, Screen.height/6), playTexture,GUIStyle.none)){
 				interstitial.Show();
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 					doWindow0 = false;
 						doWindow1 = false;
@@ -290,7 +290,7 @@ public class MainMenu: MonoBehaviour{
 						doWindow2 = false;
 						MainMenu.playMenuB = true;
 					CBUIManager.ShowInterstitial();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				}
 				GUILayout.EndHorizontal();
@@ -308,7 +308,7 @@ public class MainMenu: MonoBehaviour{
 						MainMenu.playMenuA = true;
 
 					CBUIManager.ShowInterstitial();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				}
 
@@ -316,7 +316,7 @@ public class MainMenu: MonoBehaviour{
 							
 				if(GUI.Button(new Rect (Screen.width/4+Screen.width/4, Screen.height/2.18f, Screen.width/3, Screen.height/6), helpTexture,GUIStyle.none)){
 					interstitial.Show();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				doWindow0 = false;
 						doWindow1 = false;
@@ -327,7 +327,7 @@ public class MainMenu: MonoBehaviour{
 						MainMenu.playMenuB = true;
 
 					CBUIManager.ShowInterstitial();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				}
 				GUILayout.EndHorizontal();
@@ -336,7 +336,7 @@ public class MainMenu: MonoBehaviour{
 
 				if(GUI.Button(new Rect (Screen.width/4, Screen.height/2.35f+Screen.height/6, Screen.width/3, Screen.height/6), creditsTexture,GUIStyle.none)){
 					interstitial.Show();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 					interstitial.LoadAd(createAdRequest());
 					doWindow0 = false;
 						doWindow1 = false;
@@ -348,7 +348,7 @@ public class MainMenu: MonoBehaviour{
 						MainMenu.playMenuA = true;
 
 					CBUIManager.ShowInterstitial();
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				}
 
@@ -359,7 +359,7 @@ public class MainMenu: MonoBehaviour{
 					// Application.Quit has no effect in the Editor.
 					Application.Quit();
 					MainMenu.playMenuB = true;
-					interstitial.Destroy();
+					interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				}
 				GUILayout.EndHorizontal();
@@ -374,29 +374,29 @@ public class MainMenu: MonoBehaviour{
 				// The more-apps screen opens only on Android.
 				if(UnityEngine.Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowMoreApps();
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 			}
 			if (GUI.Button (new Rect (Screen.width/2.5f, Screen.height/2+Screen.height/2.35f, Screen.width/4, Screen.height /6), rateNow, string.Empty))
 			{
 				interstitial.Show();
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				if(UnityEngine.Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowInterstitial();
 				Application.OpenURL ("http://play.google.com/store/apps/details?id=com.sollevan.arabicgame");
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 			}
 			if (GUI.Button (new Rect (Screen.width/2f+Screen.width/3.5f, Screen.height/2+Screen.height/2.35f, Screen.width/4, Screen.height /6), vicGames, string.Empty))
 			{
 				interstitial.Show();
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 				if(UnityEngine.Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowInterstitial();
 				Application.OpenURL ("https://play.google.com/store/search?q=sollevan&c=apps");
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 			}
 	}
@@ -442,7 +442,7 @@ public class MainMenu: MonoBehaviour{
 				doWindow5 = false;
 				doWindow0 = true;
 				MainMenu.playMenuB = true;
-				interstitial.Destroy();
+				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
 			}
 		GUILayout.EndVertical();
@@ -834,8 +834,9 @@ public class MainMenu: MonoBehaviour{
 
 
 	public virtual void Start(){
-		// Created once per scene from adUnitId and given its first request, so an ad can be ready
-		// when the first menu button is pressed.
+		// Created from adUnitId and given its first request, so an ad can be ready when the first
+		// menu button is pressed. After a button shows it, a new one takes the next request, so the
+		// shown ad is not torn down.
 		interstitial = new InterstitialAd(adUnitId);
 		interstitial.LoadAd(createAdRequest());
 		// Each window overhangs the screen. At 800x480 the rect is (-10, -30, 820, 535), so the
@@ -948,7 +949,7 @@ public class MainMenu: MonoBehaviour{
 			doWindow2 = false;
 			doWindow4 = false;
 			doWindow5 = false;
-			windowRect2 = GUI.Window(3, windowRect3, DoMyWindow3, string.Empty);
+			windowRect3 = GUI.Window(3, windowRect3, DoMyWindow3, string.Empty);
 			GUI.BeginGroup( new Rect (0, 0, Screen.width, Screen.height));
 			GUI.EndGroup();
 		}

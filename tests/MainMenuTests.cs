@@ -275,6 +275,8 @@ public class MainMenuTests
 		int shown = Host.Log.Count(l => l.StartsWith("InterstitialAd.Show"));
 		Click("options");
 		Assert.Equal(shown + 1, Host.Log.Count(l => l.StartsWith("InterstitialAd.Show")));
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("InterstitialAd.Destroy")); // the shown ad stays
+		Assert.Equal(2, Host.Log.Count(l => l.StartsWith("InterstitialAd "))); // a new one takes the next request
 		Clean();
 	}
 
