@@ -41,8 +41,9 @@ public class FadingScript : MonoBehaviour{
 			if (backgroundEnemy)
 				PlayerNewScript.enemyKilled++;
 
-			// Kills 3, 6 and 9 move the player forward, except on levels 4 and 5.
-			if (PlayerNewScript.enemyKilled == 3 || PlayerNewScript.enemyKilled == 6 || PlayerNewScript.enemyKilled == 9)
+			// Kills 3, 6 and 9 move the player forward (the label of that kill, not a later one),
+			// except on levels 4 and 5.
+			if (backgroundEnemy && (PlayerNewScript.enemyKilled == 3 || PlayerNewScript.enemyKilled == 6 || PlayerNewScript.enemyKilled == 9))
 				if (PlayerNewScript.level != 4 && PlayerNewScript.level != 5){
 					PlayerNewScript.playerMoveForward = true;
 						if(PlayerNewScript.hittingTriggers)

@@ -271,6 +271,9 @@ public class HeroTests
 		float x = hero.transform.position.x;
 		Host.Frames(10);
 		Assert.Equal(x, hero.transform.position.x, 2);
+		Object.Instantiate(ouch); // a label of no kill while the count is still 3
+		Host.Frames(115);
+		Assert.False(PlayerNewScript.playerMoveForward);
 		Clean();
 	}
 
