@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
@@ -14,6 +15,8 @@ public class PlatformGenerator : MonoBehaviour
 
 	private GameObject lastPlatform;
 
+	private List<GameObject> platforms = new List<GameObject>();
+
 	public PlatformGenerator()
 	{
 	}
@@ -21,6 +24,7 @@ public class PlatformGenerator : MonoBehaviour
 	public virtual void Start()
 	{
 		lastPlatform = Instantiate(platform, spawnPosition.position, Quaternion.identity) as GameObject;
+		platforms.Add(lastPlatform);
 	}
 
 	public virtual void Update()
@@ -32,9 +36,15 @@ public class PlatformGenerator : MonoBehaviour
 			InstantiatePlatform();
 		}
 		
-		if (lastPlatform.transform.position.y < destroyPosition.position.y)
+		// Every platform is checked, not only the newest, so older ones go once they drop below
+		// destroyPosition.
+		for (int i = platforms.Count - 1; i >= 0; i--)
 		{
-			UnityEngine.Object.Destroy(lastPlatform);
+			if (platforms[i].transform.position.y < destroyPosition.position.y)
+			{
+				UnityEngine.Object.Destroy(platforms[i]);
+				platforms.RemoveAt(i);
+			}
 		}
 	}
 
@@ -43,6 +53,7 @@ public class PlatformGenerator : MonoBehaviour
 		// The integer Range excludes 13, so x runs from -2.6 to 2.4 in steps of 0.2, and z is
 		// always 1.
 		lastPlatform = Instantiate(platform, new Vector3(UnityEngine.Random.Range(-13, 13) * 0.2f, spawnPosition.position.y, 1), Quaternion.identity) as GameObject;
+		platforms.Add(lastPlatform);
 	}
 
 	public virtual void Main()

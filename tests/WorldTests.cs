@@ -323,6 +323,9 @@ public class WorldTests
 		Vector3 next = all[1].transform.position;
 		Assert.True(next.y > 9.9f && next.z == 1f && next.x >= -2.61f && next.x <= 2.41f);
 		Assert.Equal(0f, System.Math.Abs(next.x * 5 - System.Math.Round(next.x * 5)), 3);
+		Host.Frames(200); // the first drops below the bottom while newer ones fall after it
+		Assert.False(all[0]);
+		Assert.DoesNotContain(Host.Objects, o => o.name == "Platform(Clone)" && o.transform.position.y < -50);
 		Clean();
 	}
 
