@@ -98,7 +98,7 @@ public class BossHealth : MonoBehaviour {
 			GUI.BeginGroup(rect);
 		
 			// Full health fills box.width, 200 px of the 300 px group; 50 health draws 100 px.
-			GUI.DrawTexture (new Rect(0, 0, box.width * healthBarLength/maxHealth, box.height), healthTex, ScaleMode.StretchToFill);
+			GUI.DrawTexture (new Rect(0, 0, box.width * healthBarLength/100, box.height), healthTex, ScaleMode.StretchToFill);
 			GUI.EndGroup();
 			GUI.matrix = matrix;
 		}

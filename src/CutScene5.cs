@@ -64,6 +64,12 @@ public class CutScene5 : MonoBehaviour
     {
         if (showCutscene5)
         {
+            // Set first in each pass (the skin goes back to the default every OnGUI call), so it
+            // styles the Continue button. A missing skin leaves the current one in place.
+            if (null != this.skin)
+            {
+                GUI.skin = this.skin;
+            }
             // OnGUI runs several times per frame. The latch keeps the interstitial to one request
             // per instance.
             if (!this.showAd)
@@ -92,12 +98,6 @@ public class CutScene5 : MonoBehaviour
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.sequelgame");
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("MainMenu");
-            }
-            // The skin is set after the Continue button is drawn, so it does not style that button
-            // in this pass. A missing skin leaves the current one in place.
-            if (null != this.skin)
-            {
-                GUI.skin = this.skin;
             }
         }
         if (showLoading)

@@ -108,7 +108,7 @@ public class FatherHealth : MonoBehaviour
 			GUI.BeginGroup(rect);
 			// Width is 200 px times the health fraction. At 50 of 100 health the bar is 100 px
 			// wide.
-			GUI.DrawTexture(new Rect(0, 0, (box.width * healthBarLength / maxHealth), box.height), healthTex, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect(0, 0, (box.width * healthBarLength / 100), box.height), healthTex, ScaleMode.StretchToFill);
 			
 			GUI.EndGroup();
 			GUI.matrix = matrixBackup;

@@ -78,7 +78,7 @@ public class PlayerHealth : MonoBehaviour
       GUIUtility.RotateAroundPivot(angle, pivot);
       // The group clips the bar at 300 pixels.
       GUI.BeginGroup(rect);
-      GUI.DrawTexture(new Rect(0, 0, box.width * healthBarLength / maxHealth, box.height), healthTex, ScaleMode.StretchToFill);
+      GUI.DrawTexture(new Rect(0, 0, box.width * healthBarLength / 100f, box.height), healthTex, ScaleMode.StretchToFill);
       GUI.EndGroup();
       GUI.matrix = matrixBackup;
     }
