@@ -310,8 +310,7 @@ public class MummyScript : MonoBehaviour
 		if(dir.magnitude < 0.5f)
 			return ;
 		
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dir), rotationSpeed * Time.deltaTime);
-		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
+		RotateTowards(position);
 		
 		Vector3 forward = transform.TransformDirection(Vector3.forward);
 		
