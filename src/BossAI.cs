@@ -44,7 +44,7 @@ public class BossAI : MonoBehaviour
 	public float enemyRotationSpeed = 2.0f;
 	private int team;
 	private bool retreat = false;
-	private bool isFleeding;
+	private bool isFleeing;
 	private bool isAttacking;
 	private bool isMovingBackward;
 	private float retreatTime = 0.0f;

@@ -50,7 +50,7 @@ public class FatherAI : MonoBehaviour {
 	private int team;
 	
 	private bool retreat = false;
-	private bool isFleeding = false;
+	private bool isFleeing = false;
 	private bool isAttacking = false;
 	private bool isMovingBackward = false;
 	
