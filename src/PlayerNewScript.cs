@@ -29,7 +29,7 @@ public class PlayerNewScript : MonoBehaviour {
 	public static bool grounded = false;
 	private bool canThrow = true;
 	
-	public float yRotation = 000.0f;
+	public float yRotation = 0.0f;
 	
 	
 	public AudioClip jumpSound;
