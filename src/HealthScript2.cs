@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using Boo.Lang.Runtime;
 
 
 [Serializable]
@@ -48,8 +47,8 @@ public class HealthScript2 : MonoBehaviour
 	{
 			worldPosition = new Vector3(myTransform.position.x, myTransform.position.y + adjustment, myTransform.position.z);
 			
-			print(RuntimeServices.op_Addition("World Position: ", worldPosition));
-			print(RuntimeServices.op_Addition("Screen Position:", myCamera.WorldToScreenPoint(worldPosition)));
+			print("World Position: " + worldPosition);
+			print("Screen Position:" + myCamera.WorldToScreenPoint(worldPosition));
 			
 			// WorldToScreenPoint measures y up from the bottom, while GUI rects measure y down
 			// from the top, so the rects below use Screen.height minus y.
