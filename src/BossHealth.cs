@@ -49,7 +49,7 @@ public class BossHealth : MonoBehaviour {
 		myStyle.fontStyle = FontStyle.Bold;
 		myStyle.clipping = TextClipping.Overflow;
 		
-		bossHealthCount = 100;
+		bossHealthCount = ConstantScript.BossMaxHealth;
 		showingLevel = FadingScript.showingLevel;
 	}
 	

@@ -64,7 +64,7 @@ public class FatherHealth : MonoBehaviour
 		
 		// The bar reads this shared static rather than the per-instance health field. It resets to
 		// full on each load.
-		bossHealthCount = 100f;
+		bossHealthCount = ConstantScript.BossMaxHealth;
 		
 		showingLevel = FadingScript.showingLevel;
 	}
