@@ -30,15 +30,14 @@ public class NeutralAI : MonoBehaviour
 	public virtual void Update()
 	{
 		CheckStatus();
-		AIStatusNe currentStatus = status;
 		
-		if (currentStatus == AIStatusNe.Idle)
+		if (status == AIStatusNe.Idle)
 		{
 			Idle();
 		}
 		else
 		{
-			if (currentStatus == AIStatusNe.Scared)
+			if (status == AIStatusNe.Scared)
 			{
 				RunAway();
 			}
