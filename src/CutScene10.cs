@@ -33,15 +33,6 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 	
 	private bool showAd = false;
 
-	public CutScene10()
-	{
-		this.changeImageSpeed = 0.2f;
-	}
-
-	static CutScene10()
-	{
-	}
-
 	public virtual void Start ()
 	{
 		CutScene10.showLoading = false;

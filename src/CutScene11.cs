@@ -18,7 +18,7 @@ public class CutScene11 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene11 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene11()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene11()
-    {
-    }
 
     public virtual void Start()
     {

@@ -18,7 +18,7 @@ public class CutScene2 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene2 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene2()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene2()
-    {
-    }
 
     /// <summary>
     /// Unlike Start, this does not clear showCutscene2. Because the flag is static, a value raised

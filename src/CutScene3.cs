@@ -18,7 +18,7 @@ public class CutScene3 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene3 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene3()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene3()
-    {
-    }
 
     /// <summary>
     /// showCutscene3 is not cleared here, so a static value raised earlier still shows the screen

@@ -18,7 +18,7 @@ public class CutScene4 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene4 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene4()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene4()
-    {
-    }
 
     /// <summary>
     /// showCutscene4 is left as is here, so a static value raised earlier still shows the screen.

@@ -18,7 +18,7 @@ public class CutScene5 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -35,15 +35,6 @@ public class CutScene5 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene5()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene5()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag, so the screen shows only once something raises it after this Start.

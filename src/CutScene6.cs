@@ -18,7 +18,7 @@ public class CutScene6 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene6 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene6()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene6()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag, so the screen appears only after something raises it following this

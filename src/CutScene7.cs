@@ -18,7 +18,7 @@ public class CutScene7 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene7 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene7()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene7()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag. The screen appears only once something raises it after this Start.
