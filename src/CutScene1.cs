@@ -20,7 +20,7 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 	
 	private UnityEngine.Texture2D swImage = default(UnityEngine.Texture2D);
 	
-	public float changeImageTime = (float)0;
+	public float changeImageTime = 0f;
 	
 	public UnityEngine.Texture continueTexture = default(UnityEngine.Texture);
 	
@@ -34,7 +34,7 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 
 	public virtual void Start ()
 	{
-		this.swImage = (UnityEngine.Texture2D)this.pageOne;
+		this.swImage = this.pageOne;
 		// Statics outlive scene loads, so the loading flag is reset. showCutscene1 is left as
 		// something else set it.
 		CutScene1.showLoading = false;
@@ -72,7 +72,7 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 			bgRect.height = bgHeight;
 			UnityEngine.Texture bgTexture = (UnityEngine.Texture)this.swImage;
 			UnityEngine.GUI.DrawTexture(bgRect, bgTexture);
-			int levelCompleted = (int)ConstantScript.getLevelCompleted();
+			int levelCompleted = ConstantScript.getLevelCompleted();
 			// The stored level is only ever raised, never lowered.
 			if (levelCompleted < PlayerNewScript.level)
 			{
@@ -121,7 +121,7 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 			loadRect.y = loadY;
 			loadRect.width = loadWidth;
 			loadRect.height = loadHeight;
-			UnityEngine.GUI.DrawTexture(loadRect, (UnityEngine.Texture)this.pageTwo);
+			UnityEngine.GUI.DrawTexture(loadRect, this.pageTwo);
 		}
 	}
 	

@@ -21,7 +21,7 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 	
 	private UnityEngine.Texture2D swImage = default(UnityEngine.Texture2D);
 
-	public float changeImageTime = (float)0;
+	public float changeImageTime = 0f;
 	
 	public UnityEngine.Texture continueTexture = default(UnityEngine.Texture);
 	
@@ -36,7 +36,7 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 	public virtual void Start ()
 	{
 		CutScene10.showLoading = false;
-		this.swImage = (UnityEngine.Texture2D)this.pageOne;
+		this.swImage = this.pageOne;
 		// Both static flags are reset because statics outlive scene loads. The screen stays hidden
 		// until something sets showCutscene10.
 		CutScene10.showCutscene10 = false;
@@ -74,7 +74,7 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 			bgRect.height = bgHeight;
 			UnityEngine.Texture bgTexture = (UnityEngine.Texture)this.swImage;
 			UnityEngine.GUI.DrawTexture(bgRect, bgTexture);
-			int levelCompleted = (int)ConstantScript.getLevelCompleted();
+			int levelCompleted = ConstantScript.getLevelCompleted();
 			// The stored level is only ever raised, never lowered.
 			if (levelCompleted < PlayerNewScript.level)
 			{
@@ -123,7 +123,7 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 			loadRect.y = loadY;
 			loadRect.width = loadWidth;
 			loadRect.height = loadHeight;
-			UnityEngine.GUI.DrawTexture(loadRect, (UnityEngine.Texture)this.pageTwo);
+			UnityEngine.GUI.DrawTexture(loadRect, this.pageTwo);
 		}
 	}
 	
