@@ -66,8 +66,7 @@ public class CutScene2 : MonoBehaviour
                 showLoading = true;
                 // Coins from the level are added to the stored points exactly once per Continue
                 // press. Example: 120 points + 15 coins = 135.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level03");
             }

@@ -76,8 +76,7 @@ public class CutScene3 : MonoBehaviour
                 showLoading = true;
                 // Banks this level's coins into the stored points once per press. Example: 40 + 7
                 // = 47.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level04");
             }

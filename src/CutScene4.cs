@@ -74,8 +74,7 @@ public class CutScene4 : MonoBehaviour
                 showCutscene4 = false;
                 showLoading = true;
                 // Coins are added to stored points once per press. Example: 200 + 25 = 225.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level05");
             }

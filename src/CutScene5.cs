@@ -83,8 +83,7 @@ public class CutScene5 : MonoBehaviour
                 showCutscene5 = false;
                 showLoading = true;
                 // Coins are banked once per press. Example: 90 + 10 = 100.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 // The store page is opened before the menu loads. Both happen in the same press.
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.sequelgame");
                 Resources.UnloadUnusedAssets();

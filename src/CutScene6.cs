@@ -76,8 +76,7 @@ public class CutScene6 : MonoBehaviour
                 showCutscene6 = false;
                 showLoading = true;
                 // Adds this level's coins to stored points once per press. Example: 55 + 5 = 60.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level07");
             }

@@ -75,8 +75,7 @@ public class CutScene7 : MonoBehaviour
                 showCutscene7 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 300 + 12 = 312.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08");
             }

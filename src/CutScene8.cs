@@ -76,8 +76,7 @@ public class CutScene8 : MonoBehaviour
                 showCutscene8 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 150 + 20 = 170.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08a");
             }

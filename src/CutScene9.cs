@@ -76,8 +76,7 @@ public class CutScene9 : MonoBehaviour
                 showCutscene9 = false;
                 showLoading = true;
                 // Adds the coins once per press. Example: 75 + 8 = 83.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level09");
             }
