@@ -55,58 +55,29 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 			// scene. It shows only on Android.
 			if (!this.showAd)
 			{
-				UnityEngine.RuntimePlatform platform = UnityEngine.Application.platform;
-				if (platform == UnityEngine.RuntimePlatform.Android)
+				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
 				{
 					CBUIManager.ShowInterstitial();
 				}
 				this.showAd = true;
 			}
 			PlayerNewScript.showTarget = false;
-			float bgX = (float)0;
-			float bgY = (float)0;
-			int bgWidth = UnityEngine.Screen.width;
-			int bgHeight = UnityEngine.Screen.height;
-			UnityEngine.Rect bgRect = default(UnityEngine.Rect);
-			bgRect.x = bgX;
-			bgRect.y = bgY;
-			bgRect.width = bgWidth;
-			bgRect.height = bgHeight;
-			UnityEngine.Texture bgTexture = (UnityEngine.Texture)this.swImage;
-			UnityEngine.GUI.DrawTexture(bgRect, bgTexture);
-			int levelCompleted = ConstantScript.getLevelCompleted();
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.swImage);
 			// The stored level is only ever raised, never lowered.
-			if (levelCompleted < PlayerNewScript.level)
+			if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
 			{
 				ConstantScript.setLevelCompleted(PlayerNewScript.level);
 			}
-			int screenWidth = UnityEngine.Screen.width;
-			int buttonTexWidth = this.continueTexture.width;
 			// Places the button in the bottom-right corner with a 20 px margin.
-			int buttonX = (screenWidth - buttonTexWidth - 20);
-			int screenHeight = UnityEngine.Screen.height;
-			int buttonTexHeight = this.continueTexture.height;
-			int buttonY = (screenHeight - buttonTexHeight - 20);
-			int buttonWidth = ((UnityEngine.Texture)this.continueTexture).width;
-			int buttonHeight = ((UnityEngine.Texture)this.continueTexture).height;
-			UnityEngine.Rect buttonRect = default(UnityEngine.Rect);
-			buttonRect.x = buttonX;
-			buttonRect.y = buttonY;
-			buttonRect.width = buttonWidth;
-			buttonRect.height = buttonHeight;
-			UnityEngine.Texture buttonTexture = (UnityEngine.Texture)this.continueTexture;
-			UnityEngine.GUIStyle buttonStyle = (UnityEngine.GUIStyle)string.Empty;
-			bool clicked = UnityEngine.GUI.Button(buttonRect, buttonTexture, buttonStyle);
-			if (clicked == true)
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - this.continueTexture.width - 20, UnityEngine.Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty) == true)
 			{
 				// Clearing the flag keeps further OnGUI passes before the load from adding the
 				// coins again.
 				CutScene10.showCutscene10 = false;
 				CutScene10.showLoading = true;
-				int coins = Health.coinCount;
 				// Health.Awake seeded coinCount with the stored points, so it holds the new total. A
 				// total above 9000 stays stored until the next getPoints clamps it.
-				ConstantScript.setPoints(coins);
+				ConstantScript.setPoints(Health.coinCount);
 				UnityEngine.Resources.UnloadUnusedAssets();
 				UnityEngine.Application.LoadLevel("Map15C");
 			}
@@ -114,16 +85,7 @@ public class CutScene10 : UnityEngine.MonoBehaviour
 		// pageTwo covers the whole screen while the level loads.
 		if (CutScene10.showLoading == true)
 		{
-			float loadX = (float)0;
-			float loadY = (float)0;
-			int loadWidth = UnityEngine.Screen.width;
-			int loadHeight = UnityEngine.Screen.height;
-			UnityEngine.Rect loadRect = default(UnityEngine.Rect);
-			loadRect.x = loadX;
-			loadRect.y = loadY;
-			loadRect.width = loadWidth;
-			loadRect.height = loadHeight;
-			UnityEngine.GUI.DrawTexture(loadRect, this.pageTwo);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.pageTwo);
 		}
 	}
 	
