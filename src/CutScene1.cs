@@ -1,28 +1,28 @@
-using System;
+using UnityEngine;
 
 /// <summary>
 /// End-of-level screen that shows an ad once, saves level and points, then loads Level02 behind a
 /// loading image.
 /// </summary>
-public class CutScene1 : UnityEngine.MonoBehaviour
+public class CutScene1 : MonoBehaviour
 {
-	public UnityEngine.Texture2D pageOne = default(UnityEngine.Texture2D);
+	public Texture2D pageOne;
 	
-	public UnityEngine.Texture2D pageTwo = default(UnityEngine.Texture2D);
+	public Texture2D pageTwo;
 	
-	public UnityEngine.Texture2D pageThree = default(UnityEngine.Texture2D);
+	public Texture2D pageThree;
 	
-	public UnityEngine.Texture2D pageFour = default(UnityEngine.Texture2D);
+	public Texture2D pageFour;
 	
-	public UnityEngine.Texture2D pageFive = default(UnityEngine.Texture2D);
+	public Texture2D pageFive;
 	
 	public float changeImageSpeed = 0.2f;
 	
-	private UnityEngine.Texture2D swImage = default(UnityEngine.Texture2D);
+	private Texture2D swImage;
 	
 	public float changeImageTime = 0f;
 	
-	public UnityEngine.Texture continueTexture = default(UnityEngine.Texture);
+	public Texture continueTexture;
 	
 	[System.NonSerialized]
 	public static bool showCutscene1 = false;
@@ -53,21 +53,21 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 			// scene. It shows only on Android.
 			if (!this.showAd)
 			{
-				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
+				if (Application.platform == RuntimePlatform.Android)
 				{
 					CBUIManager.ShowInterstitial();
 				}
 				this.showAd = true;
 			}
 			PlayerNewScript.showTarget = false;
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.swImage);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.swImage);
 			// The stored level is only ever raised, never lowered.
 			if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
 			{
 				ConstantScript.setLevelCompleted(PlayerNewScript.level);
 			}
 			// Places the button in the bottom-right corner with a 20 px margin.
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - this.continueTexture.width - 20, UnityEngine.Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty) == true)
+			if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty) == true)
 			{
 				// Clearing the flag keeps further OnGUI passes before the load from adding the
 				// coins again.
@@ -76,14 +76,14 @@ public class CutScene1 : UnityEngine.MonoBehaviour
 				// Health.Awake seeded coinCount with the stored points, so it holds the new total. A
 				// total above 9000 stays stored until the next getPoints clamps it.
 				ConstantScript.setPoints(Health.coinCount);
-				UnityEngine.Resources.UnloadUnusedAssets();
-				UnityEngine.Application.LoadLevel("Level02");
+				Resources.UnloadUnusedAssets();
+				Application.LoadLevel("Level02");
 			}
 		}
 		// pageTwo covers the whole screen while the level loads.
 		if (CutScene1.showLoading == true)
 		{
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.pageTwo);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.pageTwo);
 		}
 	}
 	
