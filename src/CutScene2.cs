@@ -18,7 +18,7 @@ public class CutScene2 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene2 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene2()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene2()
-    {
-    }
 
     /// <summary>
     /// Unlike Start, this does not clear showCutscene2. Because the flag is static, a value raised
@@ -63,27 +54,26 @@ public class CutScene2 : MonoBehaviour
         if (showCutscene2)
         {
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level, never lowers it.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene2 = false;
                 showLoading = true;
                 // Coins from the level are added to the stored points exactly once per Continue
                 // press. Example: 120 points + 15 coins = 135.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level03");
             }
         }
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 

@@ -18,7 +18,7 @@ public class CutScene3 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene3 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene3()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene3()
-    {
-    }
 
     /// <summary>
     /// showCutscene3 is not cleared here, so a static value raised earlier still shows the screen
@@ -73,20 +64,19 @@ public class CutScene3 : MonoBehaviour
                 this.showAd = true;
             }
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level, so replaying never loses progress.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene3 = false;
                 showLoading = true;
                 // Banks this level's coins into the stored points once per press. Example: 40 + 7
                 // = 47.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level04");
             }
@@ -94,7 +84,7 @@ public class CutScene3 : MonoBehaviour
         // Stays true after LoadLevel, so pageTwo covers the screen until the next scene appears.
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 

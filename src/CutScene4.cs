@@ -18,7 +18,7 @@ public class CutScene4 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene4 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene4()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene4()
-    {
-    }
 
     /// <summary>
     /// showCutscene4 is left as is here, so a static value raised earlier still shows the screen.
@@ -72,19 +63,18 @@ public class CutScene4 : MonoBehaviour
                 this.showAd = true;
             }
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level; a lower current level leaves it unchanged.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene4 = false;
                 showLoading = true;
                 // Coins are added to stored points once per press. Example: 200 + 25 = 225.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level05");
             }
@@ -93,7 +83,7 @@ public class CutScene4 : MonoBehaviour
         // completes.
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 

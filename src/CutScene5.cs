@@ -18,7 +18,7 @@ public class CutScene5 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -35,15 +35,6 @@ public class CutScene5 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene5()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene5()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag, so the screen shows only once something raises it after this Start.
@@ -81,19 +72,18 @@ public class CutScene5 : MonoBehaviour
                 this.showAd = true;
             }
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level, never lowers it.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene5 = false;
                 showLoading = true;
                 // Coins are banked once per press. Example: 90 + 10 = 100.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 // The store page is opened before the menu loads. Both happen in the same press.
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.sequelgame");
                 Resources.UnloadUnusedAssets();
@@ -102,7 +92,7 @@ public class CutScene5 : MonoBehaviour
         }
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 

@@ -18,7 +18,7 @@ public class CutScene7 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene7 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene7()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene7()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag. The screen appears only once something raises it after this Start.
@@ -73,19 +64,18 @@ public class CutScene7 : MonoBehaviour
                 this.showAd = true;
             }
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level, never lowers it.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene7 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 300 + 12 = 312.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08");
             }
@@ -94,7 +84,7 @@ public class CutScene7 : MonoBehaviour
         // scene.
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 

@@ -18,7 +18,7 @@ public class CutScene8 : MonoBehaviour
 
     public Texture2D pageFive;
 
-    public float changeImageSpeed;
+    public float changeImageSpeed = 0.2f;
 
     private Texture2D swImage;
 
@@ -33,15 +33,6 @@ public class CutScene8 : MonoBehaviour
     public static bool showLoading;
 
     private bool showAd;
-
-    public CutScene8()
-    {
-        this.changeImageSpeed = 0.2f;
-    }
-
-    static CutScene8()
-    {
-    }
 
     /// <summary>
     /// Clears the static flag, so the screen appears only when something raises it after this
@@ -74,19 +65,18 @@ public class CutScene8 : MonoBehaviour
                 this.showAd = true;
             }
             PlayerNewScript.showTarget = false;
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.swImage);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.swImage);
             // Only raises the saved level, never lowers it.
             if (ConstantScript.getLevelCompleted() < PlayerNewScript.level)
             {
                 ConstantScript.setLevelCompleted(PlayerNewScript.level);
             }
-            if (GUI.Button(new Rect((float)(Screen.width - this.continueTexture.width - 20), (float)(Screen.height - this.continueTexture.height - 20), (float)this.continueTexture.width, (float)this.continueTexture.height), this.continueTexture, string.Empty))
+            if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
             {
                 showCutscene8 = false;
                 showLoading = true;
                 // Banks the coins once per press. Example: 150 + 20 = 170.
-                int temp = Health.coinCount;
-                ConstantScript.setPoints(temp);
+                ConstantScript.setPoints(Health.coinCount);
                 Resources.UnloadUnusedAssets();
                 Application.LoadLevel("Level08a");
             }
@@ -94,7 +84,7 @@ public class CutScene8 : MonoBehaviour
         // Stays true after LoadLevel, so pageTwo covers the screen until the next scene appears.
         if (showLoading)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.pageTwo);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.pageTwo);
         }
     }
 
