@@ -1,9 +1,11 @@
+using UnityEngine;
+
 /// <summary>
 /// Needs a CharacterController on this object and an assigned target.
 /// </summary>
-public class CameraFollow1Script : UnityEngine.MonoBehaviour
+public class CameraFollow1Script : MonoBehaviour
 {
-	public UnityEngine.GameObject target = default(UnityEngine.GameObject);
+	public GameObject target = default(GameObject);
 	
 	public float maxDist = 20f;
 	
@@ -28,22 +30,22 @@ public class CameraFollow1Script : UnityEngine.MonoBehaviour
 			stopDist = (int)minDist;
 		}
 		this.transform.LookAt(this.target.transform);
-		float dist = UnityEngine.Vector3.Distance(this.transform.position, this.target.transform.position);
+		float dist = Vector3.Distance(this.transform.position, this.target.transform.position);
 		if (!(dist <= stopDist))
 		{
 			// Speed ramps up by 2 per frame to the speed cap, and down by 2 per frame to zero.
-			acc = UnityEngine.Mathf.Min(acc + 2, this.speed);
+			acc = Mathf.Min(acc + 2, this.speed);
 		}
 		else
 		{
-			acc = UnityEngine.Mathf.Max(acc - 2, (float)0);
+			acc = Mathf.Max(acc - 2, (float)0);
 		}
 		if (!(acc <= 0))
 		{
 			// After LookAt, local forward faces the target, so this step moves toward it.
-			UnityEngine.Vector3 move = ((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.TransformDirection(new UnityEngine.Vector3((float)0, (float)0, (this.acc * UnityEngine.Time.deltaTime)));
-			UnityEngine.CharacterController controller = (UnityEngine.CharacterController)((UnityEngine.Component)(UnityEngine.Component)this).GetComponent(typeof(UnityEngine.CharacterController));
-			UnityEngine.CollisionFlags flags = ((UnityEngine.CharacterController)controller).Move(move);
+			Vector3 move = ((Component)(Component)((Component)(Component)this).transform).transform.TransformDirection(new Vector3((float)0, (float)0, (this.acc * Time.deltaTime)));
+			CharacterController controller = (CharacterController)((Component)(Component)this).GetComponent(typeof(CharacterController));
+			CollisionFlags flags = ((CharacterController)controller).Move(move);
 		}
 	}
 	

@@ -1,8 +1,10 @@
+using UnityEngine;
+
 /// <summary>
 /// Camera under the pivot that sits behind and above its parent, pulled in when something blocks
 /// the line to the target.
 /// </summary>
-public class Camera_CameraRelative : UnityEngine.MonoBehaviour
+public class Camera_CameraRelative : MonoBehaviour
 {
 	public float height = (float)0;
 	
@@ -12,18 +14,18 @@ public class Camera_CameraRelative : UnityEngine.MonoBehaviour
 	
 	public float cameraCollisionTolerance = (float)0;
 	
-	public UnityEngine.Transform target = default(UnityEngine.Transform);
+	public Transform target = default(Transform);
 	
 	private float yVelocity;
 	
 	private float zVelocity;
 	
-	private UnityEngine.Transform t = default(UnityEngine.Transform);
+	private Transform t = default(Transform);
 
 	// Use this for initialization
 	public virtual void Awake ()
 	{
-		this.t = ((UnityEngine.Transform)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform;
+		this.t = ((Transform)((Component)(Component)this).transform).transform;
 	}
 	
 	// Update is called once per frame
@@ -33,20 +35,20 @@ public class Camera_CameraRelative : UnityEngine.MonoBehaviour
 		float targetHeight = height;
 		float targetDistance = (distance * -1);
 		// Needs a parent transform. Distance is negated so the camera sits behind the parent.
-		UnityEngine.Vector3 desiredPos = ((UnityEngine.Transform)((UnityEngine.Transform)this.t).parent).TransformPoint(new UnityEngine.Vector3(offsetX, targetHeight, targetDistance));
+		Vector3 desiredPos = ((Transform)((Transform)this.t).parent).TransformPoint(new Vector3(offsetX, targetHeight, targetDistance));
 		// -257 is ~256, so every layer except layer 8 can block the view.
 		int layerMask = -257;
-		UnityEngine.RaycastHit hit = (UnityEngine.RaycastHit)default(UnityEngine.RaycastHit);
-		bool blocked = UnityEngine.Physics.Linecast(((UnityEngine.Transform)this.target).position, desiredPos, out hit, layerMask);
+		RaycastHit hit = (RaycastHit)default(RaycastHit);
+		bool blocked = Physics.Linecast(((Transform)this.target).position, desiredPos, out hit, layerMask);
 		// When blocked, it jumps without damping to the hit point, moved cameraCollisionTolerance
 		// toward the target.
 		if (blocked == true)
 		{
-			((UnityEngine.Transform)this.t).position = (((UnityEngine.RaycastHit)hit).point + (((UnityEngine.Transform)this.target).position - ((UnityEngine.RaycastHit)hit).point).normalized * cameraCollisionTolerance);
+			((Transform)this.t).position = (((RaycastHit)hit).point + (((Transform)this.target).position - ((RaycastHit)hit).point).normalized * cameraCollisionTolerance);
 		}
 		else
 		{
-			((UnityEngine.Transform)this.t).localPosition = new UnityEngine.Vector3((float)0, UnityEngine.Mathf.SmoothDamp(((UnityEngine.Transform)this.t).localPosition.y, targetHeight, ref yVelocity, damping), UnityEngine.Mathf.SmoothDamp(((UnityEngine.Transform)this.t).localPosition.z, targetDistance, ref zVelocity, damping));
+			((Transform)this.t).localPosition = new Vector3((float)0, Mathf.SmoothDamp(((Transform)this.t).localPosition.y, targetHeight, ref yVelocity, damping), Mathf.SmoothDamp(((Transform)this.t).localPosition.z, targetDistance, ref zVelocity, damping));
 		}
 	}
 

@@ -1,6 +1,8 @@
-public class CensoredScript : UnityEngine.MonoBehaviour
+using UnityEngine;
+
+public class CensoredScript : MonoBehaviour
 {
-	public UnityEngine.GameObject censored = default(UnityEngine.GameObject);
+	public GameObject censored = default(GameObject);
 	
 	public double timer = (double)0;
 	
@@ -14,9 +16,9 @@ public class CensoredScript : UnityEngine.MonoBehaviour
 	public virtual void sphere_blink ()
 	{
 		// Toggles the renderer every 0.4 s. With timer at 0, the first frame turns it on.
-		if (!(UnityEngine.Time.time <= timer))
+		if (!(Time.time <= timer))
 		{
-			timer = (UnityEngine.Time.time + (float)0.4f);
+			timer = (Time.time + (float)0.4f);
 			onoff = !onoff;
 			censored.renderer.enabled = onoff;
 		}

@@ -1,9 +1,11 @@
+using UnityEngine;
+
 /// <summary>
 /// Start and Update are empty, so these fields are only inspector data here.
 /// </summary>
-public class CoinGenerator : UnityEngine.MonoBehaviour
+public class CoinGenerator : MonoBehaviour
 {
-	public UnityEngine.Transform[] coins = default(UnityEngine.Transform[]);
+	public Transform[] coins = default(Transform[]);
 	
 	public float pointsSpawnedUpto = (float)0;
 	

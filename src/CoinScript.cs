@@ -1,13 +1,13 @@
-using System;
+using UnityEngine;
 
 /// <summary>
 /// Spins, then after five fixed steps shows a point popup and destroys itself.
 /// </summary>
-public class CoinScript : UnityEngine.MonoBehaviour
+public class CoinScript : MonoBehaviour
 {
 	public int rotationSpeed = (int)300;
 	
-	public UnityEngine.GUITexture pointPrefab = default(UnityEngine.GUITexture);
+	public GUITexture pointPrefab = default(GUITexture);
 	
 	public bool backgroundEnemy = false;
 	
@@ -28,16 +28,16 @@ public class CoinScript : UnityEngine.MonoBehaviour
 	public virtual void FixedUpdate ()
 	{
 		// Inside FixedUpdate, deltaTime returns the fixed step.
-		float deltaTime = UnityEngine.Time.deltaTime;
+		float deltaTime = Time.deltaTime;
 		int speed = rotationSpeed;
-		UnityEngine.Vector3 axis = UnityEngine.Vector3.forward;
-		((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.Rotate(axis * deltaTime * (float)speed);
-		float posX = ((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.position.x;
-		float posY = ((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.position.y;
-		float posZ = ((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.position.z;
-		UnityEngine.Vector3 pivot = new UnityEngine.Vector3(posX, posY, posZ);
-		UnityEngine.Vector3 upAxis = UnityEngine.Vector3.up;
-		((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.RotateAround(pivot, upAxis, (this.rotationSpeed * UnityEngine.Time.deltaTime));
+		Vector3 axis = Vector3.forward;
+		((Component)(Component)((Component)(Component)this).transform).transform.Rotate(axis * deltaTime * (float)speed);
+		float posX = ((Component)(Component)((Component)(Component)this).transform).transform.position.x;
+		float posY = ((Component)(Component)((Component)(Component)this).transform).transform.position.y;
+		float posZ = ((Component)(Component)((Component)(Component)this).transform).transform.position.z;
+		Vector3 pivot = new Vector3(posX, posY, posZ);
+		Vector3 upAxis = Vector3.up;
+		((Component)(Component)((Component)(Component)this).transform).transform.RotateAround(pivot, upAxis, (this.rotationSpeed * Time.deltaTime));
 		coinCounter++;
 		// Five fixed steps last 0.1 s at a 0.02 s step.
 		if (coinCounter == 5)
@@ -45,13 +45,13 @@ public class CoinScript : UnityEngine.MonoBehaviour
 			coinCounter = 0;
 			// GUITexture positions are viewport coordinates, so the world point is converted. The
 			// prefab needs a FadingScript whenever backgroundEnemy is set.
-			UnityEngine.GUITexture point = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(pointPrefab, UnityEngine.Camera.main.WorldToViewportPoint(((UnityEngine.Component)(UnityEngine.Component)((UnityEngine.Component)(UnityEngine.Component)this).transform).transform.position + new UnityEngine.Vector3((float)1, (float)1, (float)0)), UnityEngine.Quaternion.identity);
+			GUITexture point = (GUITexture)Instantiate(pointPrefab, Camera.main.WorldToViewportPoint(((Component)(Component)((Component)(Component)this).transform).transform.position + new Vector3((float)1, (float)1, (float)0)), Quaternion.identity);
 			if (backgroundEnemy == true)
 			{
-				((FadingScript)(FadingScript)((UnityEngine.Component)(UnityEngine.Component)point).GetComponent(typeof(FadingScript))).backgroundEnemy = true;
+				((FadingScript)(FadingScript)((Component)(Component)point).GetComponent(typeof(FadingScript))).backgroundEnemy = true;
 				this.backgroundEnemy = false;
 			}
-			UnityEngine.Object.Destroy(((UnityEngine.Component)(UnityEngine.Component)this).gameObject);
+			Destroy(((Component)(Component)this).gameObject);
 		}
 	}
 	

@@ -1,4 +1,6 @@
-public class CollisionScript : UnityEngine.MonoBehaviour
+using UnityEngine;
+
+public class CollisionScript : MonoBehaviour
 {
 	// Use this for initialization
 	public virtual void Start ()
@@ -14,13 +16,13 @@ public class CollisionScript : UnityEngine.MonoBehaviour
 	/// Logs whatever this object hits. Unity sends this only when one side has a non-kinematic
 	/// Rigidbody.
 	/// </summary>
-	public virtual void OnCollisionEnter (UnityEngine.Collision other)
+	public virtual void OnCollisionEnter (Collision other)
 	{
-		UnityEngine.MonoBehaviour.print("hit collision occurs...");
+		print("hit collision occurs...");
 		string prefix = "player collides with ";
-		string otherName = ((UnityEngine.Collision)other).gameObject.name;
+		string otherName = ((Collision)other).gameObject.name;
 		string message = (prefix + otherName);
-		UnityEngine.MonoBehaviour.print(message);
+		print(message);
 	}
 	
 	public virtual void Main ()

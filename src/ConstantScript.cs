@@ -1,6 +1,6 @@
-using System;
+using UnityEngine;
 
-public class ConstantScript : UnityEngine.MonoBehaviour
+public class ConstantScript : MonoBehaviour
 {
 	//Constant Texts
 	[System.NonSerialized]
@@ -60,12 +60,12 @@ public class ConstantScript : UnityEngine.MonoBehaviour
 	
 	public static void setPoints (int point)
 	{
-		UnityEngine.PlayerPrefs.SetInt(ConstantScript.points, point);
+		PlayerPrefs.SetInt(ConstantScript.points, point);
 	}
 	
 	public static int getPoints ()
 	{
-		int storedPoints = UnityEngine.PlayerPrefs.GetInt(ConstantScript.points);
+		int storedPoints = PlayerPrefs.GetInt(ConstantScript.points);
 		// Points above 9000 are clamped and the clamp is written back. A missing key reads as 0.
 		if (storedPoints > 9000)
 		{
@@ -80,39 +80,39 @@ public class ConstantScript : UnityEngine.MonoBehaviour
 	/// </summary>
 	public static void setLevelCompleted (int level)
 	{
-		UnityEngine.PlayerPrefs.SetInt(ConstantScript.levels, level);
+		PlayerPrefs.SetInt(ConstantScript.levels, level);
 	}
 	
 	public static int getLevelCompleted ()
 	{
-		return (int)UnityEngine.PlayerPrefs.GetInt(ConstantScript.levels);
+		return (int)PlayerPrefs.GetInt(ConstantScript.levels);
 	}
 	
 	public static void setOil (int oil)
 	{
-		UnityEngine.PlayerPrefs.SetInt(ConstantScript.oils, oil);
+		PlayerPrefs.SetInt(ConstantScript.oils, oil);
 	}
 	
 	public static int getOil ()
 	{
-		return (int)UnityEngine.PlayerPrefs.GetInt(ConstantScript.oils);
+		return (int)PlayerPrefs.GetInt(ConstantScript.oils);
 	}
 	
 	public static void ClearAllData ()
 	{
 		// Deletes every PlayerPrefs key, high scores included.
-		UnityEngine.PlayerPrefs.DeleteAll();
+		PlayerPrefs.DeleteAll();
 	}
 	
 	public static void setAllLevelsCompleted (int levelCompleted)
 	{
-		UnityEngine.PlayerPrefs.SetInt(ConstantScript.allLevels, levelCompleted);
+		PlayerPrefs.SetInt(ConstantScript.allLevels, levelCompleted);
 	}
 	
 	public static bool getAllLevelsCompleted ()
 	{
 		// Only a stored 1 counts as completed. A 0, a 2 or a missing key all give false.
-		bool completed = (UnityEngine.PlayerPrefs.GetInt(ConstantScript.allLevels) != 1
+		bool completed = (PlayerPrefs.GetInt(ConstantScript.allLevels) != 1
 		? 0
 		: 1) != 0;
 		return completed;
@@ -120,18 +120,18 @@ public class ConstantScript : UnityEngine.MonoBehaviour
 	
 	public static void updateScore (int currentScore)
 	{
-		string levelName = UnityEngine.Application.loadedLevelName;
+		string levelName = Application.loadedLevelName;
 		string suffix = "_highscore";
 		// One key per scene, such as "Level02_highscore". It is written only when strictly higher,
 		// so ties and scores of 0 or less on a new scene store nothing.
-		int highscore = UnityEngine.PlayerPrefs.GetInt(levelName + suffix);
+		int highscore = PlayerPrefs.GetInt(levelName + suffix);
 		if (currentScore <= highscore)
 		{
 			return;
 		}
-		string newLevelName = UnityEngine.Application.loadedLevelName;
+		string newLevelName = Application.loadedLevelName;
 		string newSuffix = "_highscore";
-		UnityEngine.PlayerPrefs.SetInt(newLevelName + newSuffix, currentScore);
+		PlayerPrefs.SetInt(newLevelName + newSuffix, currentScore);
 	}
 	
 	public virtual void Main ()
