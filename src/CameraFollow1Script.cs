@@ -38,14 +38,14 @@ public class CameraFollow1Script : MonoBehaviour
 		}
 		else
 		{
-			acc = Mathf.Max(acc - 2, (float)0);
+			acc = Mathf.Max(acc - 2, 0);
 		}
 		if (!(acc <= 0))
 		{
 			// After LookAt, local forward faces the target, so this step moves toward it.
-			Vector3 move = ((Component)(Component)((Component)(Component)this).transform).transform.TransformDirection(new Vector3((float)0, (float)0, (this.acc * Time.deltaTime)));
-			CharacterController controller = (CharacterController)((Component)(Component)this).GetComponent(typeof(CharacterController));
-			CollisionFlags flags = ((CharacterController)controller).Move(move);
+			Vector3 move = transform.TransformDirection(new Vector3(0, 0, (this.acc * Time.deltaTime)));
+			CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+			CollisionFlags flags = controller.Move(move);
 		}
 	}
 	

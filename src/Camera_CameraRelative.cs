@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class Camera_CameraRelative : MonoBehaviour
 {
-	public float height = (float)0;
+	public float height = 0;
 	
-	public float distance = (float)0;
+	public float distance = 0;
 	
-	public float damping = (float)0;
+	public float damping = 0;
 	
-	public float cameraCollisionTolerance = (float)0;
+	public float cameraCollisionTolerance = 0;
 	
 	public Transform target = default(Transform);
 	
@@ -25,7 +25,7 @@ public class Camera_CameraRelative : MonoBehaviour
 	// Use this for initialization
 	public virtual void Awake ()
 	{
-		this.t = ((Transform)((Component)(Component)this).transform).transform;
+		this.t = transform;
 	}
 	
 	// Update is called once per frame
@@ -35,20 +35,20 @@ public class Camera_CameraRelative : MonoBehaviour
 		float targetHeight = height;
 		float targetDistance = (distance * -1);
 		// Needs a parent transform. Distance is negated so the camera sits behind the parent.
-		Vector3 desiredPos = ((Transform)((Transform)this.t).parent).TransformPoint(new Vector3(offsetX, targetHeight, targetDistance));
+		Vector3 desiredPos = this.t.parent.TransformPoint(new Vector3(offsetX, targetHeight, targetDistance));
 		// -257 is ~256, so every layer except layer 8 can block the view.
 		int layerMask = -257;
-		RaycastHit hit = (RaycastHit)default(RaycastHit);
-		bool blocked = Physics.Linecast(((Transform)this.target).position, desiredPos, out hit, layerMask);
+		RaycastHit hit = default(RaycastHit);
+		bool blocked = Physics.Linecast(this.target.position, desiredPos, out hit, layerMask);
 		// When blocked, it jumps without damping to the hit point, moved cameraCollisionTolerance
 		// toward the target.
 		if (blocked == true)
 		{
-			((Transform)this.t).position = (((RaycastHit)hit).point + (((Transform)this.target).position - ((RaycastHit)hit).point).normalized * cameraCollisionTolerance);
+			this.t.position = (hit.point + (this.target.position - hit.point).normalized * cameraCollisionTolerance);
 		}
 		else
 		{
-			((Transform)this.t).localPosition = new Vector3((float)0, Mathf.SmoothDamp(((Transform)this.t).localPosition.y, targetHeight, ref yVelocity, damping), Mathf.SmoothDamp(((Transform)this.t).localPosition.z, targetDistance, ref zVelocity, damping));
+			this.t.localPosition = new Vector3(0, Mathf.SmoothDamp(this.t.localPosition.y, targetHeight, ref yVelocity, damping), Mathf.SmoothDamp(this.t.localPosition.z, targetDistance, ref zVelocity, damping));
 		}
 	}
 

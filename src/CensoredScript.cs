@@ -4,7 +4,7 @@ public class CensoredScript : MonoBehaviour
 {
 	public GameObject censored = default(GameObject);
 	
-	public double timer = (double)0;
+	public double timer = 0;
 	
 	public bool onoff = false;
 
@@ -18,7 +18,7 @@ public class CensoredScript : MonoBehaviour
 		// Toggles the renderer every 0.4 s. With timer at 0, the first frame turns it on.
 		if (!(Time.time <= timer))
 		{
-			timer = (Time.time + (float)0.4f);
+			timer = (Time.time + 0.4f);
 			onoff = !onoff;
 			censored.renderer.enabled = onoff;
 		}

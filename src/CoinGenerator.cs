@@ -7,9 +7,9 @@ public class CoinGenerator : MonoBehaviour
 {
 	public Transform[] coins = default(Transform[]);
 	
-	public float pointsSpawnedUpto = (float)0;
+	public float pointsSpawnedUpto = 0;
 	
-	public float nextPointCheck = (float)0;
+	public float nextPointCheck = 0;
 
 	// Use this for initialization
 	public virtual void Start ()

@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class CoinSpawnerScript : MonoBehaviour
 {
-	public int rangeSpawnFromCentre = (int)0;
+	public int rangeSpawnFromCentre = 0;
 	
-	public float updateCounter = (float)0;
+	public float updateCounter = 0;
 	
-	public float fallingCoins = (float)0;
+	public float fallingCoins = 0;
 	
-	public int coinsInArea = (int)0;
+	public int coinsInArea = 0;
 	
-	public int coinCounter = (int)0;
+	public int coinCounter = 0;
 	
 	public Transform prefabCoin = default(Transform);
 	
@@ -18,7 +18,7 @@ public class CoinSpawnerScript : MonoBehaviour
 
 	public GameObject Coin = default(GameObject);
 	
-	public int force = (int)0;
+	public int force = 0;
 	
 	public virtual void FixedUpdate ()
 	{
@@ -38,9 +38,9 @@ public class CoinSpawnerScript : MonoBehaviour
 	{
 		// Picks a random spot in a square of side 2 × rangeSpawnFromCentre at the spawner's
 		// height. A range of 0 always uses the centre.
-		float spawnX = ((Component)(Component)this).transform.position.x + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
-		float spawnY = ((Component)(Component)this).transform.position.y;
-		float spawnZ = ((Component)(Component)this).transform.position.z + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
+		float spawnX = transform.position.x + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
+		float spawnY = transform.position.y;
+		float spawnZ = transform.position.z + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
 		Vector3 spawnPos = new Vector3(spawnX, spawnY, spawnZ);
 		this.coinSpawner(spawnPos);
 	}
@@ -54,7 +54,7 @@ public class CoinSpawnerScript : MonoBehaviour
 		float angleY = (float)randY;
 		int randZ = Random.Range(0, 0);
 		float angleZ = (float)randZ;
-		((Component)(Component)this.Coins.transform).transform.Rotate(angleX, angleY, angleZ);
+		this.Coins.transform.Rotate(angleX, angleY, angleZ);
 		// Counts every spawn and is never reset here.
 		coinCounter++;
 	}

@@ -20,7 +20,7 @@ public class CollisionScript : MonoBehaviour
 	{
 		print("hit collision occurs...");
 		string prefix = "player collides with ";
-		string otherName = ((Collision)other).gameObject.name;
+		string otherName = other.gameObject.name;
 		string message = (prefix + otherName);
 		print(message);
 	}

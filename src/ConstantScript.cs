@@ -7,16 +7,16 @@ public class ConstantScript : MonoBehaviour
 	public const string gameName = "SaudiArabiaWithLove";
 	
 	[System.NonSerialized]
-	public const int numOfLevels = (int)9;
+	public const int numOfLevels = 9;
 	
 	[System.NonSerialized]
-	public const int playerMaxHealth = (int)100;
+	public const int playerMaxHealth = 100;
 	
 	[System.NonSerialized]
-	public const int BossMaxHealth = (int)100;
+	public const int BossMaxHealth = 100;
 	
 	[System.NonSerialized]
-	public const float playerSpeed = (float)2;
+	public const float playerSpeed = 2;
 	
 	//End of Constants
 	//Animation Texts
@@ -69,10 +69,10 @@ public class ConstantScript : MonoBehaviour
 		// Points above 9000 are clamped and the clamp is written back. A missing key reads as 0.
 		if (storedPoints > 9000)
 		{
-			storedPoints = (int)9000;
-			ConstantScript.setPoints((int)9000);
+			storedPoints = 9000;
+			ConstantScript.setPoints(9000);
 		}
-		return (int)storedPoints;
+		return storedPoints;
 	}
 	
 	/// <summary>
@@ -85,7 +85,7 @@ public class ConstantScript : MonoBehaviour
 	
 	public static int getLevelCompleted ()
 	{
-		return (int)PlayerPrefs.GetInt(ConstantScript.levels);
+		return PlayerPrefs.GetInt(ConstantScript.levels);
 	}
 	
 	public static void setOil (int oil)
@@ -95,7 +95,7 @@ public class ConstantScript : MonoBehaviour
 	
 	public static int getOil ()
 	{
-		return (int)PlayerPrefs.GetInt(ConstantScript.oils);
+		return PlayerPrefs.GetInt(ConstantScript.oils);
 	}
 	
 	public static void ClearAllData ()
