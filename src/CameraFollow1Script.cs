@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CameraFollow1Script : MonoBehaviour
 {
-	public GameObject target = default(GameObject);
+	public GameObject target;
 	
 	public float maxDist = 20f;
 	

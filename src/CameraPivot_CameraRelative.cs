@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class CameraPivot_CameraRelative : MonoBehaviour
 {
-	public Transform target = default(Transform);
+	public Transform target;
 	
-	public Vector3 offset = default(Vector3);
+	public Vector3 offset;
 	
 	public float touchHorizontalRotationSpeed = 0;
 	
@@ -18,23 +18,23 @@ public class CameraPivot_CameraRelative : MonoBehaviour
 	
 	public float mouseVerticalRotationSpeed = 0;
 	
-	public Vector2 rotationLimit = default(Vector2);
+	public Vector2 rotationLimit;
 	
 	public bool invertY = false;
 	
 	public bool mouseEnabled = false;
 	
-	public Joystick cameraJoystick = default(Joystick);
+	public Joystick cameraJoystick;
 	
-	private Quaternion upperRotationLimit = default(Quaternion);
+	private Quaternion upperRotationLimit;
 	
-	private Quaternion lowerRotationLimit = default(Quaternion);
+	private Quaternion lowerRotationLimit;
 	
 	private float rotationRange = 0;
 	
-	private Transform t = default(Transform);
+	private Transform t;
 	
-	private Rect validRect = default(Rect);
+	private Rect validRect;
 
 	// Use this for initialization
 	public virtual void Awake ()

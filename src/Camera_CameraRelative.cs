@@ -14,13 +14,13 @@ public class Camera_CameraRelative : MonoBehaviour
 	
 	public float cameraCollisionTolerance = 0;
 	
-	public Transform target = default(Transform);
+	public Transform target;
 	
 	private float yVelocity;
 	
 	private float zVelocity;
 	
-	private Transform t = default(Transform);
+	private Transform t;
 
 	// Use this for initialization
 	public virtual void Awake ()

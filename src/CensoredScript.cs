@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CensoredScript : MonoBehaviour
 {
-	public GameObject censored = default(GameObject);
+	public GameObject censored;
 	
 	public double timer = 0;
 	

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CoinGenerator : MonoBehaviour
 {
-	public Transform[] coins = default(Transform[]);
+	public Transform[] coins;
 	
 	public float pointsSpawnedUpto = 0;
 	

@@ -7,7 +7,7 @@ public class CoinScript : MonoBehaviour
 {
 	public int rotationSpeed = 300;
 	
-	public GUITexture pointPrefab = default(GUITexture);
+	public GUITexture pointPrefab;
 	
 	public bool backgroundEnemy = false;
 	

@@ -12,11 +12,11 @@ public class CoinSpawnerScript : MonoBehaviour
 	
 	public int coinCounter = 0;
 	
-	public Transform prefabCoin = default(Transform);
+	public Transform prefabCoin;
 	
-	public GameObject Coins = default(GameObject);
+	public GameObject Coins;
 
-	public GameObject Coin = default(GameObject);
+	public GameObject Coin;
 	
 	public int force = 0;
 	
