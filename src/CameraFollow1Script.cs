@@ -45,7 +45,7 @@ public class CameraFollow1Script : MonoBehaviour
 			// After LookAt, local forward faces the target, so this step moves toward it.
 			Vector3 move = transform.TransformDirection(new Vector3(0, 0, (this.acc * Time.deltaTime)));
 			CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
-			CollisionFlags flags = controller.Move(move);
+			controller.Move(move);
 		}
 	}
 	

@@ -50,14 +50,9 @@ public class CameraPivot_CameraRelative : MonoBehaviour
 		// - 388 = 252 pixels.
 		float scale = ((Screen.width == 960 || Screen.width == 640) ? 2f : 1f);
 		float validHeight = (Screen.height - 194 * scale);
-		Rect rect = default(Rect);
-		rect.x = 0;
-		rect.y = 0;
-		rect.width = Screen.width;
-		rect.height = validHeight;
 		// Presses count only in the top validHeight pixels, so the band at the bottom never turns
 		// the camera.
-		this.validRect = rect;
+		this.validRect = new Rect(0, 0, Screen.width, validHeight);
 	}
 	
 	// Update is called once per frame

@@ -31,11 +31,10 @@ public class Camera_CameraRelative : MonoBehaviour
 	// Update is called once per frame
 	public virtual void LateUpdate ()
 	{
-		int offsetX = 0;
 		float targetHeight = height;
 		float targetDistance = (distance * -1);
 		// Needs a parent transform. Distance is negated so the camera sits behind the parent.
-		Vector3 desiredPos = this.t.parent.TransformPoint(new Vector3(offsetX, targetHeight, targetDistance));
+		Vector3 desiredPos = this.t.parent.TransformPoint(new Vector3(0, targetHeight, targetDistance));
 		// -257 is ~256, so every layer except layer 8 can block the view.
 		int layerMask = -257;
 		RaycastHit hit = default(RaycastHit);

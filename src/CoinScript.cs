@@ -28,16 +28,8 @@ public class CoinScript : MonoBehaviour
 	public virtual void FixedUpdate ()
 	{
 		// Inside FixedUpdate, deltaTime returns the fixed step.
-		float deltaTime = Time.deltaTime;
-		int speed = rotationSpeed;
-		Vector3 axis = Vector3.forward;
-		transform.Rotate(axis * deltaTime * speed);
-		float posX = transform.position.x;
-		float posY = transform.position.y;
-		float posZ = transform.position.z;
-		Vector3 pivot = new Vector3(posX, posY, posZ);
-		Vector3 upAxis = Vector3.up;
-		transform.RotateAround(pivot, upAxis, (this.rotationSpeed * Time.deltaTime));
+		transform.Rotate(Vector3.forward * Time.deltaTime * rotationSpeed);
+		transform.RotateAround(transform.position, Vector3.up, (this.rotationSpeed * Time.deltaTime));
 		coinCounter++;
 		// Five fixed steps last 0.1 s at a 0.02 s step.
 		if (coinCounter == 5)

@@ -41,19 +41,15 @@ public class CoinSpawnerScript : MonoBehaviour
 		float spawnX = transform.position.x + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
 		float spawnY = transform.position.y;
 		float spawnZ = transform.position.z + Random.Range(-this.rangeSpawnFromCentre, (float)this.rangeSpawnFromCentre);
-		Vector3 spawnPos = new Vector3(spawnX, spawnY, spawnZ);
-		this.coinSpawner(spawnPos);
+		this.coinSpawner(new Vector3(spawnX, spawnY, spawnZ));
 	}
 	
 	public virtual void coinSpawner (Vector3 position)
 	{
 		Instantiate(Coin, position, Quaternion.identity);
-		int randX = Random.Range(0, 0);
-		float angleX = (float)randX;
-		int randY = Random.Range(0, 0);
-		float angleY = (float)randY;
-		int randZ = Random.Range(0, 0);
-		float angleZ = (float)randZ;
+		float angleX = Random.Range(0, 0);
+		float angleY = Random.Range(0, 0);
+		float angleZ = Random.Range(0, 0);
 		this.Coins.transform.Rotate(angleX, angleY, angleZ);
 		// Counts every spawn and is never reset here.
 		coinCounter++;

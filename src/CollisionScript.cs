@@ -19,10 +19,7 @@ public class CollisionScript : MonoBehaviour
 	public virtual void OnCollisionEnter (Collision other)
 	{
 		print("hit collision occurs...");
-		string prefix = "player collides with ";
-		string otherName = other.gameObject.name;
-		string message = (prefix + otherName);
-		print(message);
+		print("player collides with " + other.gameObject.name);
 	}
 	
 	public virtual void Main ()

@@ -112,26 +112,19 @@ public class ConstantScript : MonoBehaviour
 	public static bool getAllLevelsCompleted ()
 	{
 		// Only a stored 1 counts as completed. A 0, a 2 or a missing key all give false.
-		bool completed = (PlayerPrefs.GetInt(ConstantScript.allLevels) != 1
-		? 0
-		: 1) != 0;
-		return completed;
+		return PlayerPrefs.GetInt(ConstantScript.allLevels) == 1;
 	}
 	
 	public static void updateScore (int currentScore)
 	{
-		string levelName = Application.loadedLevelName;
-		string suffix = "_highscore";
 		// One key per scene, such as "Level02_highscore". It is written only when strictly higher,
 		// so ties and scores of 0 or less on a new scene store nothing.
-		int highscore = PlayerPrefs.GetInt(levelName + suffix);
+		int highscore = PlayerPrefs.GetInt(Application.loadedLevelName + "_highscore");
 		if (currentScore <= highscore)
 		{
 			return;
 		}
-		string newLevelName = Application.loadedLevelName;
-		string newSuffix = "_highscore";
-		PlayerPrefs.SetInt(newLevelName + newSuffix, currentScore);
+		PlayerPrefs.SetInt(Application.loadedLevelName + "_highscore", currentScore);
 	}
 	
 	public virtual void Main ()
