@@ -1,13 +1,15 @@
+using UnityEngine;
+
 /// <summary>
 /// Start and Update are empty, so these fields are only inspector data here.
 /// </summary>
-public class CoinGenerator : UnityEngine.MonoBehaviour
+public class CoinGenerator : MonoBehaviour
 {
-	public UnityEngine.Transform[] coins = default(UnityEngine.Transform[]);
+	public Transform[] coins;
 	
-	public float pointsSpawnedUpto = (float)0;
+	public float pointsSpawnedUpto = 0;
 	
-	public float nextPointCheck = (float)0;
+	public float nextPointCheck = 0;
 
 	// Use this for initialization
 	public virtual void Start ()
