@@ -19,7 +19,7 @@ public class Controls : MonoBehaviour
 		// carries on.
 		if (controller.isGrounded && Health.alive)
 		{
-			moveDirection = new Vector3((float)0, (float)0, Input.GetAxis("Vertical"));
+			moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
 			moveDirection = transform.TransformDirection(moveDirection);
 			moveDirection *= speed;
 		}

@@ -16,7 +16,7 @@ public class Health : MonoBehaviour
   public GUISkin skin;
   public GameObject myhb;
   public bool doWindow0 = true;
-  private Rect windowRect0 = new Rect(10f, -30f, (float)(Screen.width - 10), 100f);
+  private Rect windowRect0 = new Rect(10f, -30f, Screen.width - 10, 100f);
   /// <summary>
   /// Static, so all Health instances share one value that lasts across scene loads; Start puts it
   /// back to 100.
@@ -103,24 +103,24 @@ public class Health : MonoBehaviour
     {
       if (alive)
       {
-        GUI.DrawTexture(new Rect((float)(Screen.width / 64), (float)(Screen.height / 24), (float)(Screen.width / 6), Screen.height / 13.5f), strip);
-        GUI.DrawTexture(new Rect(Screen.width / 4.38f, (float)(Screen.height / 24), (float)(Screen.width / 6), Screen.height / 13.5f), strip);
-        GUI.DrawTexture(new Rect((float)(Screen.width / 3 + Screen.width / 10), (float)(Screen.height / 24), (float)(Screen.width / 6), Screen.height / 13.5f), strip);
+        GUI.DrawTexture(new Rect(Screen.width / 64, Screen.height / 24, Screen.width / 6, Screen.height / 13.5f), strip);
+        GUI.DrawTexture(new Rect(Screen.width / 4.38f, Screen.height / 24, Screen.width / 6, Screen.height / 13.5f), strip);
+        GUI.DrawTexture(new Rect(Screen.width / 3 + Screen.width / 10, Screen.height / 24, Screen.width / 6, Screen.height / 13.5f), strip);
         if (PlayerNewScript.level != 5 && PlayerNewScript.level != 4 && PlayerNewScript.level != 11 && PlayerNewScript.level != 8 && PlayerNewScript.level != 9)
         {
-          GUI.Label(new Rect((float)(Screen.width / 4), (float)(Screen.height / 22), (float)(Screen.width / 6), Screen.height / 13.5f), "Khabsa  :" + "  " + khabsaCount, s);
+          GUI.Label(new Rect(Screen.width / 4, Screen.height / 22, Screen.width / 6, Screen.height / 13.5f), "Khabsa  :" + "  " + khabsaCount, s);
         }
         if (PlayerNewScript.level == 5)
         {
-          GUI.DrawTexture(new Rect((float)(Screen.width / 2 + Screen.width / 6), (float)(Screen.height / 24), (float)(Screen.width / 6), Screen.height / 13.5f), strip);
-          GUI.Label(new Rect((float)(Screen.width / 2 + Screen.width / 5), (float)(Screen.height / 22), (float)(Screen.width / 6), Screen.height / 13.5f), "Oil :" + "  " + RandomCoinGeneration.oilCollected, s);
+          GUI.DrawTexture(new Rect(Screen.width / 2 + Screen.width / 6, Screen.height / 24, Screen.width / 6, Screen.height / 13.5f), strip);
+          GUI.Label(new Rect(Screen.width / 2 + Screen.width / 5, Screen.height / 22, Screen.width / 6, Screen.height / 13.5f), "Oil :" + "  " + RandomCoinGeneration.oilCollected, s);
         }
-        GUI.Label(new Rect((float)(Screen.width / 24), (float)(Screen.height / 22), (float)(Screen.width / 6), Screen.height / 13.5f), "Health  :" + "  " + Mathf.Floor(health), s);
-        GUI.Label(new Rect((float)(Screen.width / 3 + Screen.width / 8), (float)(Screen.height / 22), (float)(Screen.width / 6), Screen.height / 13.5f), "Core  :" + "  " + coinCount, s);
+        GUI.Label(new Rect(Screen.width / 24, Screen.height / 22, Screen.width / 6, Screen.height / 13.5f), "Health  :" + "  " + Mathf.Floor(health), s);
+        GUI.Label(new Rect(Screen.width / 3 + Screen.width / 8, Screen.height / 22, Screen.width / 6, Screen.height / 13.5f), "Core  :" + "  " + coinCount, s);
       }
       else if (!alive)
       {
-        GUI.Label(new Rect((float)10, (float)10, (float)250, (float)50), "You were killed!! ");
+        GUI.Label(new Rect(10, 10, 250, 50), "You were killed!! ");
         // OnGUI runs more than once per frame, so this counts GUI events, not frames. The == test
         // fires the restart prompt and ad once per death.
         deathCount++;
@@ -137,7 +137,7 @@ public class Health : MonoBehaviour
         alive = false;
       }
       // The button is still drawn after death; the alive test only blocks the pause.
-      if (GUI.Button(new Rect(Screen.width / 2 + Screen.width / 2.5f, (float)(Screen.height / 24), Screen.width / 16f, (float)(Screen.height / 12)), string.Empty, pause) && alive)
+      if (GUI.Button(new Rect(Screen.width / 2 + Screen.width / 2.5f, Screen.height / 24, Screen.width / 16f, Screen.height / 12), string.Empty, pause) && alive)
       {
         pausePressed = true;
         CBUIManager.ShowInterstitial();

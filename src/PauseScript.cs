@@ -82,9 +82,9 @@ public class PauseScript : MonoBehaviour
 		leafOffset = topX / 2 - 64;
 		frameOffset = topX / 2 - 27;
 		skullOffset = topX / 2 - 20;
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(leafOffset), (float)18, (float)0, (float)0), string.Empty, "GoldLeaf");
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(frameOffset), (float)3, (float)0, (float)0), string.Empty, "IconFrame");
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(skullOffset), (float)12, (float)0, (float)0), string.Empty, "Skull");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(leafOffset), 18, 0, 0), string.Empty, "GoldLeaf");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(frameOffset), 3, 0, 0), string.Empty, "IconFrame");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(skullOffset), 12, 0, 0), string.Empty, "Skull");
 	}
 
 	public virtual void WaxSeal(float x, float y)
@@ -93,8 +93,8 @@ public class PauseScript : MonoBehaviour
 		WSwaxOffsetY = y - 115;
 		WSribbonOffsetX = x - 114;
 		WSribbonOffsetY = y - 83;
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(WSribbonOffsetX), RuntimeServices.UnboxSingle(WSribbonOffsetY), (float)0, (float)0), string.Empty, "RibbonBlue");
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(WSwaxOffsetX), RuntimeServices.UnboxSingle(WSwaxOffsetY), (float)0, (float)0), string.Empty, "WaxSeal");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(WSribbonOffsetX), RuntimeServices.UnboxSingle(WSribbonOffsetY), 0, 0), string.Empty, "RibbonBlue");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(WSwaxOffsetX), RuntimeServices.UnboxSingle(WSwaxOffsetY), 0, 0), string.Empty, "WaxSeal");
 	}
 
 	public virtual void DeathBadge(float x, float y)
@@ -105,9 +105,9 @@ public class PauseScript : MonoBehaviour
 		RibbonOffsetY = y + 22;
 		FrameOffsetY = y;
 		SkullOffsetY = y + 9;
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(RibbonOffsetX), RuntimeServices.UnboxSingle(RibbonOffsetY), (float)0, (float)0), string.Empty, "RibbonRed");
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(FrameOffsetX), RuntimeServices.UnboxSingle(FrameOffsetY), (float)0, (float)0), string.Empty, "IconFrame");
-		GUI.Label(new Rect(RuntimeServices.UnboxSingle(SkullOffsetX), RuntimeServices.UnboxSingle(SkullOffsetY), (float)0, (float)0), string.Empty, "Skull");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(RibbonOffsetX), RuntimeServices.UnboxSingle(RibbonOffsetY), 0, 0), string.Empty, "RibbonRed");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(FrameOffsetX), RuntimeServices.UnboxSingle(FrameOffsetY), 0, 0), string.Empty, "IconFrame");
+		GUI.Label(new Rect(RuntimeServices.UnboxSingle(SkullOffsetX), RuntimeServices.UnboxSingle(SkullOffsetY), 0, 0), string.Empty, "Skull");
 	}
 
 	public virtual void Start()
@@ -128,7 +128,7 @@ public class PauseScript : MonoBehaviour
 		// The window is rebuilt every frame from the screen size. It is a third of the width,
 		// starts a third of the way in, and is three quarters of the height tall. Integer division
 		// runs before the float cast, so a height of 1080 gives y 67.
-		windowRect = new Rect((float)(Screen.width / 3), (float)(Screen.height / 16), Screen.width / 3f, (float)(Screen.height / 2 + Screen.height / 4));
+		windowRect = new Rect(Screen.width / 3, Screen.height / 16, Screen.width / 3f, Screen.height / 2 + Screen.height / 4);
 		
 		// Health.pausePressed is a one-shot toggle request. Clearing it here keeps one press from
 		// flipping the state twice. A timeScale of 0 freezes time-scaled movement while the window
@@ -141,7 +141,7 @@ public class PauseScript : MonoBehaviour
 			
 			if (paused == state)
 			{
-				Time.timeScale = (float)0;
+				Time.timeScale = 0;
 				doWindow = true;
 			}
 			else
@@ -156,13 +156,13 @@ public class PauseScript : MonoBehaviour
 	{
 		AddSpikes(this.windowRect.width);
 		GUILayout.BeginVertical();
-		GUILayout.Space((float)8);
+		GUILayout.Space(8);
 		GUILayout.Label(string.Empty, "Divider");
 		
 		// showRestart swaps Continue for Restart and also hides Save.
 		if (!showRestart)
 		{
-			if (GUI.Button(new Rect((float)(Screen.width / 19), Screen.height / 4.5f, (float)(Screen.width / 5), (float)(Screen.height / 10)), continueTexture, string.Empty))
+			if (GUI.Button(new Rect(Screen.width / 19, Screen.height / 4.5f, Screen.width / 5, Screen.height / 10), continueTexture, string.Empty))
 			{
 				// Continue does not unpause directly. It raises the same request that Update
 				// handles, so pausing and unpausing follow one path.
@@ -171,7 +171,7 @@ public class PauseScript : MonoBehaviour
 		}
 		else
 		{
-			if (GUI.Button(new Rect((float)(Screen.width / 19), Screen.height / 4.5f, (float)(Screen.width / 5), (float)(Screen.height / 10)), restartTexture, string.Empty))
+			if (GUI.Button(new Rect(Screen.width / 19, Screen.height / 4.5f, Screen.width / 5, Screen.height / 10), restartTexture, string.Empty))
 			{
 				// goToMain makes OnGUI cover the screen with loadingTexture while the scene
 				// reloads.
@@ -186,7 +186,7 @@ public class PauseScript : MonoBehaviour
 		{
 			GUILayout.Label(string.Empty, "Divider");
 			
-			if (GUI.Button(new Rect((float)(Screen.width / 19), Screen.height / 3, (float)(Screen.width / 5), (float)(Screen.height / 10)), saveGameTexture, string.Empty))
+			if (GUI.Button(new Rect(Screen.width / 19, Screen.height / 3, Screen.width / 5, Screen.height / 10), saveGameTexture, string.Empty))
 			{
 				LevelSerializer.SaveGame(gameName);
 			}
@@ -194,7 +194,7 @@ public class PauseScript : MonoBehaviour
 		
 		GUILayout.Label(string.Empty, "Divider");
 		
-		if (GUI.Button(new Rect((float)(Screen.width / 19), Screen.height / 2.25f, (float)(Screen.width / 5), (float)(Screen.height / 10)), backToMainTexture, string.Empty))
+		if (GUI.Button(new Rect(Screen.width / 19, Screen.height / 2.25f, Screen.width / 5, Screen.height / 10), backToMainTexture, string.Empty))
 		{
 			goToMain = true;
 			doWindow = false;
@@ -232,7 +232,7 @@ public class PauseScript : MonoBehaviour
 		
 		if (goToMain)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), loadingTexture);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loadingTexture);
 			isLoading = true;
 			PlayerNewScript.showTarget = false;
 		}
