@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class DestroyGUI : MonoBehaviour
 {
-    public DestroyGUI()
-    {
-    }
-
     public virtual void Start()
     {
         // Removes the whole GameObject 1.04 seconds after Start, along with anything it carries.

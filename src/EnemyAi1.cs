@@ -8,9 +8,9 @@ using UnityEngine;
 [Serializable]
 public class EnemyAI1 : MonoBehaviour
 {
-    public float attackDistance;
+    public float attackDistance = 10f;
 
-    private EnemyAIStatus status;
+    private EnemyAIStatus status = EnemyAIStatus.Idle;
 
     public Transform hand;
 
@@ -18,23 +18,15 @@ public class EnemyAI1 : MonoBehaviour
 
     public GameObject sandal;
 
-    public float fireRate;
+    public float fireRate = 10f;
 
-    public float force;
+    public float force = 25f;
 
     public Vector3 lastPos;
 
     private float nextFire;
 
     public CharacterController controller;
-
-    public EnemyAI1()
-    {
-        this.attackDistance = 10f;
-        this.status = EnemyAIStatus.Idle;
-        this.fireRate = 10f;
-        this.force = 25f;
-    }
 
     public virtual void Awake()
     {

@@ -8,14 +8,9 @@ using UnityEngine;
 [Serializable]
 public class EnemyAni2 : MonoBehaviour
 {
-    private string walk;
+    private string walk = "walk";
 
     private bool playerSandalHit;
-
-    public EnemyAni2()
-    {
-        this.walk = "walk";
-    }
 
     public virtual void Start()
     {

@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable]
 public class EnemyAniScript : MonoBehaviour
 {
-    public EnemyAniScript()
-    {
-    }
-
     public virtual void Start()
     {
     }

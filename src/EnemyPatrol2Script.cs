@@ -9,21 +9,21 @@ public class EnemyPatrol2Script : MonoBehaviour
 
 	public Transform hand;
 
-	public float speed;
+	public float speed = 3;
 
 	public GameObject fireBall;
 
-	public float rotationSpeed;
+	public float rotationSpeed = 5f;
 
-	public float shootRange;
+	public float shootRange = 15f;
 
-	public float shootAngle;
+	public float shootAngle = 4f;
 
-	public float dontComeCloserRange;
+	public float dontComeCloserRange = 5f;
 
-	public float delayShootTime;
+	public float delayShootTime = 0.35f;
 
-	public float pickNextWaypointDistance;
+	public float pickNextWaypointDistance = 10f;
 
 	public Transform target;
 
@@ -48,17 +48,6 @@ public class EnemyPatrol2Script : MonoBehaviour
 	public static int enemyHitCount = 10;
 
 	private int randomInt;
-
-	public EnemyPatrol2Script()
-	{
-		this.speed = 3;
-		this.rotationSpeed = 5f;
-		this.shootRange = 15f;
-		this.shootAngle = 4f;
-		this.dontComeCloserRange = 5f;
-		this.delayShootTime = 0.35f;
-		this.pickNextWaypointDistance = 10f;
-	}
 
 	public virtual void Awake()
 	{

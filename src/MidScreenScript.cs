@@ -4,10 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class MidScreenScript : MonoBehaviour
 {
-	public MidScreenScript()
-	{
-	}
-
 	/// <summary>
 	/// Start sends the game straight on to the MainMenu scene.
 	/// </summary>

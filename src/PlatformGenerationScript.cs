@@ -24,10 +24,6 @@ public class PlatformGenerationScript : MonoBehaviour
 
 	private Vector3 nextStop3;
 
-	public PlatformGenerationScript()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// Each lane's stop starts 0.1 units ahead of this object.

@@ -17,10 +17,6 @@ public class PlatformGenerator : MonoBehaviour
 
 	private List<GameObject> platforms = new List<GameObject>();
 
-	public PlatformGenerator()
-	{
-	}
-
 	public virtual void Start()
 	{
 		lastPlatform = Instantiate(platform, spawnPosition.position, Quaternion.identity) as GameObject;
