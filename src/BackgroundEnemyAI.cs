@@ -401,16 +401,14 @@ public class BackgroundEnemyAI : MonoBehaviour {
 		if(attackTimer < 0)
 			attackTimer = 0;
 
-		EnemyAIStatusB localVar = status;
-
 		//movement of enemy gameObject due status
 
-		if(localVar == EnemyAIStatusB.Idle)
+		if(status == EnemyAIStatusB.Idle)
 		{
 			Idle();
 		}
 
-		else if(localVar == EnemyAIStatusB.Attack)
+		else if(status == EnemyAIStatusB.Attack)
 		{
 			if(attackTimer == 0 && doAction == true)
 			{

@@ -44,8 +44,7 @@ public class EnemyAI1 : MonoBehaviour
     public virtual void Update()
     {
         this.CheckStatus();
-        EnemyAIStatus enemyAIStatus = this.status;
-        switch (enemyAIStatus)
+        switch (this.status)
         {
             case EnemyAIStatus.Idle:
                 this.Idle();

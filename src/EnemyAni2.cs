@@ -30,8 +30,7 @@ public class EnemyAni2 : MonoBehaviour
         }
         else
         {
-            float axis2 = Input.GetAxis("Vertical");
-            if (axis2 < -0.2f)
+            if (Input.GetAxis("Vertical") < -0.2f)
             {
                 // Negative speed plays the walk clip in reverse for backing up.
                 this.animation[this.walk].speed = -1f;

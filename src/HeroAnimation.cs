@@ -92,7 +92,7 @@ public class HeroAnimation : MonoBehaviour
 		{					
 			if(!deathParticle)
 			{
-				GameObject deathPrefab = (GameObject)Instantiate(deathParticlePrefab, transform.position, Random.rotation);
+				Instantiate(deathParticlePrefab, transform.position, Random.rotation);
 				deathParticle = true;
 			}
 			
@@ -512,8 +512,6 @@ public class HeroAnimation : MonoBehaviour
 			{
 				animation["handthrow"].wrapMode = WrapMode.ClampForever;
 				animation.CrossFade("handthrow");
-				
-				float checkTime = animation["handthrow"].normalizedTime;
 				
 				// The throw window uses normalizedTime, a fraction of the clip, while the exit
 				// below uses time in seconds.

@@ -35,8 +35,6 @@ public class PlatformGenerationScript : MonoBehaviour
 	public virtual void Update()
 	{
 		Vector3 startPosition = transform.position;
-		Vector3 startPosition2 = transform.position;
-		Vector3 startPosition3 = transform.position;
 		
 		// A lane spawns once this object is more than its threshold away from that lane's stop:
 		// 20, 80 or 100 units. The stop is then reset to the current position, so the lane spawns
@@ -47,13 +45,13 @@ public class PlatformGenerationScript : MonoBehaviour
 			nextStop = transform.position + Vector3.forward * 0.1f;
 		}
 		
-		if (!(Vector3.Distance(nextStop2, startPosition2) <= 80))
+		if (!(Vector3.Distance(nextStop2, startPosition) <= 80))
 		{
 			CreateNewplatform2();
 			nextStop2 = transform.position + Vector3.forward * 0.1f;
 		}
 		
-		if (!(Vector3.Distance(nextStop3, startPosition3) <= 100))
+		if (!(Vector3.Distance(nextStop3, startPosition) <= 100))
 		{
 			CreateNewplatform3();
 			nextStop3 = transform.position + Vector3.forward * 0.1f;
@@ -66,24 +64,19 @@ public class PlatformGenerationScript : MonoBehaviour
 		// the pieces chain end to end. Each prefab must carry a child with this name, or Find
 		// returns null.
 		Vector3 newLoc = lastplatform.transform.Find("end_end").transform.position;
-		GameObject newObject = (GameObject)Instantiate(blockplatform, newLoc, lastplatform.transform.rotation);
-		
-		lastplatform = newObject;
+		lastplatform = (GameObject)Instantiate(blockplatform, newLoc, lastplatform.transform.rotation);
 	}
 
 	public virtual void CreateNewplatform2()
 	{
 		Vector3 newLoc = lastplatform2.transform.Find("end_end2").transform.position;
-		GameObject newObject2 = (GameObject)Instantiate(blockplatform2, newLoc, lastplatform2.transform.rotation);
-		
-		lastplatform2 = newObject2;
+		lastplatform2 = (GameObject)Instantiate(blockplatform2, newLoc, lastplatform2.transform.rotation);
 	}
 
 	public virtual void CreateNewplatform3()
 	{
 		Vector3 newLoc = lastplatform3.transform.Find("end_end3").transform.position;
-		GameObject newObject3 = (GameObject)Instantiate(blockplatform3, newLoc, lastplatform3.transform.rotation);
-		lastplatform3 = newObject3;
+		lastplatform3 = (GameObject)Instantiate(blockplatform3, newLoc, lastplatform3.transform.rotation);
 	}
 
 	public virtual void Main()
