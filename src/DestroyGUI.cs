@@ -7,7 +7,7 @@ public class DestroyGUI : MonoBehaviour
     public virtual void Start()
     {
         // Removes the whole GameObject 1.04 seconds after Start, along with anything it carries.
-        UnityEngine.Object.Destroy(this.gameObject, 1.04f);
+        Destroy(this.gameObject, 1.04f);
     }
 
     public virtual void Update()

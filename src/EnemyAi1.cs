@@ -80,7 +80,7 @@ public class EnemyAI1 : MonoBehaviour
         if (Time.time > this.nextFire)
         {
             this.nextFire = Time.time + this.fireRate;
-            GameObject shootSandal = (GameObject)UnityEngine.Object.Instantiate(this.sandal, this.hand.position, this.hand.rotation);
+            GameObject shootSandal = (GameObject)Instantiate(this.sandal, this.hand.position, this.hand.rotation);
             // The force is applied once along the sandal's forward axis, as a single push rather
             // than a continuous one.
             shootSandal.rigidbody.AddForce(shootSandal.transform.forward * this.force, ForceMode.Impulse);

@@ -38,7 +38,7 @@ public class PlatformGenerator : MonoBehaviour
 		{
 			if (platforms[i].transform.position.y < destroyPosition.position.y)
 			{
-				UnityEngine.Object.Destroy(platforms[i]);
+				Destroy(platforms[i]);
 				platforms.RemoveAt(i);
 			}
 		}
