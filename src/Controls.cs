@@ -43,7 +43,7 @@ public class Controls : MonoBehaviour
 
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		MonoBehaviour.print(RuntimeServices.op_Addition("player hits gameObject:", hit.gameObject.name));
+		print(RuntimeServices.op_Addition("player hits gameObject:", hit.gameObject.name));
 	}
 
 	public virtual void Main()

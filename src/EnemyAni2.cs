@@ -72,13 +72,13 @@ public class EnemyAni2 : MonoBehaviour
         // Collision detection is switched on for the hitting controller. The rest of this handler
         // only logs.
         hit.controller.detectCollisions = true;
-        MonoBehaviour.print(RuntimeServices.op_Addition("player hits object ", hit.gameObject.name));
-        MonoBehaviour.print(RuntimeServices.op_Addition("player hits controller ", hit.controller.tag));
+        print(RuntimeServices.op_Addition("player hits object ", hit.gameObject.name));
+        print(RuntimeServices.op_Addition("player hits controller ", hit.controller.tag));
     }
 
     public virtual void OnCollisionEnter(Collision other)
     {
-        MonoBehaviour.print(RuntimeServices.op_Addition("player collides with ", other.gameObject.name));
+        print(RuntimeServices.op_Addition("player collides with ", other.gameObject.name));
     }
 
     public virtual void Main()

@@ -15,7 +15,7 @@ public class EnemyAniScript : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            MonoBehaviour.print("Space Pressed");
+            print("Space Pressed");
             this.animation.CrossFade("punch");
         }
         else if (Input.GetKeyDown(KeyCode.G))
