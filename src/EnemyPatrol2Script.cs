@@ -260,19 +260,14 @@ public class EnemyPatrol2Script : MonoBehaviour
 		// This starts below the lowest possible dot product of -1, so any connected waypoint other
 		// than the current one wins. If there are none, the current waypoint is kept.
 		float bestDot = -10;
-		IEnumerator iterator0 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentWaypoint.connected);
-		while (iterator0.MoveNext())
+		foreach (AutoWayPoint potentialWaypoint in currentWaypoint.connected)
 		{
-			object element0 = iterator0.Current;
-			AutoWayPoint potentialWaypoint = (AutoWayPoint)element0;
 			Vector3 direction = Vector3.Normalize(potentialWaypoint.transform.position - this.transform.position);
-			UnityScript.Lang.UnityRuntimeServices.Update(iterator0, potentialWaypoint);
 			float dot = Vector3.Dot(direction, forward);
 			if (dot > bestDot && potentialWaypoint != currentWaypoint)
 			{
 				bestDot = dot;
 				bestWayPoint = potentialWaypoint;
-				UnityScript.Lang.UnityRuntimeServices.Update(iterator0, potentialWaypoint);
 			}
 		}
 		return bestWayPoint;
