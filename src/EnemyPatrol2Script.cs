@@ -228,7 +228,7 @@ public class EnemyPatrol2Script : MonoBehaviour
 			return;
 		}
 		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(direction), this.rotationSpeed * Time.deltaTime);
-		this.transform.eulerAngles = new Vector3(0, this.transform.eulerAngles.y, 0); ;
+		this.transform.eulerAngles = new Vector3(0, this.transform.eulerAngles.y, 0);
 	}
 
 	public virtual void MoveTowards(Vector3 position)
