@@ -128,13 +128,13 @@ public class MummyScript : MonoBehaviour
 			
 			animation["kick"].weight = 0.5f;
 			
-			GameObject temp = Instantiate(fireBall, hand.position, hand.rotation) as GameObject;
+			GameObject clone = Instantiate(fireBall, hand.position, hand.rotation) as GameObject;
 			
 			// The fireball ignores the thrower's own collider, so it does not hit it when it
 			// spawns.
-			Physics.IgnoreCollision(temp.GetComponent(typeof(Collider)) as Collider, collider);
+			Physics.IgnoreCollision(clone.GetComponent(typeof(Collider)) as Collider, collider);
 			
-			temp.rigidbody.velocity = transform.TransformDirection(Vector3.forward*20);
+			clone.rigidbody.velocity = transform.TransformDirection(Vector3.forward*20);
 		}
 	}
 	
