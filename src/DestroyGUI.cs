@@ -4,14 +4,10 @@ using UnityEngine;
 [Serializable]
 public class DestroyGUI : MonoBehaviour
 {
-    public DestroyGUI()
-    {
-    }
-
     public virtual void Start()
     {
         // Removes the whole GameObject 1.04 seconds after Start, along with anything it carries.
-        UnityEngine.Object.Destroy(this.gameObject, 1.04f);
+        Destroy(this.gameObject, 1.04f);
     }
 
     public virtual void Update()

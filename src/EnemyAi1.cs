@@ -8,9 +8,9 @@ using UnityEngine;
 [Serializable]
 public class EnemyAI1 : MonoBehaviour
 {
-    public float attackDistance;
+    public float attackDistance = 10f;
 
-    private EnemyAIStatus status;
+    private EnemyAIStatus status = EnemyAIStatus.Idle;
 
     public Transform hand;
 
@@ -18,23 +18,15 @@ public class EnemyAI1 : MonoBehaviour
 
     public GameObject sandal;
 
-    public float fireRate;
+    public float fireRate = 10f;
 
-    public float force;
+    public float force = 25f;
 
     public Vector3 lastPos;
 
     private float nextFire;
 
     public CharacterController controller;
-
-    public EnemyAI1()
-    {
-        this.attackDistance = 10f;
-        this.status = EnemyAIStatus.Idle;
-        this.fireRate = 10f;
-        this.force = 25f;
-    }
 
     public virtual void Awake()
     {
@@ -52,8 +44,7 @@ public class EnemyAI1 : MonoBehaviour
     public virtual void Update()
     {
         this.CheckStatus();
-        EnemyAIStatus enemyAIStatus = this.status;
-        switch (enemyAIStatus)
+        switch (this.status)
         {
             case EnemyAIStatus.Idle:
                 this.Idle();
@@ -89,7 +80,7 @@ public class EnemyAI1 : MonoBehaviour
         if (Time.time > this.nextFire)
         {
             this.nextFire = Time.time + this.fireRate;
-            GameObject shootSandal = (GameObject)UnityEngine.Object.Instantiate(this.sandal, this.hand.position, this.hand.rotation);
+            GameObject shootSandal = (GameObject)Instantiate(this.sandal, this.hand.position, this.hand.rotation);
             // The force is applied once along the sandal's forward axis, as a single push rather
             // than a continuous one.
             shootSandal.rigidbody.AddForce(shootSandal.transform.forward * this.force, ForceMode.Impulse);

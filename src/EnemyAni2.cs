@@ -8,14 +8,9 @@ using UnityEngine;
 [Serializable]
 public class EnemyAni2 : MonoBehaviour
 {
-    private string walk;
+    private string walk = "walk";
 
     private bool playerSandalHit;
-
-    public EnemyAni2()
-    {
-        this.walk = "walk";
-    }
 
     public virtual void Start()
     {
@@ -35,8 +30,7 @@ public class EnemyAni2 : MonoBehaviour
         }
         else
         {
-            float axis2 = Input.GetAxis("Vertical");
-            if (axis2 < -0.2f)
+            if (Input.GetAxis("Vertical") < -0.2f)
             {
                 // Negative speed plays the walk clip in reverse for backing up.
                 this.animation[this.walk].speed = -1f;
@@ -78,13 +72,13 @@ public class EnemyAni2 : MonoBehaviour
         // Collision detection is switched on for the hitting controller. The rest of this handler
         // only logs.
         hit.controller.detectCollisions = true;
-        MonoBehaviour.print(RuntimeServices.op_Addition("player hits object ", hit.gameObject.name));
-        MonoBehaviour.print(RuntimeServices.op_Addition("player hits controller ", hit.controller.tag));
+        print(RuntimeServices.op_Addition("player hits object ", hit.gameObject.name));
+        print(RuntimeServices.op_Addition("player hits controller ", hit.controller.tag));
     }
 
     public virtual void OnCollisionEnter(Collision other)
     {
-        MonoBehaviour.print(RuntimeServices.op_Addition("player collides with ", other.gameObject.name));
+        print(RuntimeServices.op_Addition("player collides with ", other.gameObject.name));
     }
 
     public virtual void Main()

@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable]
 public class EnemyAniScript : MonoBehaviour
 {
-    public EnemyAniScript()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -19,7 +15,7 @@ public class EnemyAniScript : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            MonoBehaviour.print("Space Pressed");
+            print("Space Pressed");
             this.animation.CrossFade("punch");
         }
         else if (Input.GetKeyDown(KeyCode.G))

@@ -9,21 +9,21 @@ public class EnemyPatrol2Script : MonoBehaviour
 
 	public Transform hand;
 
-	public float speed;
+	public float speed = 3;
 
 	public GameObject fireBall;
 
-	public float rotationSpeed;
+	public float rotationSpeed = 5f;
 
-	public float shootRange;
+	public float shootRange = 15f;
 
-	public float shootAngle;
+	public float shootAngle = 4f;
 
-	public float dontComeCloserRange;
+	public float dontComeCloserRange = 5f;
 
-	public float delayShootTime;
+	public float delayShootTime = 0.35f;
 
-	public float pickNextWaypointDistance;
+	public float pickNextWaypointDistance = 10f;
 
 	public Transform target;
 
@@ -48,17 +48,6 @@ public class EnemyPatrol2Script : MonoBehaviour
 	public static int enemyHitCount = 10;
 
 	private int randomInt;
-
-	public EnemyPatrol2Script()
-	{
-		this.speed = 3;
-		this.rotationSpeed = 5f;
-		this.shootRange = 15f;
-		this.shootAngle = 4f;
-		this.dontComeCloserRange = 5f;
-		this.delayShootTime = 0.35f;
-		this.pickNextWaypointDistance = 10f;
-	}
 
 	public virtual void Awake()
 	{
@@ -111,7 +100,7 @@ public class EnemyPatrol2Script : MonoBehaviour
 		this.nextFire = (int)(Time.time + 1.5f);
 		attackEvent.time = tempAttackTime;
 		animation["sandal"].weight = 0.5f;
-		GameObject g = (GameObject)UnityEngine.Object.Instantiate(this.fireBall, this.hand.position, this.hand.rotation);
+		GameObject g = (GameObject)Instantiate(this.fireBall, this.hand.position, this.hand.rotation);
 		// Keeps the thrown object from hitting its own thrower.
 		Physics.IgnoreCollision(g.collider, this.collider);
 		g.rigidbody.velocity = this.transform.TransformDirection(Vector3.forward * 20);
@@ -239,7 +228,7 @@ public class EnemyPatrol2Script : MonoBehaviour
 			return;
 		}
 		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(direction), this.rotationSpeed * Time.deltaTime);
-		this.transform.eulerAngles = new Vector3(0, this.transform.eulerAngles.y, 0); ;
+		this.transform.eulerAngles = new Vector3(0, this.transform.eulerAngles.y, 0);
 	}
 
 	public virtual void MoveTowards(Vector3 position)
@@ -271,19 +260,14 @@ public class EnemyPatrol2Script : MonoBehaviour
 		// This starts below the lowest possible dot product of -1, so any connected waypoint other
 		// than the current one wins. If there are none, the current waypoint is kept.
 		float bestDot = -10;
-		IEnumerator iterator0 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentWaypoint.connected);
-		while (iterator0.MoveNext())
+		foreach (AutoWayPoint potentialWaypoint in currentWaypoint.connected)
 		{
-			object element0 = iterator0.Current;
-			AutoWayPoint potentialWaypoint = (AutoWayPoint)element0;
 			Vector3 direction = Vector3.Normalize(potentialWaypoint.transform.position - this.transform.position);
-			UnityScript.Lang.UnityRuntimeServices.Update(iterator0, potentialWaypoint);
 			float dot = Vector3.Dot(direction, forward);
 			if (dot > bestDot && potentialWaypoint != currentWaypoint)
 			{
 				bestDot = dot;
 				bestWayPoint = potentialWaypoint;
-				UnityScript.Lang.UnityRuntimeServices.Update(iterator0, potentialWaypoint);
 			}
 		}
 		return bestWayPoint;

@@ -17,10 +17,6 @@ public class PlatformGenerator : MonoBehaviour
 
 	private List<GameObject> platforms = new List<GameObject>();
 
-	public PlatformGenerator()
-	{
-	}
-
 	public virtual void Start()
 	{
 		lastPlatform = Instantiate(platform, spawnPosition.position, Quaternion.identity) as GameObject;
@@ -42,7 +38,7 @@ public class PlatformGenerator : MonoBehaviour
 		{
 			if (platforms[i].transform.position.y < destroyPosition.position.y)
 			{
-				UnityEngine.Object.Destroy(platforms[i]);
+				Destroy(platforms[i]);
 				platforms.RemoveAt(i);
 			}
 		}
