@@ -372,9 +372,9 @@ public class HeroAnimation : MonoBehaviour
 					{
 						if(jumpCounter >=10 && jumpCounter <= 20 && PlayerNewScript.level != 4 && !PlayerNewScript.grounded)
 						{
-							if (PlayerNewScript.tr == 0)
+							if (PlayerNewScript.facingAngle == 0)
 								PlayerNewScript.movement.x = 0.9f;
-							else if (PlayerNewScript.tr == 180)
+							else if (PlayerNewScript.facingAngle == 180)
 								PlayerNewScript.movement.x = -0.9f;
 						}
 						
@@ -414,9 +414,9 @@ public class HeroAnimation : MonoBehaviour
 					{
 						if(jumpCounter >=10 && jumpCounter <= 20 && PlayerNewScript.level != 4 && !PlayerNewScript.grounded)
 						{
-							if (PlayerNewScript.tr == 0)
+							if (PlayerNewScript.facingAngle == 0)
 								PlayerNewScript.movement.x = 0.9f;
-							else if (PlayerNewScript.tr == 180)
+							else if (PlayerNewScript.facingAngle == 180)
 								PlayerNewScript.movement.x = -0.9f;
 						}
 						

@@ -19,7 +19,7 @@ public class PlayerNewScript : MonoBehaviour {
 	public float runSpeed = 12.0f; // The running speed
 	private float jumpSpeed = 0.06f;
 	public float gravity = 20.0f; // Gravity
-	public static int tr = 0;
+	public static int facingAngle = 0;
 	/// <summary>
 	/// The public static flags below are shared with other scripts and outlive this object, so
 	/// Awake and Start reset the ones this class depends on.
@@ -237,7 +237,7 @@ public class PlayerNewScript : MonoBehaviour {
 		HeroAnimation.heroAnimationName = "idle";
 		enemyPoint = false;
 		enemyP1Point = false;
-		tr = 0;
+		facingAngle = 0;
 		
 		hittingEnemy = false;
 		
@@ -423,9 +423,9 @@ public class PlayerNewScript : MonoBehaviour {
 					showTarget = true;
 					
 					if (Time.time > nextFire) {
-						// Faces the hero to rotation 0 before the throw. FixedUpdate applies tr to
-						// the transform.
-						if(tr!=0) tr=0;
+						// Faces the hero to rotation 0 before the throw. FixedUpdate applies facingAngle
+						// to the transform.
+						if(facingAngle!=0) facingAngle=0;
 					// The animation-name check keeps later frames spent aiming at the same target
 					// from spawning more held sandals.
 					if(HeroAnimation.heroAnimationName != "sidesandal")
@@ -449,7 +449,7 @@ public class PlayerNewScript : MonoBehaviour {
 					showTarget = true;
 					
 					if (Time.time > nextFire) {
-						if(tr!=0) tr=0;
+						if(facingAngle!=0) facingAngle=0;
 					if(HeroAnimation.heroAnimationName != "sidesandal")
 					{
 						throwSandalRaycastPos = hit.transform.position;
@@ -471,7 +471,7 @@ public class PlayerNewScript : MonoBehaviour {
 					MonoBehaviour.print("hit brnemy");
 					
 					if (Time.time > nextFire) {
-						if(tr!=0) tr=0;
+						if(facingAngle!=0) facingAngle=0;
 					if(HeroAnimation.heroAnimationName != "handthrow")
 					{
 						throwWallRaycastPos = hit.transform.position;
@@ -491,7 +491,7 @@ public class PlayerNewScript : MonoBehaviour {
 					MonoBehaviour.print("hit brnemy");
 					
 					if (Time.time > nextFire) {
-						if(tr!=0) tr=0;
+						if(facingAngle!=0) facingAngle=0;
 					if(HeroAnimation.heroAnimationName != "sidegun")
 					{
 						throwGunRaycastPos = hit.transform.position;
@@ -693,15 +693,15 @@ public class PlayerNewScript : MonoBehaviour {
 			// Facing changes only past a 0.3 dead zone and never during a jump, so small drift
 			// keeps the current direction.
 			if(!(moveDirection.x <= 0.3f) && (level != 5) && (HeroAnimation.heroAnimationName != "jump"))
-				tr = 0;
+				facingAngle = 0;
 			else if(!(moveDirection.x >= -0.3f) && (level != 5) && (HeroAnimation.heroAnimationName != "jump"))
-				tr = 180;
+				facingAngle = 180;
 			else if(!(moveDirection.x <= 0.3f) && (level == 5) && (HeroAnimation.heroAnimationName != "jump"))
-				tr = 0;
+				facingAngle = 0;
 			else if(!(moveDirection.x >= -0.3f) && (level == 5) && (HeroAnimation.heroAnimationName != "jump"))
-				tr = 180;
+				facingAngle = 180;
 			if(!pausePressed)
-				transform.eulerAngles = new Vector3(0, tr, 0);
+				transform.eulerAngles = new Vector3(0, facingAngle, 0);
 		
 			// Running
 			if(((movement.x > 0.1f) || !(movement.x >= -0.1f)) && !pausePressed && !CutScene1.showCutscene1 && !CutScene2.showCutscene2 && !CutScene3.showCutscene3 && !CutScene4.showCutscene4 && !CutScene5.showCutscene5 && !CutScene6.showCutscene6 && !CutScene7.showCutscene7 && !CutScene8.showCutscene8 && !CutScene9.showCutscene9 && !CutScene10.showCutscene10 && !CutScene11.showCutscene11)

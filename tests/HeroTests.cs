@@ -11,7 +11,7 @@ public class HeroTests
 		PlayerNewScript.grounded = PlayerNewScript.heroStart = PlayerNewScript.playerMoveForward = false;
 		PlayerNewScript.hittingEnemy = PlayerNewScript.hittingTriggers = PlayerNewScript.jumpNow = PlayerNewScript.jumping = false;
 		PlayerNewScript.movement = PlayerNewScript.moveDirection = Vector3.zero;
-		PlayerNewScript.tr = PlayerNewScript.enemyKilled = 0;
+		PlayerNewScript.facingAngle = PlayerNewScript.enemyKilled = 0;
 		HeroAnimation.heroAnimationName = HeroRidingCamelAnimation.heroCamelAnimationName = null;
 		HeroAnimation.heroAction = HeroAnimation.movingJump = false;
 		JumpButton.touchIndex = PunchButton.touchIndex = KickButton.touchIndex = GhotraButton.touchIndex = GunButton.touchIndex = BatButton.touchIndex = -1;
