@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Controls : MonoBehaviour
@@ -43,7 +42,7 @@ public class Controls : MonoBehaviour
 
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		print(RuntimeServices.op_Addition("player hits gameObject:", hit.gameObject.name));
+		print("player hits gameObject:" + hit.gameObject.name);
 	}
 
 	public virtual void Main()

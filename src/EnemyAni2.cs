@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -72,13 +71,13 @@ public class EnemyAni2 : MonoBehaviour
         // Collision detection is switched on for the hitting controller. The rest of this handler
         // only logs.
         hit.controller.detectCollisions = true;
-        print(RuntimeServices.op_Addition("player hits object ", hit.gameObject.name));
-        print(RuntimeServices.op_Addition("player hits controller ", hit.controller.tag));
+        print("player hits object " + hit.gameObject.name);
+        print("player hits controller " + hit.controller.tag);
     }
 
     public virtual void OnCollisionEnter(Collision other)
     {
-        print(RuntimeServices.op_Addition("player collides with ", other.gameObject.name));
+        print("player collides with " + other.gameObject.name);
     }
 
     public virtual void Main()

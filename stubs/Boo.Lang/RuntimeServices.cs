@@ -1,5 +1,5 @@
 // Stand-in for Boo.Lang.Runtime.RuntimeServices, the UnityScript converter's runtime helpers
-// (truthiness, unboxing and string concatenation of untyped values), not available here.
+// (truthiness and unboxing of untyped values), not available here.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -28,16 +28,6 @@ namespace Boo.Lang.Runtime
 			if (value == null) return 0f;
 			if (value is float) return (float)value;
 			return Convert.ToSingle(value);
-		}
-
-		public static string op_Addition(string lhs, object rhs)
-		{
-			return lhs + (rhs == null ? string.Empty : rhs.ToString());
-		}
-
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
 		}
 	}
 }
