@@ -67,10 +67,10 @@ public class Health : MonoBehaviour
       khabsaCount = 1;
     }
     healthbarWidth = Screen.width / 2;
-    health = 100;
+    health = ConstantScript.playerMaxHealth;
     alive = true;
-    hp = 100;
-    maxhp = 100;
+    hp = ConstantScript.playerMaxHealth;
+    maxhp = ConstantScript.playerMaxHealth;
     deathCount = 0;
     CBUIManager.OnEnable();
   }
