@@ -100,10 +100,10 @@ public class EnemyPatrol2Script : MonoBehaviour
 		this.nextFire = (int)(Time.time + 1.5f);
 		attackEvent.time = tempAttackTime;
 		animation["sandal"].weight = 0.5f;
-		GameObject g = (GameObject)Instantiate(this.fireBall, this.hand.position, this.hand.rotation);
+		GameObject clone = (GameObject)Instantiate(this.fireBall, this.hand.position, this.hand.rotation);
 		// Keeps the thrown object from hitting its own thrower.
-		Physics.IgnoreCollision(g.collider, this.collider);
-		g.rigidbody.velocity = this.transform.TransformDirection(Vector3.forward * 20);
+		Physics.IgnoreCollision(clone.collider, this.collider);
+		clone.rigidbody.velocity = this.transform.TransformDirection(Vector3.forward * 20);
 	}
 
 	public virtual bool CanSeeTarget()
