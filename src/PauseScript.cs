@@ -124,10 +124,9 @@ public class PauseScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool state = true;
 		// The window is rebuilt every frame from the screen size. It is a third of the width,
 		// starts a third of the way in, and is three quarters of the height tall. Integer division
-		// runs before the float cast, so a height of 1080 gives y 67.
+		// runs before the conversion to float, so a height of 1080 gives y 67.
 		windowRect = new Rect(Screen.width / 3, Screen.height / 16, Screen.width / 3f, Screen.height / 2 + Screen.height / 4);
 		
 		// Health.pausePressed is a one-shot toggle request. Clearing it here keeps one press from
@@ -139,7 +138,7 @@ public class PauseScript : MonoBehaviour
 			Health.pausePressed = false;
 			paused = !paused;
 			
-			if (paused == state)
+			if (paused)
 			{
 				Time.timeScale = 0;
 				doWindow = true;
