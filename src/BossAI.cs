@@ -197,7 +197,6 @@ public class BossAI : MonoBehaviour
 	public virtual IEnumerator  AttackPlayer ()
 	{
 		// TRIGGER ANIMATION
-		bool alive = true;
 		// Retreat and pause are checked only on entry, not inside the loop.
 		if(!retreat && !gamePaused)
 		{
@@ -223,7 +222,7 @@ public class BossAI : MonoBehaviour
 			{
 				RotateTowards(lastVisiblePlayerPosition);
 
-				if(CanSeeTarget() && Health.alive == alive && !stunned)
+				if(CanSeeTarget() && Health.alive && !stunned)
 				{
 					animation["walk"].enabled = false;
 					

@@ -125,7 +125,6 @@ public class EnemyPatrol2Script : MonoBehaviour
 
 	public virtual IEnumerator AttackPlayer()
 	{
-		bool check = true;
 		Vector3 lastVisiblePlayerPosition = this.target.position;
 		while (true)
 		{
@@ -147,7 +146,7 @@ public class EnemyPatrol2Script : MonoBehaviour
 			if (distance <= this.dontComeCloserRange)
 			{
 				this.RotateTowards(lastVisiblePlayerPosition);
-				if (this.CanSeeTarget() && Health.alive == check){
+				if (this.CanSeeTarget() && Health.alive){
 					animation["run"].enabled = false;
 					if (EnemyPatrol2Script.enemyHit && !EnemyPatrol2Script.enemyDead) {
 						this.animation.CrossFade("hit");

@@ -173,7 +173,6 @@ public class EnemyPatrolScript : MonoBehaviour
 
 	public virtual IEnumerator AttackPlayer ()
 	{
-		bool playerHealthAlive = true;
 
 		Vector3 lastVisiblePlayerPosition = target.position;
 		
@@ -202,7 +201,7 @@ public class EnemyPatrolScript : MonoBehaviour
 			if (distance <= dontComeCloserRange)
 			{
 				RotateTowards(lastVisiblePlayerPosition);
-				if (CanSeeTarget () && (Health.alive == playerHealthAlive) && !stunned) {
+				if (CanSeeTarget () && Health.alive && !stunned) {
 					animation ["run"].enabled = false;
 					if (enemyHit && !enemyDead) {
 						if(HeroAnimation.heroAnimationName == "ghotra")

@@ -195,7 +195,6 @@ public class FatherAI : MonoBehaviour {
 	
 	public IEnumerator AttackPlayer ()
 	{
-		bool a = true;
 		if (!retreat && !gamePaused)
 		{
 			Vector3 lastVisiblePlayerPosition = target.position;
@@ -217,7 +216,7 @@ public class FatherAI : MonoBehaviour {
 				if (distance <= dontComeCloserRange)
 				{
 					RotateTowards (lastVisiblePlayerPosition);
-					if (CanSeeTarget () && Health.alive == a && !stunned)
+					if (CanSeeTarget () && Health.alive && !stunned)
 					{
 						animation["walk"].enabled = false;
 					

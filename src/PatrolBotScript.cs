@@ -133,7 +133,6 @@ public class PatrolBotScript : MonoBehaviour
 	
 	public IEnumerator AttackPlayer ()
 	{
-		bool attack = true;
 		// Remember if player was last seen to make a guess where he is going
 		Vector3 lastVisiblePlayerPosition = target.position;
 		
@@ -161,8 +160,7 @@ public class PatrolBotScript : MonoBehaviour
 				//rotate and attack if you can see the player
 				RotateTowards (lastVisiblePlayerPosition);
 
-				// attack is always true here, so this tests only that Health.alive is true.
-				if(CanSeeTarget() && Health.alive == attack){
+				if(CanSeeTarget() && Health.alive){
 					// Disabling "run" keeps the layer 2 run from overriding the layer 1 attack.
 					animation["run"].enabled = false;
 					animation.CrossFadeQueued("attack");
