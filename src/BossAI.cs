@@ -97,9 +97,8 @@ public class BossAI : MonoBehaviour
 	{
 		gamePaused = PauseScript.paused;
 		// Pins z every frame to keep the boss on a fixed depth plane.
-		float f = 4.576107f;
 		Vector3 position = transform.position;
-		position.z = f;
+		position.z = 4.576107f;
 		transform.position = position;
 		if (punchPlay)
 		{
