@@ -231,7 +231,7 @@ public class BossAI : MonoBehaviour
 					{
 						if (particleInstantiate)
 						{
-							GameObject exp = (GameObject)GameObject.Instantiate(hitExplosion, transform.position, Quaternion.identity);
+							GameObject.Instantiate(hitExplosion, transform.position, Quaternion.identity);
 							particleInstantiate = false;
 						}
 						enemyHit = false;

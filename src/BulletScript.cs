@@ -92,7 +92,7 @@ public class BulletScript : MonoBehaviour
 					if (!((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).alreadyHit)
 					{
 						((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).alreadyHit = true;
-						GUITexture ouch = (GUITexture)Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
+						Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
 						other.gameObject.animation.CrossFade("death");
 						((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).enemyDead = true;
 						pointTake = true;
@@ -137,7 +137,7 @@ public class BulletScript : MonoBehaviour
 						if (!((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).alreadyHit)
 						{
 							((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).alreadyHit = true;
-							GUITexture ouch3 = (GUITexture)Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
+							Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
 							other.gameObject.animation.CrossFade("death");
 							((BackgroundEnemyAI)(other.gameObject.GetComponent(typeof(BackgroundEnemyAI)))).enemyDead = true;
 							pointTake = true;
@@ -183,7 +183,7 @@ public class BulletScript : MonoBehaviour
 						if (!((RockThrowerEnemyAI)(other.gameObject.GetComponent(typeof(RockThrowerEnemyAI)))).alreadyHit)
 						{
 							((RockThrowerEnemyAI)(other.gameObject.GetComponent(typeof(RockThrowerEnemyAI)))).alreadyHit = true;
-							GUITexture ouch1 = (GUITexture)Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
+							Instantiate(ouchTexture, Camera.main.WorldToViewportPoint(other.gameObject.transform.position + new Vector3(1, 1.5f, 0)), Quaternion.identity);
 							other.gameObject.animation.CrossFade("fear");
 							((RockThrowerEnemyAI)(other.gameObject.GetComponent(typeof(RockThrowerEnemyAI)))).enemyDead = true;
 							pointTake = true;

@@ -210,7 +210,7 @@ public class EnemyPatrolScript : MonoBehaviour
 							animation.CrossFade("hit");
 						if (particleInstantiate)
 						{
-							GameObject exp = (GameObject)Instantiate(hitExplosion, transform.position, Quaternion.identity);
+							Instantiate(hitExplosion, transform.position, Quaternion.identity);
 							particleInstantiate = false;
 						}
 					}

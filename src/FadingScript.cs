@@ -48,8 +48,8 @@ public class FadingScript : MonoBehaviour{
 					PlayerNewScript.playerMoveForward = true;
 						if(PlayerNewScript.hittingTriggers)
 						{
-							GUITexture run = (GUITexture) Instantiate(this.run);
-							GUITexture paper = (GUITexture) Instantiate(this.paper);
+							Instantiate(this.run);
+							Instantiate(this.paper);
 							PlayerNewScript.hittingTriggers = false;
 						}
 				}

@@ -224,7 +224,7 @@ public class FatherAI : MonoBehaviour {
 						{
 							if (particleInstantiate)
 							{
-								GameObject exp = (GameObject)Instantiate(hitExplosion, transform.position, Quaternion.identity);
+								Instantiate(hitExplosion, transform.position, Quaternion.identity);
 								particleInstantiate = false;
 							}
 							

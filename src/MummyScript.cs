@@ -192,7 +192,7 @@ public class MummyScript : MonoBehaviour
 						
 					if(particleInstantiate)
 					{
-						GameObject exp = Instantiate(hitExplosion, transform.position, Quaternion.identity) as GameObject;
+						Instantiate(hitExplosion, transform.position, Quaternion.identity);
 			
 						particleInstantiate = false;
 						

@@ -224,7 +224,7 @@ public class PlayerNewScript : MonoBehaviour {
 		if(level == 4 || level == 5)
 			playerMoveForward = true;
 		
-		GUITexture level1 = (GUITexture)Instantiate(level1GUI);
+		Instantiate(level1GUI);
 		// While this is true, FixedUpdate skips all input-driven movement, so the hero stands
 		// still for the 1.5 s title.
 		pausePressed = true;
@@ -262,7 +262,7 @@ public class PlayerNewScript : MonoBehaviour {
 		{
 			showKhabsa = false;
 			// Spawned 0.2 units below the hero's pivot.
-			GameObject khabsaInstance = (GameObject)Instantiate(khabsaParticle, transform.position + new Vector3(0f, -0.2f, 0f), Quaternion.identity);
+			Instantiate(khabsaParticle, transform.position + new Vector3(0f, -0.2f, 0f), Quaternion.identity);
 		}
 		
 		if(oldManSpeaking)
@@ -1685,19 +1685,19 @@ public class PlayerNewScript : MonoBehaviour {
 				// health.
 				if(!KhabsaTimerScript.isKhabsa)
 				{
-					GameObject explosionInstance = (GameObject)Instantiate(hitExplosion, transform.position, Random.rotation);
+					Instantiate(hitExplosion, transform.position, Random.rotation);
 				}
 		} else if(other.gameObject.tag == "enemySideBullet")
 		{
 			if(!KhabsaTimerScript.isKhabsa)
 			{
-				GameObject explosionInstance = (GameObject)Instantiate(hitExplosion, transform.position, Random.rotation);
+				Instantiate(hitExplosion, transform.position, Random.rotation);
 			}
 		} else if(other.gameObject.tag == "bullet")
        		{
 			if(!KhabsaTimerScript.isKhabsa)
 			{
-				GameObject explosionInstance = (GameObject)Instantiate(hitExplosion, transform.position, Random.rotation);
+				Instantiate(hitExplosion, transform.position, Random.rotation);
 			}
 		}
 	}
@@ -1721,8 +1721,8 @@ public class PlayerNewScript : MonoBehaviour {
 
 			BackgroundEnemyAI.initEndOne = true;
 			
-			GUITexture attackInstance = (GUITexture)Instantiate(attack);
-			GUITexture paperInstance = (GUITexture)Instantiate(paper);
+			Instantiate(attack);
+			Instantiate(paper);
 				
 			Destroy(other.gameObject);
 			
@@ -1760,8 +1760,8 @@ public class PlayerNewScript : MonoBehaviour {
 						
 			HeroAnimation.heroAnimationName = "idle";
 			
-			GUITexture attackInstance = (GUITexture)Instantiate(attack);
-			GUITexture paperInstance = (GUITexture)Instantiate(paper);
+			Instantiate(attack);
+			Instantiate(paper);
 				
 			Destroy(other.gameObject);
 			
@@ -1799,8 +1799,8 @@ public class PlayerNewScript : MonoBehaviour {
 						
 			HeroAnimation.heroAnimationName = "idle";
 			
-			GUITexture attackInstance = (GUITexture)Instantiate(attack);
-			GUITexture paperInstance = (GUITexture)Instantiate(paper);
+			Instantiate(attack);
+			Instantiate(paper);
 				
 			Destroy(other.gameObject);
 			
