@@ -372,7 +372,7 @@ public class MainMenu: MonoBehaviour{
 			{
 				interstitial.Show();
 				// The more-apps screen opens only on Android.
-				if(UnityEngine.Application.platform == RuntimePlatform.Android)
+				if(Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowMoreApps();
 				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
@@ -382,7 +382,7 @@ public class MainMenu: MonoBehaviour{
 				interstitial.Show();
 				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
-				if(UnityEngine.Application.platform == RuntimePlatform.Android)
+				if(Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowInterstitial();
 				Application.OpenURL ("http://play.google.com/store/apps/details?id=com.sollevan.arabicgame");
 				interstitial = new InterstitialAd(adUnitId);
@@ -393,7 +393,7 @@ public class MainMenu: MonoBehaviour{
 				interstitial.Show();
 				interstitial = new InterstitialAd(adUnitId);
 				interstitial.LoadAd(createAdRequest());
-				if(UnityEngine.Application.platform == RuntimePlatform.Android)
+				if(Application.platform == RuntimePlatform.Android)
 					CBUIManager.ShowInterstitial();
 				Application.OpenURL ("https://play.google.com/store/search?q=sollevan&c=apps");
 				interstitial = new InterstitialAd(adUnitId);
