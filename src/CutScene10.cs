@@ -70,7 +70,7 @@ public class CutScene10 : MonoBehaviour
 				ConstantScript.setLevelCompleted(PlayerNewScript.level);
 			}
 			// Places the button in the bottom-right corner with a 20 px margin.
-			if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty) == true)
+			if (GUI.Button(new Rect(Screen.width - this.continueTexture.width - 20, Screen.height - this.continueTexture.height - 20, this.continueTexture.width, this.continueTexture.height), this.continueTexture, string.Empty))
 			{
 				// Clearing the flag keeps further OnGUI passes before the load from adding the
 				// coins again.
